@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class UserInfoItem
+{
+    public int id;
+    public string name;
+    public string icon;
+    public int cost;
+
+    private UserInfoItem()
+    {
+    }
+
+    /// <summary>
+    /// A row needs at least four cells: id, name, icon and cost. int.Parse throws when id or cost
+    /// is not an integer.
+    /// </summary>
+    public static UserInfoItem Parse(List<string> list)
+    {
+        UserInfoItem result = null;
+        int  _id = int.Parse(list[0]);
+        string  _name = list[1];
+        string  _icon = list[2];
+        int  _cost = int.Parse(list[3]);
+        result = new UserInfoItem();
+        result.id = _id;
+        result.name = _name;
+        result.icon = _icon;
+        result.cost = _cost;
+        return result;
+    }
+}
+
+public class ConfigUserInfo : AbstractConfig
+{
+    /// <summary>
+    /// Unity does not serialize dictionaries, so list is the saved form and initeDict rebuilds this
+    /// from it.
+    /// </summary>
+    public Dictionary<int,UserInfoItem> __dict;
+    public List<UserInfoItem> list;
+
+    public override void reset(List<List<string>> data)
+    {
+        Dictionary<int,UserInfoItem> dict = new Dictionary<int,UserInfoItem>();
+        foreach (List<string> line in data)
+        {
+            UserInfoItem item = UserInfoItem.Parse(line);
+            // When an id repeats, the later row replaces the earlier one.
+            dict[item.id] = item;
+        }
+        this.__dict = dict;
+        generateList();
+    }
+
+    protected override void generateList()
+    {
+        // The list order follows the dictionary's enumeration, not the row order.
+        list = new List<UserInfoItem>();
+        foreach (UserInfoItem value in __dict.Values)
+        {
+            list.Add(value);
+        }
+    }
+
+    protected override void initeDict()
+    {
+        this.__dict = new Dictionary<int,UserInfoItem>();
+        foreach (UserInfoItem item in list)
+        {
+            __dict[item.id] = item;
+        }
+    }
+
+}

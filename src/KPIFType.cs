@@ -1,0 +1,8 @@
+/// <summary>
+/// Player is 0, so a default value means Player.
+/// </summary>
+public enum KPIFType
+{
+    Player,
+    AI,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Gold is 0, so a default value means Gold.
+/// </summary>
+public enum Prop
+{
+    Gold,
+    Diamond,
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+using System.Collections;
+
+public class PropTip : MonoBehaviour {
+	public UILabel PropName;
+	public UILabel PropIntroduce;	
+
+	private TweenScale ts;
+
+	private int IntroPosx;
+
+	// Use this for initialization
+	void Start () {
+		ts = GetComponent<TweenScale>();
+		gameObject.SetActive(false);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	/// <summary>
+	/// Shows the tooltip for three seconds, then plays the scale tween backwards and hides it after
+	/// another half second.
+	/// </summary>
+	public void OnShowPropTip(string _name,string intro){
+		PropName.text = _name + "：";
+		PropIntroduce.text = intro;
+		gameObject.SetActive(true);
+
+		// Wide introductions are shifted further right so the name label, placed to their left,
+		// stays on screen.
+		if(PropIntroduce.width > 500){
+			IntroPosx = 105;
+		}else {
+			IntroPosx = 35;
+		}
+		Vector3 NamePos = PropIntroduce.transform.localPosition;
+		NamePos.x = IntroPosx;
+		PropIntroduce.transform.localPosition = NamePos;
+		Vector3 IntroPos = PropName.transform.localPosition;
+		// Puts the name directly left of the introduction: centre distance is half of each width.
+		IntroPos.x =NamePos.x - PropIntroduce.width /2 - PropName.width /2;
+		PropName.transform.localPosition = IntroPos;
+		
+		ts.PlayForward();
+		// Started by name so it can be stopped by name.
+		StartCoroutine("OnHidePropTip");
+	}
+
+	IEnumerator OnHidePropTip(){
+		yield return new WaitForSeconds (3f);
+		ts.PlayReverse();
+		yield return new WaitForSeconds (0.5f);
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIAwardListMgr : MonoBehaviour
+{
+    static UIAwardListMgr _instance;
+
+    /// <summary>
+    /// Returns the instance set in Awake. Before any Awake has run it builds one with new, which
+    /// has no scene object and no window reference, so OnShow on it would fail.
+    /// </summary>
+    public static UIAwardListMgr Instance
+    {
+        get
+        {
+            if (null == _instance)
+            {
+                _instance = new UIAwardListMgr();
+            }
+            return _instance;
+        }
+    }
+
+    [SerializeField]
+    private UIAwardListWindow window;
+
+    void Awake()
+    {
+        _instance = this;
+    }
+
+    /// <summary>
+    /// 显示窗口
+    /// </summary>
+    public void OnShow(List<BaseItem> item)
+    {
+        window.gameObject.SetActive(true);
+        window.OnShow(item);
+    }
+}

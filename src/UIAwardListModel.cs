@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no state or behaviour yet; the empty Start and Update cost a call each frame while
+/// attached.
+/// </summary>
+public class UIAwardListModel : MonoBehaviour
+{
+
+
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIDailyMissionWindow : MonoBehaviour
+{
+    /// <summary>
+    /// 列表
+    /// </summary>
+    public List<UIDailyMissionItem> itemList;
+
+    /// <summary>
+    /// label列表
+    /// </summary>
+    public List<UILabel> labelList;
+
+	void Start ()
+	{
+	    // The labels are indexed in a fixed order matching the mission keys. The denominators
+	    // repeat the targets in UIDailyMissionItem, and the text is set only once, in Start.
+	    labelList[0].text = "（" + PlayerData.GetInt(UIDailyMissionMgr.Key5, 0) + "/3）" ;
+        labelList[1].text = "（" + PlayerData.GetInt(UIDailyMissionMgr.Key2, 0) + "/3）" ;
+        labelList[2].text = "（" + PlayerData.GetInt(UIDailyMissionMgr.Key6, 0) + "/15）" ;
+        labelList[3].text = "（" + PlayerData.GetInt(UIDailyMissionMgr.Key8, 0) +"/5）" ;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+
+    void OnEnable()
+    {
+        // Items are drawn from _recordGot before Init reloads it, so they show the state from the
+        // previous load.
+        foreach (UIDailyMissionItem item in itemList)
+        {
+            item.SetParam();
+        }
+        UIDailyMissionMgr.Instance.Init();
+    }
+
+    /// <summary>
+    /// 退出按钮点击
+    /// </summary>
+    public void OnExitBtnClick()
+    {
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,140 @@
+using UnityEngine;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Projects world X/Z positions onto minimap-local coordinates and keeps one marker per AI slot
+/// plus one for the player.
+/// </summary>
+public class UIInGameMap : MonoBehaviour {
+    [Header("大地图左下角")]
+    public Vector2 bottomLeft;
+    [Header("大地图右下角")]
+    public Vector2 buttomRight;
+    [Header("大地图左上角")]
+    public Vector2 topLeft;
+    [Header("大地图右上角")]
+    public Vector2 topRight;
+
+    [Header("小地图尺寸")]
+    public Vector2 mapSize;
+    [Header("小地图边界厚度")]
+    public float mapThickness;
+
+    [SerializeField]
+    private UISprite ditu;
+    [SerializeField]
+    private GameObject ditu2qiang;
+
+    public GameObject minMapNode;
+
+    protected GameObject node_Player;
+    protected List<GameObject> node_AI;
+
+    protected float fWidth;
+    protected float fHight;
+
+    private float extra;
+
+    private void Awake() {
+        // World extents come from the corner fields; Start overwrites them for map 2, so they are
+        // recomputed there.
+        fWidth = buttomRight.x - bottomLeft.x;
+        fHight = topLeft.y - bottomLeft.y;
+
+        //为了创建出来的点更好看，所以缩小一些在中心显示
+        mapSize.x -= 2 * mapThickness;
+        mapSize.y -= 2 * mapThickness;
+
+        node_AI = new List<GameObject>();
+    }
+	private void Start () {
+        ditu2qiang.gameObject.SetActive(false);
+
+        // Map 2 uses its own sprite and a much smaller world rectangle (54 by 53 units) instead of
+        // the Inspector corners.
+        if (MapMgr.Instance.index == 2)
+        {
+            extra = 192;
+            ditu.spriteName = "ditu2_";
+            topLeft = new Vector2(-27f, 225f);
+            bottomLeft = new Vector2(-27f, 172f);
+            topRight = new Vector2(27f, 225f);
+            buttomRight = new Vector2(27f, 172f);
+            fWidth = buttomRight.x - bottomLeft.x;
+            fHight = topLeft.y - bottomLeft.y;
+
+            ditu2qiang.gameObject.SetActive(true);
+        }
+        else if (MapMgr.Instance.index == 1) {
+            extra = 0;
+            ditu.spriteName = "ditu1";
+        }
+        else if (MapMgr.Instance.index == 3)
+        {
+            // Map 3 and any other index have no minimap, so the whole component is switched off.
+            ditu.gameObject.SetActive(false);
+            this.gameObject.SetActive(false);
+        }
+        else
+        {
+            ditu.gameObject.SetActive(false);
+            this.gameObject.SetActive(false);
+        }
+        
+	}
+	private void Update () {
+        for (int i =0; i < AIManager.Instance.GetAICount(); i++) {
+            GameObject tempAI = AIManager.Instance.GetAIByIdx(i);
+            if (null != tempAI) {
+                // Markers are created lazily by index, so node_AI[i] always tracks AI index i; a
+                // null AI at an index skips creation and would shift later indices if it happens
+                // before its marker exists.
+                if (node_AI.Count <= i) {
+                    node_AI.Add(createNode());
+                    node_AI[i].name = "node_AI" + i;
+                    node_AI[i].GetComponent<MinMapNode>().SetSpriteType(4);
+                }
+                
+                Vector3 targetPos = tempAI.transform.position;
+                Vector3 goPos = createMapPosFromVec3(targetPos);
+                node_AI[i].transform.localPosition = goPos;
+                // Hidden AIs keep their marker but it is deactivated, so the slot can be reused
+                // when they reappear.
+                node_AI[i].SetActive(tempAI.activeSelf);
+            }
+        }
+
+
+        if (null == node_Player) {
+            node_Player = createNode();
+            node_Player.name = "node_player";
+
+            node_Player.GetComponent<MinMapNode>().SetSpriteType(3);
+        }
+        Vector3 playerPos = Player.Instance.gameObject.transform.position;
+        Vector3 playerGoPos = createMapPosFromVec3(playerPos);
+        node_Player.transform.localPosition = playerGoPos;
+	}
+
+    /// <summary>
+    /// World Z maps to minimap Y. Positions outside the rectangle are clamped to the edge; e.g. x
+    /// 40 units in on a 100 wide world with a 180 map gives 10 + 72 = 82.
+    /// </summary>
+    private Vector3 createMapPosFromVec3(Vector3 pos) {
+        float posX = Mathf.Clamp(pos.x - bottomLeft.x, 0, fWidth);
+        float posY = Mathf.Clamp(pos.z - bottomLeft.y, 0, fHight);
+
+        return new Vector3(mapThickness + posX / fWidth * mapSize.x, mapThickness + posY / fHight * mapSize.y, 0);
+    }
+
+    private GameObject createNode() {
+        GameObject newNode = GameObject.Instantiate(minMapNode);
+        // Parenting first and then resetting the scale keeps markers at unit size under the NGUI
+        // panel.
+        newNode.transform.parent = this.transform;
+        newNode.transform.localScale = Vector3.one;
+
+        return newNode;
+    }
+}
