@@ -1,3 +1,4 @@
+using Debugger = JyMsgHandlerClient.Debugger;
 public class AndroidUtil
 {
     private UnityEngine.AndroidJavaClass util_class;

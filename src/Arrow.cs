@@ -105,7 +105,7 @@ public class Arrow : InfoType {
         if (col.gameObject.tag.Equals("Monster"))
         {
             // Only Normal-type shots count toward the daily mission counters.
-            if (GetInfoType() == AWPSkill.Normal)
+            if (GetInfoType() == KPIFType.Player)
             {
 
                 int temp = PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
@@ -210,7 +210,7 @@ public class Arrow : InfoType {
                         Player.Instance.audios.Play();
 
                         col.gameObject.GetComponent<AIPlayer>().OnAIPlayerDie();
-                        if (GetInfoType() == AWPSkill.Normal)
+                        if (GetInfoType() == KPIFType.Player)
                         {
                             int temp = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
                             temp += 1;

@@ -34,7 +34,7 @@ public class BombAttack : InfoType {
 	/// </summary>
 	void OnTriggerEnter(Collider col){		
 		if (col.gameObject.tag.Equals ("Monster")) {
-			if(GetInfoType()==KPIFType.player)
+			if(GetInfoType()==KPIFType.Player)
 			{
 				int i_AllShootTimes=PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
 				i_AllShootTimes++;
@@ -118,7 +118,7 @@ public class BombAttack : InfoType {
 					Player.Instance.audios.clip=Player.Instance.ac_vectory[0];
 					Player.Instance.audios.Play();					
 					col.gameObject.GetComponent<AIPlayer>().OnAIPlayerDie();
-                    if (GetInfoType() == KPIFType.player)
+                    if (GetInfoType() == KPIFType.Player)
                     {
                         int killMonsterNum = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
                         killMonsterNum++;

@@ -146,7 +146,7 @@ public class Bullet : InfoType {
 	
 	void OnTriggerEnter(Collider col){		
 		if (col.gameObject.tag.Equals ("Monster")) {
-			if(GetInfoType()==KPIFType.player)
+			if(GetInfoType()==KPIFType.Player)
 			{
 				int i_AllShootTimes=PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
 				i_AllShootTimes++;
@@ -256,7 +256,7 @@ public class Bullet : InfoType {
 						Player.Instance.audios.clip=Player.Instance.ac_vectory[i_sound];
 						Player.Instance.audios.Play();						
 						col.gameObject.GetComponent<AIPlayer>().OnAIPlayerDie();
-                        if (GetInfoType() == KPIFType.player)
+                        if (GetInfoType() == KPIFType.Player)
                         {
                             int killMonsterNum = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
                             killMonsterNum++;

@@ -156,7 +156,7 @@ public class Dart : InfoType
         if (col.gameObject.tag.Equals("Monster"))
         {         
             // The Key4 daily counter goes up only for darts whose info type is PLAYER.
-            if (GetInfoType() == INFOTYPE.PLAYER)
+            if (GetInfoType() == KPIFType.Player)
             {
                 int daynum_AutoMagic = PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
                 daynum_AutoMagic += 1;
@@ -284,7 +284,7 @@ public class Dart : InfoType
 
                         // The Key6 counter goes up only for AI kills by PLAYER darts. The hint
                         // plays at most once per dart.
-                        if (GetInfoType() == INFOTYPE.PLAYER)
+                        if (GetInfoType() == KPIFType.Player)
                         {
                             int daynum_eatwui = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
                             daynum_eatwui += 1;

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Debugger = JyMsgHandlerClient.Debugger;
 
 public class PayControl : MonoBehaviour
 {

@@ -869,7 +869,7 @@ public class Player : PlayerInfo
 		// During map 4 training, experience is ignored until the step after mudaoClimb.
 		if(MapMgr.Instance.index == 4)
 		{
-			if(TrainMgr.Instance.GetTrainStep() <= TrainMgr.TrainStep.mudaoClimb)
+			if(TrainMgr.Instance.GetTrainStep() <= TrainType.Energy)
 			{
 				return;
 			}

@@ -121,7 +121,7 @@ public class Shandian : InfoType
 
                         col.gameObject.GetComponent<AIPlayer>().OnAIPlayerDie();
 
-                        if (GetInfoType() == INFOTYPE.PLAYER)
+                        if (GetInfoType() == KPIFType.Player)
                         {
                             int daynum_eatwui = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
                             daynum_eatwui += 1;
@@ -233,7 +233,7 @@ public class Shandian : InfoType
                     Player.Instance.audios.Play();
 
                     col.gameObject.GetComponent<AIPlayer>().OnAIPlayerDie();
-                    if (GetInfoType() == INFOTYPE.PLAYER)
+                    if (GetInfoType() == KPIFType.Player)
                     {
                         int daynum_eatwui = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
                         daynum_eatwui += 1;

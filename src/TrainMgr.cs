@@ -1,30 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-//新手引导标志
-public enum TrainType
-{
-    /// <summary>
-    /// Declaration order is not run order: Move1 goes to Move2, then Move3, as set in Update and
-    /// SetTrainStep.
-    /// </summary>
-    None,
-    Move1,//往右移动，提示升级然后小箭头
-    Move3,//往后移动
-    Move2,//往左移动
-    Shoot1,//往右射击
-    Shoot2,//往左射击
-    BulletUI,//提示子弹界面
-    EatBullet,//吃子弹
-    AI,//AI
-    Blood,//提示回血
-    AI3,
-    Accelerate,//加速过强
-    LeaveAway,//加速
-    Energy,//获得能源
-    Lvup,//提示升级
-    Award,//升级提示奖励
-    Finish,
-}
 /// <summary>
 /// Runs the training level as a step machine. Update checks whether the current step is done, and
 /// SetTrainStep sets up the next step's props and guide.

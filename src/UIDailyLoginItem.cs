@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Debugger = JyMsgHandlerClient.Debugger;
 
 /// <summary>
 /// One day cell of the sign-in calendar. State 0 means already claimed, 1 means claimable today, 2

@@ -11,4 +11,5 @@ public enum UIDlagId
     GiftGuideProfusion, //宝箱
     GiftGuideRevive, //复活
     GiftGuideLuxury, //奢华
+    GiftBagDlg, //礼包
 }

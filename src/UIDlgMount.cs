@@ -17,6 +17,7 @@ public class UIDlgMount : AbstractUIMount
         { UIDlagId.GiftGuideProfusion, "Prefabs/Dlags/ProfusionGiftGuideDlag" },
         { UIDlagId.GiftGuideRevive, "Prefabs/Dlags/ReviveGiftGuideDlag" },
         { UIDlagId.GiftGuideLuxury,"Prefabs/Dlags/LuxuryGiftGuideDlag" },
+        { UIDlagId.GiftBagDlg,"Prefabs/Dlags/GiftBagDlag" },
     };
 
     void Awake()

@@ -74,7 +74,7 @@ public class UIStoreTagWindow : MonoBehaviour
 
     public void ChangeOnTag(StoreTag tag)
     {
-        if (tag == StoreTag.none)
+        if (tag == StoreTag.None)
         {
             tag = StoreTag.pifu;
         }

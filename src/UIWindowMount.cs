@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Debugger;
+using Debugger = JyMsgHandlerClient.Debugger;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 

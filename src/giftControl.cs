@@ -1,37 +1,5 @@
 using UnityEngine;
 /// <summary>
-/// 礼包提示类
-/// </summary>
-public enum GiftLocation
-{
-    Location_None = -1,
-    /// <summary>
-    /// 面板
-    /// </summary>
-    Location_InGame = 0,
-    /// <summary>
-    /// 复活
-    /// </summary>
-    Location_Revive = 1,
-    /// <summary>
-    /// 死亡
-    /// </summary>
-    Location_Dead = 2,
-
-    /// <summary>
-    /// 开始场景
-    /// </summary>
-    Location_Start = 3,
-    /// <summary>
-    /// 商店
-    /// </summary>
-    Location_Store = 4,
-    /// <summary>
-    /// 关卡结束
-    /// </summary>
-    Location_Result = 5
-}
-/// <summary>
 /// 设置礼包信息
 /// </summary>
 public class GiftInfo

@@ -1,4 +1,4 @@
-using Debugger;
+using Debugger = JyMsgHandlerClient.Debugger;
 
 
 

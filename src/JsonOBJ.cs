@@ -1,0 +1,4 @@
+// UIStartPage imports JsonOBJ but uses nothing from it; this empty declaration lets the import resolve.
+namespace JsonOBJ
+{
+}

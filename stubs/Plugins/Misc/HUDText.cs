@@ -1,0 +1,6 @@
+// Stands in for the HUDText asset's HUDText component (the scripts only declare fields of it).
+using UnityEngine;
+
+public class HUDText : MonoBehaviour
+{
+}

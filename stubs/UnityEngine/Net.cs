@@ -1,0 +1,96 @@
+// Stand-in for WWW/WWWForm (real HTTP requests) and AndroidJavaClass/AndroidJavaObject, which call the
+// Java-side stand-in (stubs/Android) by class name.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public partial class WWWForm
+	{
+		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+		public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
+		public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
+	}
+
+	public partial class WWW : CustomYieldInstruction, IDisposable
+	{
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		readonly Task task;
+		public string url { get; }
+		public string text { get; private set; } = "";
+		public byte[] bytes { get; private set; } = new byte[0];
+		public string error { get; private set; }
+		public bool isDone => task.IsCompleted;
+		public override bool keepWaiting => !isDone;
+
+		public WWW(string url) : this(url, (WWWForm)null) { }
+		public WWW(string url, WWWForm form)
+		{
+			this.url = url;
+			task = Fetch(form == null ? client.GetAsync(url) : client.PostAsync(url, new FormUrlEncodedContent(form.fields)));
+		}
+
+		async Task Fetch(Task<HttpResponseMessage> request)
+		{
+			try
+			{
+				HttpResponseMessage r = await request.ConfigureAwait(false);
+				bytes = await r.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+				text = System.Text.Encoding.UTF8.GetString(bytes);
+				if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
+			}
+			catch (Exception e) { error = e.InnerException?.Message ?? e.Message; }
+		}
+		public void Dispose() { }
+	}
+
+	public partial class AndroidJavaObject : IDisposable
+	{
+		internal readonly object target;
+		internal readonly Type type;
+		internal AndroidJavaObject(Type type, object target) { this.type = type; this.target = target; }
+		public AndroidJavaObject(string className, params object[] args) : this(Find(className), null)
+		{
+			target = Activator.CreateInstance(type, args);
+		}
+
+		static Type Find(string className)
+		{
+			try { Assembly.Load("Android"); } catch (IOException) { }
+			return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className)).FirstOrDefault(t => t != null)
+				?? throw new Exception("java.lang.ClassNotFoundException: " + className);
+		}
+
+		protected object Invoke(object on, string method, object[] args)
+		{
+			MethodInfo m = type.GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length && x.IsStatic == (on == null))
+				?? throw new Exception("java.lang.NoSuchMethodError: " + method);
+			return m.Invoke(on, args);
+		}
+
+		static T Wrap<T>(object r)
+		{
+			if (typeof(T) == typeof(AndroidJavaObject)) return r == null ? default : (T)(object)new AndroidJavaObject(r.GetType(), r);
+			return r == null ? default : (T)Convert.ChangeType(r, typeof(T));
+		}
+
+		public T Call<T>(string method, params object[] args) => Wrap<T>(Invoke(target, method, args));
+		public void Call(string method, params object[] args) => Invoke(target, method, args);
+		public T CallStatic<T>(string method, params object[] args) => Wrap<T>(Invoke(null, method, args));
+		public void CallStatic(string method, params object[] args) => Invoke(null, method, args);
+		public T GetStatic<T>(string field) => Wrap<T>(type.GetField(field)?.GetValue(null) ?? type.GetProperty(field)?.GetValue(null));
+		public void Dispose() { }
+
+		internal static Type Lookup(string className) => Find(className);
+	}
+
+	public partial class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(Lookup(className), null) { }
+	}
+}

@@ -1,0 +1,311 @@
+// Stand-in for UnityEngine's object model: Object (with Unity's null rule), GameObject, Component, Behaviour, MonoBehaviour.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public partial class Object
+	{
+		static int nextId = 1;
+		readonly int id = nextId++;
+		internal bool destroyed;
+		string objName;
+		public virtual string name { get => objName; set => objName = value; }
+		public HideFlags hideFlags { get; set; }
+		public int GetInstanceID() => id;
+
+		// Unity's null rule: a destroyed object, or a component never added to a GameObject, equals null.
+		internal virtual bool IsAlive => !destroyed;
+		static bool IsNull(Object o) => ReferenceEquals(o, null) || !o.IsAlive;
+		public static bool operator ==(Object a, Object b) => IsNull(a) ? IsNull(b) : !IsNull(b) && ReferenceEquals(a, b);
+		public static bool operator !=(Object a, Object b) => !(a == b);
+		public static implicit operator bool(Object o) => !IsNull(o);
+		public override bool Equals(object o) => o is Object u ? this == u : o == null && IsNull(this);
+		public override int GetHashCode() => id;
+		public override string ToString() => name + " (" + GetType().Name + ")";
+
+		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null, null);
+		public static Object Instantiate(Object original) => Cloner.Clone(original, null, null, null);
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, null, position, rotation);
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, null, position, rotation);
+		public static Object Instantiate(Object original, Transform parent) => Cloner.Clone(original, parent, null, null);
+		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, null, null);
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Clone(original, parent, position, rotation);
+
+		public static void Destroy(Object obj) => Destroy(obj, 0f);
+		public static void Destroy(Object obj, float t) { if (obj) PlayerLoop.ScheduleDestroy(obj, t); }
+		public static void DestroyImmediate(Object obj) { if (obj) PlayerLoop.DestroyNow(obj); }
+		public static void DontDestroyOnLoad(Object target)
+		{
+			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+			if (go) go.transform.root.gameObject.dontDestroy = true;
+		}
+		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+		public static Object FindObjectOfType(Type t) => FindObjectsOfType(t).FirstOrDefault();
+		public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
+		public static Object[] FindObjectsOfType(Type t)
+		{
+			var list = new List<Object>();
+			foreach (GameObject go in PlayerLoop.Live())
+			{
+				if (!go.activeInHierarchy) continue;
+				if (t.IsAssignableFrom(typeof(GameObject))) list.Add(go);
+				foreach (Component c in go.components)
+					if (t.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) list.Add(c);
+			}
+			return list.ToArray();
+		}
+	}
+
+	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum Space { World, Self }
+
+	public partial class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal bool activeSelfFlag = true;
+		internal bool dontDestroy;
+		internal bool isAsset;	// a prefab from Resources.Load: never live until instantiated
+		public string tag = "Untagged";
+		public int layer;
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name) : this(name, PlayerLoop.LoadingAsset) { }
+		public GameObject(string name, params Type[] types) : this(name)
+		{
+			foreach (Type t in types) AddComponent(t);
+		}
+		internal GameObject(string name, bool asset)
+		{
+			this.name = name;
+			isAsset = asset;
+			var t = new Transform();
+			t.go = this;
+			components.Add(t);
+			if (!asset) PlayerLoop.Register(this);
+		}
+
+		public Transform transform => (Transform)components[0];
+		public GameObject gameObject => this;
+		public bool activeSelf => activeSelfFlag;
+		public bool activeInHierarchy => !destroyed && !isAsset && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public bool active { get => activeInHierarchy; set => SetActive(value); }
+		public bool CompareTag(string t) => tag == t;
+
+		public void SetActive(bool value)
+		{
+			if (activeSelfFlag == value) return;
+			bool was = activeInHierarchy;
+			activeSelfFlag = value;
+			if (was != activeInHierarchy) PlayerLoop.ActiveChanged(this, !was);
+		}
+
+		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+		public Component AddComponent(Type t)
+		{
+			var c = (Component)Activator.CreateInstance(t, true);
+			c.go = this;
+			components.Add(c);
+			foreach (RequireComponent rc in t.GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type need in new[] { rc.m_Type0, rc.m_Type1 })
+					if (need != null && GetComponent(need) == null) AddComponent(need);
+			if (activeInHierarchy) PlayerLoop.Woken(c);
+			return c;
+		}
+
+		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+		public Component GetComponent(Type t) => components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed);
+		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
+		public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
+		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
+		public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+		public Component GetComponentInChildren(Type t) => (Component)Hierarchy(false).SelectMany(g => g.components).FirstOrDefault(c => t.IsInstanceOfType(c));
+		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+		public T[] GetComponentsInChildren<T>(bool includeInactive) => Hierarchy(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
+		public T GetComponentInParent<T>()
+		{
+			for (Transform t = transform; t != null; t = t.parent)
+			{
+				T c = t.gameObject.GetComponent<T>();
+				if (c != null && !c.Equals(null)) return c;
+			}
+			return default;
+		}
+		public T[] GetComponentsInParent<T>()
+		{
+			var list = new List<T>();
+			for (Transform t = transform; t != null; t = t.parent) list.AddRange(t.gameObject.GetComponents<T>());
+			return list.ToArray();
+		}
+
+		// This object and its descendants in depth-first order.
+		internal IEnumerable<GameObject> Hierarchy(bool includeInactive)
+		{
+			if (!includeInactive && !activeInHierarchy && !isAsset) yield break;
+			if (isAsset && !includeInactive && !activeSelfFlag) yield break;
+			yield return this;
+			foreach (Transform child in transform.children.ToArray())
+				foreach (GameObject g in child.gameObject.Hierarchy(includeInactive)) yield return g;
+		}
+
+		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			bool received = false;
+			foreach (Component c in components.ToArray())
+			{
+				if (!(c is MonoBehaviour) || c.destroyed) continue;
+				MethodInfo m = Messages.Find(c.GetType(), methodName);
+				if (m == null) continue;
+				ParameterInfo[] ps = m.GetParameters();
+				m.Invoke(c, ps.Length == 0 ? null : new[] { Messages.Convert(value, ps[0].ParameterType) });
+				received = true;
+			}
+			if (!received && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+		}
+		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			foreach (GameObject g in Hierarchy(false).ToArray()) g.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+		}
+
+		public static GameObject Find(string name)
+		{
+			if (name.Contains('/'))
+			{
+				string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
+				foreach (GameObject root in PlayerLoop.Live())
+					if (root.transform.parent == null && root.name == parts[0] && root.activeInHierarchy)
+					{
+						Transform t = root.transform.Find(parts[1]);
+						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+					}
+				return null;
+			}
+			return PlayerLoop.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+		}
+		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+		public static GameObject FindGameObjectWithTag(string tag) => PlayerLoop.Live().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
+		public static GameObject[] FindGameObjectsWithTag(string tag) => PlayerLoop.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+	}
+
+	public partial class Component : Object
+	{
+		internal GameObject go;
+		internal override bool IsAlive => !destroyed && !ReferenceEquals(go, null) && !go.destroyed;
+		public GameObject gameObject => go;
+		public Transform transform => go?.transform;
+		public override string name { get => go?.name; set { if (go != null) go.name = value; } }
+		public string tag { get => go.tag; set => go.tag = value; }
+		public bool CompareTag(string t) => go.tag == t;
+		public T GetComponent<T>() => go.GetComponent<T>();
+		public Component GetComponent(Type t) => go.GetComponent(t);
+		public Component GetComponent(string type) => go.GetComponent(type);
+		public T[] GetComponents<T>() => go.GetComponents<T>();
+		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
+		public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
+		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
+		public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
+		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
+		public T[] GetComponentsInParent<T>() => go.GetComponentsInParent<T>();
+		public void SendMessage(string methodName) => go.SendMessage(methodName);
+		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
+		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
+		public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
+		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(methodName, value, options);
+	}
+
+	public partial class Behaviour : Component
+	{
+		[SerializeField] bool enabledFlag = true;
+		public bool enabled
+		{
+			get => enabledFlag;
+			set
+			{
+				if (enabledFlag == value) return;
+				enabledFlag = value;
+				if (go != null && go.activeInHierarchy && awoken) PlayerLoop.EnabledChanged(this, value);
+			}
+		}
+		internal bool awoken, started;
+		public bool isActiveAndEnabled => enabledFlag && go != null && go.activeInHierarchy;
+	}
+
+	public partial class MonoBehaviour : Behaviour
+	{
+		public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartCoroutine(this, routine, null);
+		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			MethodInfo m = Messages.Find(GetType(), methodName);
+			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+			return PlayerLoop.StartCoroutine(this, routine, methodName);
+		}
+		public void StopCoroutine(string methodName) => PlayerLoop.StopCoroutines(this, c => c.methodName == methodName);
+		public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopCoroutines(this, c => c.routine == routine);
+		public void StopCoroutine(Coroutine routine) => PlayerLoop.StopCoroutines(this, c => c == routine);
+		public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, c => true);
+		public void Invoke(string methodName, float time) => PlayerLoop.AddInvoke(this, methodName, time, -1f);
+		public void InvokeRepeating(string methodName, float time, float repeatRate) => PlayerLoop.AddInvoke(this, methodName, time, repeatRate);
+		public void CancelInvoke() => PlayerLoop.CancelInvoke(this, null);
+		public void CancelInvoke(string methodName) => PlayerLoop.CancelInvoke(this, methodName);
+		public bool IsInvoking(string methodName) => PlayerLoop.IsInvoking(this, methodName);
+		public static void print(object message) => Debug.Log(message);
+	}
+
+	// Finds and calls the methods Unity calls by name (Awake, Update, messages).
+	static class Messages
+	{
+		static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
+		public static MethodInfo Find(Type t, string name)
+		{
+			if (cache.TryGetValue((t, name), out MethodInfo m)) return m;
+			for (Type k = t; k != null && m == null; k = k.BaseType)
+				m = k.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.Where(x => x.Name == name && x.GetParameters().Length <= 1).OrderBy(x => x.GetParameters().Length).FirstOrDefault();
+			return cache[(t, name)] = m;
+		}
+		public static void Call(Component c, string name, object arg = null)
+		{
+			MethodInfo m = Find(c.GetType(), name);
+			if (m == null) return;
+			object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg });
+			if (result is IEnumerator e && c is MonoBehaviour mb) PlayerLoop.StartCoroutine(mb, e, null);
+		}
+		public static object Convert(object value, Type t)
+		{
+			if (value == null || t.IsInstanceOfType(value)) return value;
+			if (value is string s)
+			{
+				if (t.IsEnum) return Enum.Parse(t, s, true);
+				if (t == typeof(bool)) return s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase);
+			}
+			if (t.IsEnum) return Enum.ToObject(t, value);
+			return System.Convert.ChangeType(value, t, System.Globalization.CultureInfo.InvariantCulture);
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class)] public class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
+	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+	[AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8) { } }
+	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
+	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
+	[AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class RequireComponent : Attribute
+	{
+		public Type m_Type0, m_Type1;
+		public RequireComponent(Type t) { m_Type0 = t; }
+		public RequireComponent(Type t, Type t1) { m_Type0 = t; m_Type1 = t1; }
+	}
+}
