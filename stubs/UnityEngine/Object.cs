@@ -164,8 +164,9 @@ namespace UnityEngine
 				MethodInfo m = Messages.Find(c.GetType(), methodName);
 				if (m == null) continue;
 				ParameterInfo[] ps = m.GetParameters();
-				m.Invoke(c, ps.Length == 0 ? null : new[] { Messages.Convert(value, ps[0].ParameterType) });
 				received = true;
+				try { m.Invoke(c, ps.Length == 0 ? null : new[] { Messages.Convert(value, ps[0].ParameterType) }); }
+				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
@@ -276,8 +277,13 @@ namespace UnityEngine
 		{
 			MethodInfo m = Find(c.GetType(), name);
 			if (m == null) return;
-			object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg });
-			if (result is IEnumerator e && c is MonoBehaviour mb) PlayerLoop.StartCoroutine(mb, e, null);
+			// As in Unity, an exception in a script is logged and the frame goes on.
+			try
+			{
+				object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg });
+				if (result is IEnumerator e && c is MonoBehaviour mb) PlayerLoop.StartCoroutine(mb, e, null);
+			}
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
 		public static object Convert(object value, Type t)
 		{

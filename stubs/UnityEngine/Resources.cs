@@ -47,6 +47,7 @@ namespace UnityEngine
 	{
 		public static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
 		{
+			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
 			if (src == null)
 			{
@@ -151,12 +152,13 @@ namespace UnityEngine
 		}
 
 		static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
-		static Type FindType(string name)
+		static Type FindType(string name) => FindType(name, typeof(Component));
+		static Type FindType(string name, Type baseType)
 		{
 			if (typeCache.TryGetValue(name, out Type t)) return t;
 			t = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null); } })
-				.FirstOrDefault(x => (x.FullName == name || x.Name == name) && typeof(Component).IsAssignableFrom(x));
-			if (t == null) throw new ArgumentException("unknown component type " + name);
+				.FirstOrDefault(x => (x.FullName == name || x.Name == name) && baseType.IsAssignableFrom(x));
+			if (t == null) throw new ArgumentException("unknown type " + name);
 			return typeCache[name] = t;
 		}
 
@@ -262,6 +264,18 @@ namespace UnityEngine
 				return list;
 			}
 			// A struct or [Serializable] class: an object of its fields, or an array of its numbers in order.
+			// An asset (a ScriptableObject) written in place: its serialized fields, then OnEnable as on load.
+			if (typeof(ScriptableObject).IsAssignableFrom(t) && v.ValueKind == JsonValueKind.Object)
+			{
+				if (v.TryGetProperty("type", out JsonElement at)) t = FindType(at.GetString(), typeof(ScriptableObject));
+				var asset = (Object)Activator.CreateInstance(t, true);
+				foreach (JsonProperty p in v.EnumerateObject())
+					if (p.Name == "name") asset.name = p.Value.GetString();
+					else if (p.Name != "type") { FieldInfo f = Fields(t).First(x => x.Name == p.Name); f.SetValue(asset, Value(p.Value, f.FieldType, root)); }
+				MethodInfo onEnable = Messages.Find(t, "OnEnable");
+				onEnable?.Invoke(asset, null);
+				return asset;
+			}
 			object obj = Activator.CreateInstance(t, true);
 			FieldInfo[] fs = t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsInitOnly).ToArray();
 			if (v.ValueKind == JsonValueKind.Array)
