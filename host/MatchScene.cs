@@ -6,5 +6,7 @@ public static partial class Scenes
 	static void Match()
 	{
 		GameObject manager = Obj("UIManager", null, typeof(UIManager));
+		GameObject root = Obj("UI Root", null);
+		MatchSceneServices(root.transform);
 	}
 }

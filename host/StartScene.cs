@@ -13,5 +13,6 @@ public static partial class Scenes
 		manager.GetComponent<UIManager>().startPage = start;
 		Obj("WindowMount", root.transform, typeof(UIWindowMount));
 		Obj("DlgMount", root.transform, typeof(UIDlgMount));
+		StartSceneServices(root.transform);
 	}
 }
