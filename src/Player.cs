@@ -866,7 +866,7 @@ public class Player : PlayerInfo
 
 	public override void AddExp(float value)
 	{
-		// During map 4 training, experience is ignored until the step after mudaoClimb.
+		// During map 4 training, experience is ignored until the step after Energy.
 		if(MapMgr.Instance.index == 4)
 		{
 			if(TrainMgr.Instance.GetTrainStep() <= TrainType.Energy)
