@@ -46,7 +46,11 @@ public static class Host
 				break;
 			case "send":
 				GameObject go = Find(p[1]) ?? throw new ArgumentException("no active GameObject " + p[1]);
-				go.SendMessage(p[2], p.Length > 3 ? p[3] : null);
+				// A tap reaches a button only through its collider, as NGUI's camera finds it.
+				if (p[2] == "OnClick" && go.GetComponent<Collider>() is Collider c && !c.enabled)
+					Console.WriteLine("(" + p[1] + " is disabled)");
+				else
+					go.SendMessage(p[2], p.Length > 3 ? p[3] : null);
 				PlayerLoop.Step();
 				break;
 			case "show":

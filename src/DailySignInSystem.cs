@@ -101,6 +101,7 @@ public class DailySignInSystem : MonoBehaviour {
 
     public void Init () {
         // Must run first, since every record created below reads PlayerData.
+        PlayerData.CheckSave();
         PlayerData.Load("Bomberman");
         // Time starts at MinValue, so CalcuSignInState reports SameDay until CheckCanSign sets it.
         serverTime = new ServerNow();

@@ -6,8 +6,8 @@ using System.IO;
 
 public class NetIO
 {
-    public string ip = "203.0.113.20";
-    public int port = 5566;
+    public static string ip = "203.0.113.20";
+    public static int port = 5566;
 
     private byte[] readbuff = new byte[1024];
     private List<byte> cache = new List<byte>();

@@ -11,11 +11,19 @@ public class NetMessageUtil : MonoBehaviour {
 
         // gateway stays null unless a GateWayHandler sits on the same GameObject.
         gateway = gameObject.GetComponent<GateWayHandler>();
+        GateWayModelSend gms = new GateWayModelSend { version = AndroidUtil.Instance.getBundleVersion(), clientid = UserInfo.UserID };
+        gms.str_version_len = (ushort)gms.version.Length;
+        gms.str_clientid_len = (ushort)gms.clientid.Length;
+        this.WriteMessage(gms.WriteMessage(gms));
     }
 	
 	// Update is called once per frame
 	void Update () {
-		
+		while (NetIO.Instance.messages.Count > 0)
+		{
+			MessageReceive(NetIO.Instance.messages[0]);
+			NetIO.Instance.messages.RemoveAt(0);
+		}
 	}
 
     private void MessageReceive(SocketModel model)

@@ -57,7 +57,7 @@ public class UIAwardListWindow:MonoBehaviour
                     case 1:
                         break;
                     //孙悟空
-                    case 2:
+                    case 8:
                         name.text = "孙悟空";
                         icon.spriteName = "juese_sunwukong";
                         break;
@@ -87,7 +87,7 @@ public class UIAwardListWindow:MonoBehaviour
                         icon.spriteName = "juese_shandianxia";
                         break;
                     //小黄兔
-                    case 8:
+                    case 2:
                         name.text = "小黄兔";
                         icon.spriteName = "juese_xiaohuangtu";
                         break;

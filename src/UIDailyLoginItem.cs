@@ -96,14 +96,14 @@ public class UIDailyLoginItem : MonoBehaviour {
                 //角色
                 case ItemType.Role:
                   
-                    // Any role id other than 7 to 10 falls through to the last sprite, so a new
+                    // Any role id other than 2, 7, 9 and 10 falls through to the last sprite, so a new
                     // role needs its own branch here.
                     if (baseItem.id == 7)
                     {
                         //闪电侠
                         icon.spriteName = "juese_shandianxia";
                     }
-                    else if (baseItem.id == 8)
+                    else if (baseItem.id == 2)
                     {
                         //小黄兔
                         icon.spriteName = "juese_xiaohuangtu";

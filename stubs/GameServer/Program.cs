@@ -8,7 +8,6 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using System.Threading;
-using System.Threading.Tasks;
 
 class Player
 {
@@ -47,7 +46,8 @@ static class Program
 		gateway.Start();
 		tcpPort = ((IPEndPoint)gateway.LocalEndpoint).Port;
 		Console.WriteLine("GameServer http 127.0.0.1:" + httpPort + " tcp 127.0.0.1:" + tcpPort);
-		Task.Run(() => { while (true) { var c = gateway.AcceptTcpClient(); Task.Run(() => Gateway(c)); } });
+		// Own threads, not the thread pool: the gateway's blocking reads must not starve HttpListener's callbacks.
+		Background(() => { while (true) { var c = gateway.AcceptTcpClient(); Background(() => Gateway(c)); } });
 		while (true)
 		{
 			var ctx = http.GetContext();
@@ -99,6 +99,11 @@ static class Program
 			else throw new InvalidDataException("unknown action " + action);
 		}
 		return JsonSerializer.Serialize(reply);
+	}
+
+	static void Background(ThreadStart work)
+	{
+		new Thread(work) { IsBackground = true }.Start();
 	}
 
 	static string Text(JsonElement e, string name)

@@ -26,7 +26,8 @@ namespace UnityEngine
 		public byte[] bytes { get; private set; } = new byte[0];
 		public string error { get; private set; }
 		public bool isDone => task.IsCompleted;
-		public override bool keepWaiting => !isDone;
+		// The frame that waits on the request lasts until it is answered, so scripted input sees the reply.
+		public override bool keepWaiting => !task.Wait(client.Timeout);
 
 		public WWW(string url) : this(url, (WWWForm)null) { }
 		public WWW(string url, WWWForm form)

@@ -137,7 +137,8 @@ namespace UnityEngine
 			Vector3 d = direction.normalized;
 			foreach (Collider c in Colliders())
 			{
-				if (((1 << c.gameObject.layer) & layerMask) == 0) continue;
+				// A ray that starts inside a collider does not hit it.
+				if (((1 << c.gameObject.layer) & layerMask) == 0 || c.bounds.Contains(origin)) continue;
 				if (RayBox(origin, d, c.bounds, out float t) && t <= maxDistance && (!found || t < hit.distance))
 				{
 					hit = new RaycastHit { collider = c, point = origin + d * t, distance = t };

@@ -32,6 +32,8 @@ namespace UnityEngine
 		/// <summary>Forgets every object and timer, for a fresh start (tests).</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in live.ToArray())
+				if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
 			live.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); deferred.Clear();
 			deferDepth = 0; fixedAccumulator = 0f; QuitRequested = false;
 			SceneManager.Reset();

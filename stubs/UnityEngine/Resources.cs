@@ -219,9 +219,13 @@ namespace UnityEngine
 		static void SetFields(Component c, JsonElement e, GameObject root)
 		{
 			var set = given.GetOrCreateValue(c);
-			foreach (JsonProperty p in e.EnumerateObject())
+			// The last "type" names the class; an earlier one is the component's own field of that name.
+			JsonProperty[] props = e.EnumerateObject().ToArray();
+			int classKey = Array.FindLastIndex(props, x => x.Name == "type");
+			for (int i = 0; i < props.Length; i++)
 			{
-				if (p.Name == "type") continue;
+				JsonProperty p = props[i];
+				if (i == classKey) continue;
 				FieldInfo f = Fields(c.GetType()).FirstOrDefault(x => x.Name == p.Name)
 					?? throw new ArgumentException(c.GetType().Name + " has no serialized field " + p.Name);
 				f.SetValue(c, Value(p.Value, f.FieldType, root));

@@ -29,6 +29,7 @@ public static class TalkingDataGA
 	public static void OnEvent(string actionId, Dictionary<string, object> parameters)
 	{
 		events.Add(new KeyValuePair<string, Dictionary<string, object>>(actionId, parameters));
+		UnityEngine.Debug.Log("TalkingData event " + actionId + (parameters == null ? "" : " " + string.Join(", ", parameters)));
 	}
 }
 

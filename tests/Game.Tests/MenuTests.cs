@@ -1,0 +1,238 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The main menu and its windows, reached from the splash on a save that has been through the tutorial and named.</summary>
+	public class MenuTests : EngineTest
+	{
+		/// <summary>Writes a save as an earlier session would have left it, then launches and taps through the splash.</summary>
+		static void Menu(Action prepare = null)
+		{
+			PlayerData.Load("Bomberman");
+			PlayerData.SetBool(MapMgr.Key_TrainFlag, true);
+			PlayerData.SetString(MapMgr.Key_BuildName, "KeyBuildName");
+			PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, DateTime.Now.ToString());
+			prepare?.Invoke();
+			PlayerData.CheckSave();
+			GoldMgr.Instance.Init(); JewelMgr.Instance.Init(); SPPMgr.Instance.Init();	// a new launch reads them afresh
+			Host.Start();
+			Host.Run("send LogoPage NextScene");
+			Frames(2);
+		}
+
+		static string Text(string path) => Host.Find(path).GetComponent<UILabel>().text;
+		static string Sprite(string path) => Host.Find(path).GetComponent<UISprite>().spriteName;
+
+		[Fact]
+		public void MainMenuShowsProfileRankStaminaRefillAndGrantsMilestoneSkin()
+		{
+			Menu(() =>
+			{
+				PlayerData.SetInt("Gold", 123);
+				PlayerData.SetInt("Jewel", 45);
+				PlayerData.SetInt("SPP", 3);
+				PlayerData.SetInt(GradingMgr.Key_GradingScore, 650);
+				PlayerData.SetInt(MapMgr.Key_OfflineLv, 20);
+				PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, DateTime.Now.AddHours(-2).AddMinutes(-10).ToString());
+			});
+			Assert.Equal("123", Text("StartPage/gold"));
+			Assert.Equal("45", Text("StartPage/jewel"));
+			Assert.Equal(UserInfo.AvatarName, Text("StartPage/rolename"));
+			Assert.Equal(UserInfo.AvatarHead, Sprite("StartPage/rolehead"));
+			Assert.Equal("5/8", Text("StartPage/roleSPP"));	// two whole hours refilled two points
+			Assert.StartsWith("00:4", Text("StartPage/countDown"));	// the leftover ten minutes count towards the next point
+			Assert.Equal("现段位：黄金1", Text("StartPage/rolelvName"));
+			Assert.Equal("段位三1星", Sprite("StartPage/rolelvIcon"));
+			Assert.Equal("50/200", Text("StartPage/roleShow"));
+			Assert.Null(Host.Find("UnlockOnline"));
+			Assert.Equal("忍者", Text("AwardListWindow(Clone)/name"));	// offline level 20 gives role 3
+			Assert.True(UserInfo.HasBuyDict.ContainsKey(3));
+			Assert.False(PlayerData.GetBool(MapMgr.Key_TheFirstEnterGame, true));	// the purchase restore was asked for
+		}
+
+		[Fact]
+		public void DailySignInClaimsTodayOnceOnly()
+		{
+			Menu();
+			Host.Run("send StartPage OnDailyLoginBtnClick");
+			Host.Run("send DailyLoginWindow(Clone)/Day1 OnGetBtnClick");
+			Assert.Equal(100, GoldMgr.Instance.coin);
+			Assert.Equal("100", Text("AwardListWindow(Clone)/num"));
+			Host.Run("send DailyLoginWindow(Clone)/Day1 OnGetBtnClick");
+			Assert.Equal(100, GoldMgr.Instance.coin);
+			Assert.Equal("已领", Text("DailyLoginWindow(Clone)/Day1/btnLabel"));
+			Assert.Equal("daojudi", Sprite("DailyLoginWindow(Clone)/Day2/back"));	// tomorrow's cell is not yet claimable
+		}
+
+		[Theory]
+		[InlineData(1, 3, 300, 4)]	// signed yesterday on day 3: today is day 4
+		[InlineData(3, 3, 100, 1)]	// a missed day starts the streak again
+		public void SignInStreakFollowsTheDate(int daysAgo, int streak, int gold, int day)
+		{
+			Menu(() =>
+			{
+				PlayerData.SetString("logOnLastTime", DateTime.Now.AddDays(-daysAgo).ToString());
+				PlayerData.SetInt("LogOnDays", streak);
+			});
+			Host.Run("send StartPage OnDailyLoginBtnClick");
+			Host.Run("send DailyLoginWindow(Clone)/Day1 OnGetBtnClick");
+			Assert.Equal(gold, GoldMgr.Instance.coin);
+			Assert.Equal(day, PlayerData.GetInt("LogOnDays"));
+		}
+
+		[Fact]
+		public void ReachedMissionPaysOnceAndUnreachedOneCannotBeClaimed()
+		{
+			Menu(() => PlayerData.SetInt(UIDailyMissionMgr.Key5, 3));
+			Host.Run("send StartPage OnDailyMissonBtnClick");
+			Assert.Equal("（3/3）", Text("DailyMission(Clone)/Mission1/progress"));
+			Assert.Equal("领取", Text("DailyMission(Clone)/Mission1/btnLabel"));
+			Assert.Equal("未完成", Text("DailyMission(Clone)/Mission2/btnLabel"));
+			Assert.False(Host.Find("DailyMission(Clone)/Mission2/btn_enable").GetComponent<UIButton>().isEnabled);
+			Host.Run("send DailyMission(Clone)/Mission1 HandleOnGet");
+			Assert.Equal(100, GoldMgr.Instance.coin);
+			Assert.Equal("已领", Text("DailyMission(Clone)/Mission1/btnLabel"));
+		}
+
+		[Fact]
+		public void MissionRecordAndCountersResetOnANewDay()
+		{
+			Menu(() =>
+			{
+				PlayerData.SetString("DailyActivityDate", DateTime.Today.AddDays(-1).ToString());
+				PlayerData.SetString("DailyActivityRecordGot", "1,");
+				PlayerData.SetInt(UIDailyMissionMgr.Key5, 3);
+			});
+			Assert.Empty(UIDailyMissionMgr.Instance._recordGot);
+			Assert.Equal(0, PlayerData.GetInt(UIDailyMissionMgr.Key5));
+			Assert.Equal(5, PlayerPrefs.GetInt(UIDailyMissionMgr.Key_FreeDailyGoldNum));
+		}
+
+		static UIStoreItem Tile(bool owned, int id)
+		{
+			UIStoreWindow skins = Host.Find("StoreWindow(Clone)").GetComponentInChildren<UIStoreWindow>();
+			return Array.Find((owned ? skins.scrollViewHave : skins.scrollViewNotHave).GetComponentsInChildren<UIStoreItem>(true), t => t.id == id);
+		}
+
+		[Fact]
+		public void SkinIsBoughtWithJewelsThenEquippedAndWeaponsListed()
+		{
+			Menu(() => PlayerData.SetInt("Jewel", 40));
+			Host.Run("send StartPage OnSkinBtnClick");
+			Tile(false, 11).OnBuyBtnClick();	// 200 jewels: refused
+			Assert.Equal(40, JewelMgr.Instance.jewel);
+			Assert.False(UserInfo.HasBuyDict.ContainsKey(11));
+			Frames(1);
+			Assert.NotNull(Host.Find("Shop_StoreWindow(Clone)"));	// the jewel shop opens instead
+			Host.Run("send StartPage OnSkinBtnClick");
+			Tile(false, 3).OnBuyBtnClick();	// 30 jewels
+			Frames(1);
+			Assert.Equal(10, JewelMgr.Instance.jewel);
+			Assert.Equal("忍者", Text("AwardListWindow(Clone)/name"));
+			Tile(true, 3).OnBuyBtnClick();
+			Assert.Equal(3, UserInfo.GetCurRoleId());
+			Host.Run("send StoreWindow(Clone)/Skin OnSelectBtnClick");	// the unowned grid, then the owned one again
+			Host.Run("send StoreWindow(Clone)/Skin OnSelectBtnClick");
+			Assert.Contains("已拥有2", Host.Show("StoreWindow(Clone)/Skin"));
+
+			Host.Run("send StoreWindow(Clone) ChangeOnTag wuqi");
+			Assert.Equal(10, Host.Find("StoreWindow(Clone)/Weapon/ScrollView").GetComponentsInChildren<UIWeaponItem>().Length);
+			Assert.Contains("[\"火球\"]", Host.Show("StoreWindow(Clone)/Weapon"));
+		}
+
+		[Fact]
+		public void SettingsSwitchAndNicknameRules()
+		{
+			Menu();
+			Host.Run("send StartPage OnSettingBtnClick");
+			Assert.Equal("开启", Text("SettingWindow(Clone)/Music/label"));
+			Host.Run("send SettingWindow(Clone) SetMusic");
+			Assert.Equal("关闭", Text("SettingWindow(Clone)/Music/label"));
+			Assert.Equal("anniu_hui", Sprite("SettingWindow(Clone)/Music"));
+
+			UIWindowMount.ChangeWindow(WindowID.BuildName);	// as a save without a name opens it
+			Frames(1);
+			UILabel name = Host.Find("BuildNameWindow(Clone)/Name").GetComponent<UILabel>();
+			string before = UserInfo.AvatarName;
+			foreach (string typed in new[] { "", "一二三四五六七八九十一二三" })	// empty, 13 characters
+			{
+				name.text = typed;
+				Host.Run("send BuildNameWindow(Clone) OnSaveNameBtn");
+				Assert.Equal(before, UserInfo.AvatarName);
+			}
+			while (name.text.Length > 12) Host.Run("send BuildNameWindow(Clone) OnRandomNameBtn");	// a roll equal to the last leaves the label as it is
+			string random = name.text;
+			Host.Run("send BuildNameWindow(Clone) OnSaveNameBtn");
+			Assert.Equal(random, UserInfo.AvatarName);
+			Assert.Equal(300, GoldMgr.Instance.coin);
+			Assert.Null(Host.Find("BuildNameWindow(Clone)"));
+			Assert.Equal(random, Text("StartPage/rolename"));
+		}
+
+		[Fact]
+		public void FreeDailyGoldUntilUsedUpAndFreeChallengeCoin()
+		{
+			Menu();
+			PlayerPrefs.SetInt(UIDailyMissionMgr.Key_FreeDailyGoldNum, 1);
+			Host.Run("send StartPage OnFreeDailyGold");
+			Assert.Equal(20, GoldMgr.Instance.coin);
+			Assert.Equal("+20", Text("FreeDailyGoldWindow(Clone)/Num"));
+			Host.Run("send FreeDailyGoldWindow(Clone) OnCloseButton");
+			Host.Run("wait 1");
+			Host.Run("send StartPage OnFreeDailyGold");
+			Assert.Equal(20, GoldMgr.Instance.coin);
+			Assert.NotNull(Host.Find("HintTitleForFreeGold(Clone)"));
+
+			Assert.NotNull(Host.Find("StartPage/freeChallengeCoin"));	// offered while stamina is 0
+			Host.Run("send StartPage OnFreeChallengeCoins");
+			Assert.Equal(1, SPPMgr.Instance.manual);
+			Assert.NotNull(Host.Find("FreeChallengeCoins(Clone)"));
+			Assert.Null(Host.Find("StartPage/freeChallengeCoin"));
+		}
+
+		[Fact]
+		public void ExitWindowCancelsOrQuits()
+		{
+			UnityEngine.Object.DestroyImmediate(PayControl.Instance.gameObject);	// an earlier test's PayControl outlives the engine reset
+			Menu();
+			UIWindowMount.ChangeWindow(WindowID.Exit);	// as the Android back key opens it
+			Frames(1);
+			Host.Run("send ExitWindow(Clone) OnCancleBtnClick");
+			Assert.Null(Host.Find("ExitWindow(Clone)"));
+			UIWindowMount.ChangeWindow(WindowID.Exit);
+			Host.Run("send ExitWindow(Clone) OnSureBtnClick");
+			Assert.True(PlayerLoop.QuitRequested);
+		}
+
+		[Fact]
+		public void ConfigTablesAreFilledForTheMenu()
+		{
+			Menu();
+			ConfigList conf = UIManager.Instance.confList;
+			Assert.Equal(11, conf.roledata.__dict.Count);
+			Assert.Equal("juese_xiaohuangtu", conf.roledata.__dict[2].icon);
+			Assert.Equal(10, conf.weponintro.__dict.Count);
+			Assert.Equal(7, conf.dailyAward.list.Count);
+			Assert.Equal(ItemType.Role, conf.dailyAward.list[6].item.type);
+		}
+
+		[Fact]
+		public void SpendingRefusesMoreThanHeldAndLeavesItUnchanged()
+		{
+			PlayerData.Load("Bomberman");
+			GoldMgr.Instance.Init(); JewelMgr.Instance.Init();
+			GoldMgr.Instance.AddCoins(50);
+			JewelMgr.Instance.AddJewel(10);
+			Assert.False(GoldMgr.Instance.SpendCoins(51));
+			Assert.True(GoldMgr.Instance.SpendCoins(50));
+			Assert.False(JewelMgr.Instance.SpendJewel(11));
+			Assert.Equal(10, JewelMgr.Instance.jewel);
+			Assert.True(JewelMgr.Instance.SpendJewel(10));
+			Assert.Equal(0, GoldMgr.Instance.coin + JewelMgr.Instance.jewel);
+			GoldMgr.Instance.AddCoins(2000000);
+			Assert.Equal(999999, GoldMgr.Instance.coin);
+		}
+	}
+}
