@@ -1,6 +1,6 @@
 // The host: does Unity's part for the game's scripts. It registers the scenes, loads scene 0, runs
 // frames at a fixed step and reads plain lines on standard input for the player's taps:
-//   send <GameObject name> <Method> [arg]   wait <seconds>   show [GameObject name]   quit
+//   send <GameObject name> <Method> [arg]   key <KeyCode>   wait <seconds>   show [GameObject name]   quit
 using System;
 using System.IO;
 using System.Linq;
@@ -53,6 +53,12 @@ public static class Host
 					go.SendMessage(p[2], p.Length > 3 ? p[3] : null);
 				PlayerLoop.Step();
 				break;
+			case "key":
+				// A key (the phone's back key is Escape) held down for one frame.
+				Input.KeysDown.Add(Enum.Parse<KeyCode>(p[1]));
+				PlayerLoop.Step();
+				Input.KeysDown.Clear();
+				break;
 			case "show":
 				Console.Write(Show(p.Length > 1 ? p[1] : null));
 				break;
@@ -60,7 +66,7 @@ public static class Host
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("send <GameObject> <Method> [arg] | wait <seconds> | show [GameObject] | quit");
+				Console.WriteLine("send <GameObject> <Method> [arg] | key <KeyCode> | wait <seconds> | show [GameObject] | quit");
 				break;
 		}
 	}
@@ -70,9 +76,15 @@ public static class Host
 		for (float t = 0f; t < seconds && !PlayerLoop.QuitRequested; t += PlayerLoop.FrameTime) PlayerLoop.Step();
 	}
 
-	/// <summary>An active object by name or by path from a root (a/b/c).</summary>
-	public static GameObject Find(string name) => GameObject.Find(name)
-		?? PlayerLoop.Live().FirstOrDefault(g => g.activeInHierarchy && (g.name == name || Path(g).EndsWith("/" + name)));
+	/// <summary>An active object by name or by path from a root (a/b/c); name#n is the n-th of several with that name.</summary>
+	public static GameObject Find(string name)
+	{
+		int n = 1, hash = name.LastIndexOf('#');
+		if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
+		else n = 1;
+		return (n == 1 ? GameObject.Find(name) : null)
+			?? PlayerLoop.Live().Where(g => g.activeInHierarchy && (g.name == name || Path(g).EndsWith("/" + name))).Skip(n - 1).FirstOrDefault();
+	}
 
 	static string Path(GameObject g) => g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
 

@@ -25,7 +25,8 @@ namespace UnityEngine
 
 	public static partial class Application
 	{
-		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+		/// <summary>The game runs as on the phone whose Java side stubs/Android plays.</summary>
+		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static void Quit() => PlayerLoop.QuitRequested = true;
 		public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);

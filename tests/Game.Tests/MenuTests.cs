@@ -195,13 +195,11 @@ namespace Game.Tests
 		[Fact]
 		public void ExitWindowCancelsOrQuits()
 		{
-			UnityEngine.Object.DestroyImmediate(PayControl.Instance.gameObject);	// an earlier test's PayControl outlives the engine reset
 			Menu();
-			UIWindowMount.ChangeWindow(WindowID.Exit);	// as the Android back key opens it
-			Frames(1);
+			Host.Run("key Escape");	// the phone's back key
 			Host.Run("send ExitWindow(Clone) OnCancleBtnClick");
 			Assert.Null(Host.Find("ExitWindow(Clone)"));
-			UIWindowMount.ChangeWindow(WindowID.Exit);
+			Host.Run("key Escape");
 			Host.Run("send ExitWindow(Clone) OnSureBtnClick");
 			Assert.True(PlayerLoop.QuitRequested);
 		}
