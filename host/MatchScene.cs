@@ -166,7 +166,7 @@ public static partial class Scenes
 	      "collider_citie": "#citie", "xiaogenban": "#xiaogenban", "Ghost": "#PlayerMove/Model", "jingangzhao_enable": "#jingangzhao",
 	      "xixuePrefab": "@Prefabs/prop/xixue", "jingzhihudunPrefab": "@Prefabs/prop/jingangzhao_anniu", "xuanzhuanhuduanPrefab": "@Prefabs/prop/ShieldAround",
 	      "xuanzhuanfeibiaoPrefab": "@Prefabs/prop/Xuanzhuanfeibiao", "Tombstone": "@Prefabs/prop/Tombstone",
-	      "bullseye": null, "TrainJiantou": null, "hintFailPrefabs": null, "HpTextPos": null, "uibs": null, "xiaogenbanPos": null,
+	      "bullseye": null, "TrainJiantou": null, "hintFailPrefabs": null, "HpTextPos": null, "uibs": null, "xiaogenbanPos": "#RobotPos",
 	      "HpBarUGUI": null, "HpBarSlider": null, "HpBarLabel": null } ],
 	  "children": [
 	    { "name": "PlayerMove", "components": [
@@ -180,10 +180,11 @@ public static partial class Scenes
 	        { "name": "shandian", "components": [ { "type": "BoxCollider", "isTrigger": true, "center": [ 0, 1, 4 ], "size": [ 1, 1, 8 ] },
 	          { "type": "Shandian", "bloodeff": "@Prefabs/effects/Blood", "shandian": "#PlayerMove/shandian" } ] } ] },
 	    { "name": "HpPoint", "components": [ { "type": "Transform", "localPosition": [ 0, 2.5, 0 ] } ] },
+	    { "name": "RobotPos", "components": [ { "type": "Transform", "localPosition": [ 1, 0, -1 ] } ] },
 	    { "name": "Smoke", "active": false },
 	    { "name": "jingangzhao" },
 	    { "name": "citie", "active": false, "components": [ { "type": "SphereCollider", "isTrigger": true, "radius": 3 } ] },
-	    { "name": "xiaogenban", "active": false, "components": [ { "type": "NavMeshAgent" }, { "type": "xiaogenban" } ] } ] }
+	    { "name": "xiaogenban", "active": false, "components": [ { "type": "NavMeshAgent" }, { "type": "Animation" }, { "type": "xiaogenban", "ani": "#xiaogenban", "jiguangPos": "#xiaogenban", "PlyaerGO": null, "jiguang": null } ] } ] }
 	""";
 
 	const string Managers = """
@@ -228,7 +229,20 @@ public class Thumb : MonoBehaviour
 	public void Hold(string xy)
 	{
 		string[] p = xy.Trim('"').Split(' ');
-		var v = new Vector2(float.Parse(p[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture));
+		Push(new Vector2(float.Parse(p[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture)));
+	}
+
+	/// <summary>`send FireStick Toward AIPlayer(Clone)`: holds the stick toward that object, as a player aims by eye.</summary>
+	public void Toward(string name)
+	{
+		Vector3 d = Host.Find(name.Trim('"')).transform.position - Player.Instance.transform.position;
+		d.y = 0f;
+		d = d.normalized;
+		Push(new Vector2(d.x, d.z));
+	}
+
+	void Push(Vector2 v)
+	{
 		Set(v);
 		if (target) target.JoyStickControlMove(v);
 	}

@@ -104,6 +104,9 @@ public static class Host
 		if (!t.gameObject.activeInHierarchy) return;
 		sb.Append(' ', depth * 2).Append(t.name);
 		foreach (UILabel l in t.GetComponents<UILabel>()) if (l.enabled) sb.Append(" [\"").Append(l.text).Append("\"]");
+		foreach (UnityEngine.UI.Text l in t.GetComponents<UnityEngine.UI.Text>()) if (l.enabled) sb.Append(" [\"").Append(l.text).Append("\"]");
+		foreach (UnityEngine.UI.Slider b in t.GetComponents<UnityEngine.UI.Slider>()) sb.Append(" (").Append(b.value.ToString("0.##")).Append(')');
+		foreach (UIProgressBar b in t.GetComponents<UIProgressBar>()) sb.Append(" (").Append(b.value.ToString("0.##")).Append(')');
 		foreach (UISprite s in t.GetComponents<UISprite>()) if (s.enabled && !string.IsNullOrEmpty(s.spriteName)) sb.Append(" <").Append(s.spriteName).Append('>');
 		sb.AppendLine();
 		foreach (Transform c in t) Show(c, depth + 1, sb);

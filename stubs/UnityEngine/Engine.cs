@@ -11,17 +11,13 @@ namespace UnityEngine
 	public static partial class Debug
 	{
 		public static void Log(object message) => Console.WriteLine(message);
-		public static void Log(object message, Object context) => Console.WriteLine(message);
 		public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Console.WriteLine("Error: " + message);
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception e) => Console.WriteLine("Exception: " + e);
-		public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f) { }
 	}
 
-	public enum RuntimePlatform { WindowsEditor = 7, LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum RuntimePlatform { Android = 11 }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static partial class Application
 	{
@@ -31,8 +27,6 @@ namespace UnityEngine
 		public static void Quit() => PlayerLoop.QuitRequested = true;
 		public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
 		public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
-		public static string persistentDataPath => PlayerPrefs.Folder;
-		public static int targetFrameRate { get; set; }
 	}
 
 	/// <summary>Kept in a JSON file, prefs.json, in a folder the host sets.</summary>
@@ -49,15 +43,10 @@ namespace UnityEngine
 		static void Set(string key, object v) { Values[key] = JsonSerializer.SerializeToElement(v); Save(); }
 		public static void SetString(string key, string value) => Set(key, value);
 		public static void SetInt(string key, int value) => Set(key, value);
-		public static void SetFloat(string key, float value) => Set(key, value);
 		public static string GetString(string key) => GetString(key, "");
 		public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int defaultValue) => Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? (int)e.GetDouble() : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? (float)e.GetDouble() : defaultValue;
-		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(folder);
@@ -84,14 +73,13 @@ namespace UnityEngine
 		public static int height => 768;
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, C = 99 }
+	public enum KeyCode { Escape = 27, C = 99 }
 
 	/// <summary>Reads what the host feeds it for the current frame.</summary>
 	public static partial class Input
 	{
 		public static readonly HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
 		public static readonly HashSet<int> MouseButtonsDown = new HashSet<int>();
-		public static Vector3 mousePosition;
 		public static bool GetKeyDown(KeyCode key) => KeysDown.Contains(key);
 		public static bool GetMouseButtonDown(int button) => MouseButtonsDown.Contains(button);
 	}
@@ -106,15 +94,10 @@ namespace UnityEngine
 	{
 		public int width = 64, height = 64;
 	}
-	public partial class Texture2D : Texture { }
 	public partial class Sprite : Object { }
 	public partial class Mesh : Object
 	{
 		public Bounds bounds = new Bounds(Vector3.zero, new Vector3(10f, 0f, 10f));
-	}
-	public partial class Shader : Object
-	{
-		public static Shader Find(string name) => new Shader { name = name };
 	}
 	public partial class RuntimeAnimatorController : Object { }
 	public partial class Material : Object
@@ -123,15 +106,12 @@ namespace UnityEngine
 		readonly HashSet<string> keywords = new HashSet<string>();
 		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 		public int renderQueue { get; set; } = 2000;
-		public Shader shader { get; set; }
 		public void SetFloat(string name, float value) => props[name] = value;
 		public void SetInt(string name, int value) => props[name] = value;
 		public void SetColor(string name, Color value) => props[name] = value;
-		public float GetFloat(string name) => props.TryGetValue(name, out object v) ? Convert.ToSingle(v) : 0f;
 		public Color GetColor(string name) => props.TryGetValue(name, out object v) ? (Color)v : Color.white;
 		public void EnableKeyword(string k) => keywords.Add(k);
 		public void DisableKeyword(string k) => keywords.Remove(k);
-		public bool IsKeywordEnabled(string k) => keywords.Contains(k);
 	}
 
 	// ---- renderers, audio, cameras ----
@@ -140,8 +120,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material mat;
 		public Material material { get => mat ??= new Material { name = name }; set => mat = value; }
-		public Material sharedMaterial { get => material; set => material = value; }
-		public Material[] materials { get => new[] { material }; set => material = value.FirstOrDefault(); }
 	}
 	public partial class MeshRenderer : Renderer { }
 	public partial class SkinnedMeshRenderer : Renderer { }
@@ -150,25 +128,14 @@ namespace UnityEngine
 	public partial class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
-		public bool loop, mute, playOnAwake = true;
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = clip != null;
-		public void Stop() => isPlaying = false;
-		public void Pause() => isPlaying = false;
-		public void PlayOneShot(AudioClip c, float volumeScale = 1f) { }
 		public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume = 1f) { }
-	}
-	public partial class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
 	}
 
 	public partial class Camera : Behaviour
 	{
 		public int cullingMask = -1;
-		public float orthographicSize = 1f, fieldOfView = 60f, depth;
-		public bool orthographic;
 		public static Camera main => PlayerLoop.Live().Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 		// A plain projection: the screen's centre looks at the camera's forward axis, one world unit a hundred pixels.
 		public Vector3 WorldToScreenPoint(Vector3 p)
@@ -177,23 +144,9 @@ namespace UnityEngine
 			return new Vector3(Screen.width / 2f + l.x * 100f, Screen.height / 2f + l.y * 100f, l.z);
 		}
 		public Vector3 ScreenToWorldPoint(Vector3 s) => transform.TransformPoint(new Vector3((s.x - Screen.width / 2f) / 100f, (s.y - Screen.height / 2f) / 100f, s.z));
-		public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
-		public Ray ScreenPointToRay(Vector3 s) => new Ray(transform.position, ScreenToWorldPoint(new Vector3(s.x, s.y, 1f)) - transform.position);
 	}
 
-	public partial class Light : Behaviour { }
-	public partial class ParticleSystem : Component
-	{
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
-	}
-	public partial class LineRenderer : Renderer
-	{
-		public Vector3[] points = new Vector3[2];
-		public void SetPosition(int index, Vector3 position) => points[index] = position;
-	}
-	public partial class TrailRenderer : Renderer { }
+	public partial class ParticleSystem : Component { }
 
 	[Serializable]
 	public partial struct LayerMask
@@ -201,7 +154,6 @@ namespace UnityEngine
 		public int value;
 		public static implicit operator int(LayerMask m) => m.value;
 		public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-		public static int NameToLayer(string name) => name switch { "Default" => 0, "UI" => 5, _ => -1 };
 	}
 
 	public static partial class GUI
@@ -220,5 +172,5 @@ namespace UnityEngine
 
 namespace UnityEngine.Rendering
 {
-	public enum BlendMode { Zero = 0, One = 1, DstColor = 2, SrcColor = 3, OneMinusDstColor = 4, SrcAlpha = 5, OneMinusSrcColor = 6, DstAlpha = 7, OneMinusDstAlpha = 8, SrcAlphaSaturate = 9, OneMinusSrcAlpha = 10 }
+	public enum BlendMode { Zero = 0, One = 1, DstAlpha = 7 }
 }

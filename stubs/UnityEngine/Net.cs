@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
-		public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
 	}
 
 	public partial class WWW : CustomYieldInstruction, IDisposable
@@ -25,11 +24,9 @@ namespace UnityEngine
 		public string text { get; private set; } = "";
 		public byte[] bytes { get; private set; } = new byte[0];
 		public string error { get; private set; }
-		public bool isDone => task.IsCompleted;
 		// The frame that waits on the request lasts until it is answered, so scripted input sees the reply.
 		public override bool keepWaiting => !task.Wait(client.Timeout);
 
-		public WWW(string url) : this(url, (WWWForm)null) { }
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
@@ -55,10 +52,6 @@ namespace UnityEngine
 		internal readonly object target;
 		internal readonly Type type;
 		internal AndroidJavaObject(Type type, object target) { this.type = type; this.target = target; }
-		public AndroidJavaObject(string className, params object[] args) : this(Find(className), null)
-		{
-			target = Activator.CreateInstance(type, args);
-		}
 
 		static Type Find(string className)
 		{
@@ -84,7 +77,6 @@ namespace UnityEngine
 		public void Call(string method, params object[] args) => Invoke(target, method, args);
 		public T CallStatic<T>(string method, params object[] args) => Wrap<T>(Invoke(null, method, args));
 		public void CallStatic(string method, params object[] args) => Invoke(null, method, args);
-		public T GetStatic<T>(string field) => Wrap<T>(type.GetField(field)?.GetValue(null) ?? type.GetProperty(field)?.GetValue(null));
 		public void Dispose() { }
 
 		internal static Type Lookup(string className) => Find(className);

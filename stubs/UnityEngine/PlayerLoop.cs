@@ -93,14 +93,15 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Time.Advance(FrameTime);
+			RunStarts();
 			fixedAccumulator += Time.deltaTime;
 			for (int n = 0; fixedAccumulator >= Time.fixedDeltaTime && n < 10; n++)
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
-				ForEachBehaviour(b => Messages.Call(b, "FixedUpdate"));
+				ForEachBehaviour(b => { if (b.started) Messages.Call(b, "FixedUpdate"); });
 				FixedStep?.Invoke();
 			}
-			ForEachBehaviour(b => { if (!b.started) { b.started = true; Messages.Call(b, "Start"); } });
+			RunStarts();
 			ForEachBehaviour(b => { if (b.started) Messages.Call(b, "Update"); });
 			RunInvokes();
 			ResumeCoroutines(false);
@@ -109,6 +110,9 @@ namespace UnityEngine
 			RunDestroys();
 			SceneManager.RunPendingLoad();
 		}
+
+		// Start runs once, before the behaviour's first FixedUpdate or Update.
+		static void RunStarts() => ForEachBehaviour(b => { if (!b.started) { b.started = true; Messages.Call(b, "Start"); } });
 
 		static void ForEachBehaviour(Action<Behaviour> action)
 		{
@@ -195,8 +199,6 @@ namespace UnityEngine
 			invokes.Add(new InvokeEntry { owner = owner, method = method, due = Time.time + time, repeat = repeat });
 		internal static void CancelInvoke(MonoBehaviour owner, string method) =>
 			invokes.RemoveAll(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
-		internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-			invokes.Any(e => ReferenceEquals(e.owner, owner) && e.method == method);
 
 		static void RunInvokes()
 		{
@@ -319,8 +321,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single, Additive }
-
 	public struct Scene
 	{
 		public string name { get; internal set; }

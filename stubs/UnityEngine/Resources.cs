@@ -38,7 +38,6 @@ namespace UnityEngine
 				cache[path] = asset = Serialization.BlankAsset(type, Path.GetFileName(path));
 			return asset;
 		}
-		public static void UnloadUnusedAssets() { }
 	}
 
 	// Copies a GameObject hierarchy with its components' serialized fields, pointing references

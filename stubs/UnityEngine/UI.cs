@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public partial class RectTransform : Transform
 	{
-		public Vector2 anchoredPosition, sizeDelta;
+		public Vector2 anchoredPosition;
 	}
 
 	public static partial class RectTransformUtility
@@ -27,10 +27,7 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.UI
 {
-	public partial class Graphic : EventSystems.UIBehaviour
-	{
-		public Color color = Color.white;
-	}
+	public partial class Graphic : EventSystems.UIBehaviour { }
 	public partial class MaskableGraphic : Graphic { }
 	public partial class Text : MaskableGraphic
 	{
@@ -38,25 +35,19 @@ namespace UnityEngine.UI
 	}
 	public partial class Image : MaskableGraphic
 	{
-		public Sprite sprite;
 		public float fillAmount = 1f;
 	}
 	public partial class RawImage : MaskableGraphic
 	{
-		public Texture texture;
 		public Rect uvRect = new Rect(0, 0, 1, 1);
 	}
-	public partial class Selectable : EventSystems.UIBehaviour
-	{
-		public bool interactable = true;
-	}
+	public partial class Selectable : EventSystems.UIBehaviour { }
 	public partial class Slider : Selectable
 	{
 		public float minValue, maxValue = 1f;
 		[SerializeField] float m_Value;
 		public float value { get => m_Value; set => m_Value = Mathf.Clamp(value, minValue, maxValue); }
 	}
-	public partial class Button : Selectable { }
 	public partial class CanvasScaler : EventSystems.UIBehaviour
 	{
 		public Vector2 referenceResolution = new Vector2(800, 600);

@@ -24,14 +24,24 @@ namespace Game.Tests
 
 		static void ShootAt(string name) => Run(Stick("FireStick", Prop(name).position - Player.Instance.transform.position), "wait 1", "send FireStick Release", "wait 0.6");
 
-		/// <summary>A later launch (tutorial flag saved) reaches the menu; the offline button loads map 2.</summary>
-		void StartOffline()
+		/// <summary>A later launch (tutorial flag saved, this much gold) reaches the menu.</summary>
+		static void StartMenu(int gold = 0)
 		{
+			Random.InitState(7);	// the reels and the bots roll the same each run
+			BulletPool.dict.Clear();	// the game clears its pool on leaving a match; a test that ends mid-match doesn't
 			PlayerData.Load("Bomberman");
 			PlayerData.SetBool(MapMgr.Key_TrainFlag, true);
+			PlayerData.SetInt("Gold", gold);
 			PlayerData.CheckSave();
+			GoldMgr.Instance.Init();	// the wallet outlives a test; it reads the save anew
 			Host.Start();
 			Seconds(4.5f);
+		}
+
+		/// <summary>The offline button loads map 2.</summary>
+		static void StartOffline()
+		{
+			StartMenu();
 			Run("send StartPage OnClickLixian", "wait 6");
 			Assert.Equal("1", SceneManager.GetActiveScene().name);
 		}
@@ -78,6 +88,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void OnlineCostsFiftyCoinsAndItsTimerEndsOnTheResultsThenTheMenu()
+		{
+			StartMenu(80);
+			Run("send StartPage OnClickZaixian", "wait 6");
+			Assert.Equal(30, GoldMgr.Instance.coin);
+			Assert.Equal(SceneIDType.Scrimmage, UIManager.Instance.sceneType);
+			Assert.NotEmpty(AIManager.Instance.AIList);
+			UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().timerSec = 2f;	// the round's last seconds
+			Run("wait 5");
+			Assert.Contains("本局结束", Host.Show("SavemePage"));
+			Assert.Equal(40, GoldMgr.Instance.coin);	// under 1000 points: +10
+			Run("send SavemePage OnlineFinishSureClick", "wait 5");
+			Assert.Equal("startScene", SceneManager.GetActiveScene().name);
+		}
+
+		[Fact]
 		public void EatingABulletOrbGivesTenAmmoAndTenScore()
 		{
 			StartOffline();
@@ -100,18 +126,50 @@ namespace Game.Tests
 			Assert.Equal(2, PlayerData.GetInt(MapMgr.Key_OfflineLv, 0));
 		}
 
+		/// <summary>A shot from a at b, as a fighter's burst leaves its muzzle.</summary>
+		static void Shoot(PlayerInfo a, PlayerInfo b)
+		{
+			GameObject shot = BulletPool.Get("Bullet1", b.transform.position + new Vector3(0f, 1f, -0.5f), Quaternion.identity);
+			shot.GetComponent<InfoType>().ParentGo = a.gameObject;
+			shot.GetComponent<InfoType>().SetInfoType(a == Player.Instance ? KPIFType.Player : KPIFType.AI);
+			Seconds(0.34f);	// past the target's hurt cooldown
+		}
+
 		[Fact]
-		public void DefenseCutsABotsShot()
+		public void ACritDoublesAShotAndDefenseCutsIt()
 		{
 			StartOffline();
 			Seconds(2.1f);	// past the spawn grace
-			Player.Instance.Defense = 50f;
 			AIPlayer bot = AIManager.Instance.AIList[0].GetComponent<AIPlayer>();
-			int hp = Player.Instance.HP_Cur;
-			GameObject shot = BulletPool.Get("Bullet1", Player.Instance.transform.position + new Vector3(0f, 1f, -0.5f), Quaternion.identity);
-			shot.GetComponent<InfoType>().ParentGo = bot.gameObject;
-			Frames(2);
-			Assert.Equal(hp - Mathf.FloorToInt((5 + bot.LV - 1) * 0.5f), Player.Instance.HP_Cur);
+			foreach (GameObject ai in AIManager.Instance.AIList) ai.SetActive(false);	// only the test's shots fly
+			bot.Crit = true;
+			Player.Instance.Defense = 50f;
+			int hit = 5 + bot.LV - 1;
+			var seen = new System.Collections.Generic.SortedSet<int>();
+			for (int i = 0; i < 30; i++)
+			{
+				Player.Instance.HP_Cur = 100;
+				Shoot(bot, Player.Instance);
+				seen.Add(100 - Player.Instance.HP_Cur);
+			}
+			Assert.Equal(new[] { Mathf.FloorToInt(hit * 0.5f), Mathf.FloorToInt(hit * 2 * 0.5f) }, seen);
+		}
+
+		[Fact]
+		public void KillingABotGivesAThirdOfItsScoreAsExpAndScoreAndCountsTheKill()
+		{
+			StartOffline();
+			Seconds(2.1f);
+			AIPlayer bot = AIManager.Instance.AIList[0].GetComponent<AIPlayer>();
+			bot.Score = 30;
+			bot.HP_Cur = 1;
+			int score = Player.Instance.Score, bots = AIManager.Instance.AIList.Count;
+			Shoot(Player.Instance, bot);
+			Assert.Equal(bots - 1, AIManager.Instance.AIList.Count);
+			Assert.Equal(score + 9, Player.Instance.Score);	// (int)(30 * 0.33)
+			Assert.Equal(9, UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().curLevelExp);
+			Assert.Equal(1, Player.Instance.killNum);
+			Assert.Equal(1, PlayerData.GetInt(MapMgr.Key_OfflineKillnum, 0));
 		}
 	}
 }

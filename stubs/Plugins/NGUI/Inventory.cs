@@ -5,7 +5,7 @@ using UnityEngine;
 [System.Serializable]
 public class InvBaseItem
 {
-	public enum Slot { None, Weapon, Shield, Body, Head, Feet }
+	public enum Slot { None }
 
 	public int id;
 	public Slot slot = Slot.None;
