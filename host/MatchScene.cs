@@ -51,6 +51,13 @@ public static partial class Scenes
 		typeof(TrainMgr).GetField("ai1", flags).SetValue(train.GetComponent<TrainMgr>(), ais[0]);
 		typeof(TrainMgr).GetField("aiList", flags).SetValue(train.GetComponent<TrainMgr>(), new System.Collections.Generic.List<GameObject> { ais[1], ais[2] });
 		MatchSceneServices(r);
+		r.Find("DlgMount").name = "DlagMount";	// the match's dialog mount, by the name UIRewardPageOnevone finds it
+		Obj("WindowMount", r, typeof(UIWindowMount));	// the revive page and the option page open the shop windows
+		// The 1v1 pages show the two fighters' models from UIModelMgr's list, indexed by role (0 to 10).
+		var models = Obj("UIModelMgr", null, typeof(UIModelMgr)).GetComponent<UIModelMgr>();
+		None(models, "UIBomb", "UIArrow", "UIArrow_1", "UIDart", "UIRaygun", "UIFireBottle", "UIDuqidan", "UIJiguangqiang", "UIDiandanqiang", "UIHuoqiu");
+		models.UiModelList = new System.Collections.Generic.List<GameObject>();
+		for (int i = 0; i < 11; i++) models.UiModelList.Add(Resources.Load<GameObject>("Prefabs/UIModel/UIModel"));
 	}
 
 	const string MatchUI = """
@@ -134,7 +141,25 @@ public static partial class Scenes
 	    { "name": "leaveAwayGuide", "active": false }, { "name": "energyGuide", "active": false }, { "name": "LvUpGuide", "active": false },
 	    { "name": "awardGuide", "active": false }, { "name": "finishGuide", "active": false, "components": [ { "type": "UITrainTypeID" } ] } ] },
 	  { "name": "RewardPage", "active": false, "components": [ { "type": "TweenScale", "eventReceiver": null }, { "type": "UIRewardPage", "tweens": "#RewardPage", "rankInfos": [], "sprites": [] } ] },
-	  { "name": "OnevoneRewardPage", "active": false, "components": [ { "type": "TweenScale", "eventReceiver": null }, { "type": "UIRewardPageOnevone", "tweens": "#OnevoneRewardPage" } ] },
+	  { "name": "OnevoneRewardPage", "active": false, "components": [ { "type": "TweenScale", "eventReceiver": null },
+	      { "type": "UIRewardPageOnevone", "tweens": "#OnevoneRewardPage", "shibai": [], "icon": "#OnevoneRewardPage/Icon", "zuanshi": null, "name": null, "wansheng": null, "num": null,
+	        "center": "#OnevoneRewardPage/Center", "playerpos": "#OnevoneRewardPage/Center/PlayerPos", "aipos": "#OnevoneRewardPage/Center/AIPos",
+	        "resultLabal": "#OnevoneRewardPage/Center/Result", "resultIcon": "#OnevoneRewardPage/Center/Result/Icon", "resultReward": "#OnevoneRewardPage/Center/Result/Reward",
+	        "reslts": [
+	          { "vic": "#OnevoneRewardPage/Center/Player/Vic", "fail": "#OnevoneRewardPage/Center/Player/Fail", "tie": "#OnevoneRewardPage/Center/Player/Tie", "killnum": "#OnevoneRewardPage/Center/Player/Kill",
+	            "score": "#OnevoneRewardPage/Center/Player/Score", "icon": "#OnevoneRewardPage/Icon", "name": "#OnevoneRewardPage/Center/Player/Name" },
+	          { "vic": "#OnevoneRewardPage/Center/AI/Vic", "fail": "#OnevoneRewardPage/Center/AI/Fail", "tie": "#OnevoneRewardPage/Center/AI/Tie", "killnum": "#OnevoneRewardPage/Center/AI/Kill",
+	            "score": "#OnevoneRewardPage/Center/AI/Score", "icon": "#OnevoneRewardPage/Center/AI/Icon", "name": "#OnevoneRewardPage/Center/AI/Name" } ] } ],
+	    "children": [
+	      { "name": "Icon", "components": [ { "type": "UISprite" } ] },
+	      { "name": "Center", "active": false, "children": [
+	        { "name": "Result", "components": [ { "type": "UILabel" } ], "children": [ { "name": "Icon", "components": [ { "type": "UISprite" } ] }, { "name": "Reward", "components": [ { "type": "UILabel" } ] } ] },
+	        { "name": "Player", "children": [ { "name": "Vic", "active": false }, { "name": "Fail", "active": false }, { "name": "Tie", "active": false },
+	          { "name": "Name", "components": [ { "type": "UILabel" } ] }, { "name": "Kill", "components": [ { "type": "UILabel" } ] }, { "name": "Score", "components": [ { "type": "UILabel" } ] } ] },
+	        { "name": "AI", "children": [ { "name": "Vic", "active": false }, { "name": "Fail", "active": false }, { "name": "Tie", "active": false }, { "name": "Icon", "components": [ { "type": "UISprite" } ] },
+	          { "name": "Name", "components": [ { "type": "UILabel" } ] }, { "name": "Kill", "components": [ { "type": "UILabel" } ] }, { "name": "Score", "components": [ { "type": "UILabel" } ] } ] },
+	        { "name": "PlayerPos", "components": [ { "type": "Transform", "localPosition": [ -200, 0, -100 ] } ] },
+	        { "name": "AIPos", "components": [ { "type": "Transform", "localPosition": [ 200, 0, -100 ] } ] } ] } ] },
 	  { "name": "SavemePage", "active": false, "components": [ { "type": "TweenScale", "eventReceiver": null }, { "type": "UISavemePage", "tweens": "#SavemePage", "reviveFight": [] } ],
 	    "children": [ { "name": "b_sureBtn", "children": [ { "name": "hint", "components": [ { "type": "UILabel" } ] } ] } ] },
 	  { "name": "OptionPage", "active": false, "components": [ { "type": "TweenScale", "eventReceiver": null }, { "type": "UIOptionPage", "tween": "#OptionPage" } ] } ] }

@@ -28,6 +28,8 @@ public static partial class Scenes
 		page.ranklistLeft = new List<UISprite>();
 		for (int i = 0; i < 4; i++) page.ranklistLeft.Add(Obj("RankHead" + (i + 1), start.transform, typeof(UISprite)).GetComponent<UISprite>());
 		MenuField(page, "hintTitleForFreeGold", Resources.Load("Prefabs/UI/HintTitleForFreeGold"));
+		page.UnlockTip = Obj("UnlockTip", start.transform);	// its text sits on it, so hiding the tip hides the text
+		page.unlockTipLable = Obj("label", page.UnlockTip.transform, typeof(UILabel)).GetComponent<UILabel>();
 		MenuField(page, "uiShopItem", new UIShopItem[0]);	// only a restored purchase (code 1 to 7) reads it; the billing stand-in restores nothing
 
 		Obj("WindowMount", root.transform, typeof(UIWindowMount));

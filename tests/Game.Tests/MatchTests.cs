@@ -32,8 +32,9 @@ namespace Game.Tests
 			PlayerData.Load("Bomberman");
 			PlayerData.SetBool(MapMgr.Key_TrainFlag, true);
 			PlayerData.SetInt("Gold", gold);
+			PlayerData.SetInt("SPP", 5);
 			PlayerData.CheckSave();
-			GoldMgr.Instance.Init();	// the wallet outlives a test; it reads the save anew
+			GoldMgr.Instance.Init(); SPPMgr.Instance.Init();	// the wallet outlives a test; it reads the save anew
 			Host.Start();
 			Seconds(4.5f);
 		}
@@ -100,6 +101,34 @@ namespace Game.Tests
 			Assert.Contains("本局结束", Host.Show("SavemePage"));
 			Assert.Equal(40, GoldMgr.Instance.coin);	// under 1000 points: +10
 			Run("send SavemePage OnlineFinishSureClick", "wait 5");
+			Assert.Equal("startScene", SceneManager.GetActiveScene().name);
+		}
+
+		[Fact]
+		public void OneVOneMatchesABotAndThreeKillsWinTheCoinPayout()
+		{
+			StartMenu(100);
+			Run("send StartPage OnClick1V1", "wait 3.5");
+			Assert.Equal(4, SPPMgr.Instance.manual);
+			Assert.Contains(MapMgr.Instance.OneAIName, Host.Show("OneVOneMatchWindow(Clone)"));	// the magnifier found a bot
+			Run("send HintMatching OnSureButton", "wait 8");
+			Assert.Equal(SceneIDType.OneVOne, UIManager.Instance.sceneType);
+			Assert.Single(AIManager.Instance.AIList);
+			GameObject results = UIManager.Instance.onevonerewardPage;
+			// Chases the bot and throws (the throw's animation event is a line too) until the results show.
+			string[] duel = { "send MoveStick Toward AIPlayer", "send FireStick Toward AIPlayer", "wait 0.3", "send PlayerMove OnDartArrowShoot Dart", "send FireStick Release", "send MoveStick Release", "wait 0.7" };
+			for (int i = 0; i < 200 && !results.activeSelf; i++)
+				foreach (string l in AIManager.Instance.AIList.Count > 0 ? duel : new[] { "wait 0.5" })
+					if (!results.activeSelf) Host.Run(l);
+			Assert.Equal(KPIFGun.Dart, Player.Instance.Gun);
+			Assert.Equal(3, MapMgr.Instance.OneAIDieNum);
+			Run("wait 1.5");
+			string page = Host.Show("OnevoneRewardPage");
+			Assert.Contains("胜利奖励", page);
+			Assert.InRange(GoldMgr.Instance.coin - 100, 5, 9);
+			Assert.Contains("Reward [\"" + (GoldMgr.Instance.coin - 100) + "\"]", page);
+			Assert.Equal(1, PlayerData.GetInt(UIDailyMissionMgr.Key8, 0));
+			Run("send OnevoneRewardPage OnRestart", "wait 2");
 			Assert.Equal("startScene", SceneManager.GetActiveScene().name);
 		}
 

@@ -1,4 +1,6 @@
-// Stands in for NGUI's UIButtonColor and UIButton: a button state, its normal sprite and its enabled switch.
+// Stands in for NGUI's UIButtonColor and UIButton: a button state, its normal sprite, its enabled switch and
+// the handlers a tap calls (set in the inspector, here in the prefab data).
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIButtonColor : MonoBehaviour
@@ -18,6 +20,16 @@ public class UIButtonColor : MonoBehaviour
 public class UIButton : UIButtonColor
 {
 	string mNormalSprite;
+
+	/// <summary>The methods a tap calls, each sent by name to its target object.</summary>
+	public List<EventDelegate> onClick = new List<EventDelegate>();
+
+	// A tap reaches the handlers only while the button is enabled.
+	void OnClick()
+	{
+		if (!isEnabled) return;
+		foreach (EventDelegate d in onClick) d.target.SendMessage(d.method, SendMessageOptions.DontRequireReceiver);
+	}
 
 	// The sprite name shown by the UISprite on the button's object.
 	public string normalSprite
@@ -46,4 +58,12 @@ public class UIButton : UIButtonColor
 			SetState(value ? State.Normal : State.Disabled, true);
 		}
 	}
+}
+
+/// <summary>One handler of a button: a method name sent to a target object.</summary>
+[System.Serializable]
+public class EventDelegate
+{
+	public GameObject target;
+	public string method;
 }
