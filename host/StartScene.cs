@@ -30,6 +30,8 @@ public static partial class Scenes
 		MenuField(page, "hintTitleForFreeGold", Resources.Load("Prefabs/UI/HintTitleForFreeGold"));
 		page.UnlockTip = Obj("UnlockTip", start.transform);	// its text sits on it, so hiding the tip hides the text
 		page.unlockTipLable = Obj("label", page.UnlockTip.transform, typeof(UILabel)).GetComponent<UILabel>();
+		page.freeChallengeCoin = Obj("freeChallengeCoin", start.transform, typeof(UIButton));	// shown only while stamina is 0
+		page.freeChallengeCoin.GetComponent<UIButton>().onClick.Add(new EventDelegate { target = start, method = "OnFreeChallengeCoins" });
 		MenuField(page, "uiShopItem", new UIShopItem[0]);	// only a restored purchase (code 1 to 7) reads it; the billing stand-in restores nothing
 
 		Obj("WindowMount", root.transform, typeof(UIWindowMount));

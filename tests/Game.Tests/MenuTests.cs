@@ -57,10 +57,10 @@ namespace Game.Tests
 		{
 			Menu();
 			Host.Run("send StartPage OnDailyLoginBtnClick");
-			Host.Run("send DailyLoginWindow(Clone)/Day1 OnGetBtnClick");
+			Host.Run("send DailyLoginWindow(Clone)/Day1/back OnClick");
 			Assert.Equal(100, GoldMgr.Instance.coin);
 			Assert.Equal("100", Text("AwardListWindow(Clone)/num"));
-			Host.Run("send DailyLoginWindow(Clone)/Day1 OnGetBtnClick");
+			Host.Run("send DailyLoginWindow(Clone)/Day1/back OnClick");
 			Assert.Equal(100, GoldMgr.Instance.coin);
 			Assert.Equal("已领", Text("DailyLoginWindow(Clone)/Day1/btnLabel"));
 			Assert.Equal("daojudi", Sprite("DailyLoginWindow(Clone)/Day2/back"));	// tomorrow's cell is not yet claimable
@@ -77,7 +77,7 @@ namespace Game.Tests
 				PlayerData.SetInt("LogOnDays", streak);
 			});
 			Host.Run("send StartPage OnDailyLoginBtnClick");
-			Host.Run("send DailyLoginWindow(Clone)/Day1 OnGetBtnClick");
+			Host.Run("send DailyLoginWindow(Clone)/Day1/back OnClick");
 			Assert.Equal(gold, GoldMgr.Instance.coin);
 			Assert.Equal(day, PlayerData.GetInt("LogOnDays"));
 		}
@@ -90,8 +90,11 @@ namespace Game.Tests
 			Assert.Equal("（3/3）", Text("DailyMission(Clone)/Mission1/progress"));
 			Assert.Equal("领取", Text("DailyMission(Clone)/Mission1/btnLabel"));
 			Assert.Equal("未完成", Text("DailyMission(Clone)/Mission2/btnLabel"));
-			Assert.False(Host.Find("DailyMission(Clone)/Mission2/btn_enable").GetComponent<UIButton>().isEnabled);
-			Host.Run("send DailyMission(Clone)/Mission1 HandleOnGet");
+			Host.Run("send DailyMission(Clone)/Mission2/btn OnClick");	// unreached: the tap pays nothing
+			Assert.Equal(0, GoldMgr.Instance.coin);
+			Assert.Empty(UIDailyMissionMgr.Instance._recordGot);
+			Host.Run("send DailyMission(Clone)/Mission1/btn OnClick");
+			Host.Run("send DailyMission(Clone)/Mission1/btn OnClick");	// claimed: the button is off
 			Assert.Equal(100, GoldMgr.Instance.coin);
 			Assert.Equal("已领", Text("DailyMission(Clone)/Mission1/btnLabel"));
 		}
@@ -110,10 +113,14 @@ namespace Game.Tests
 			Assert.Equal(5, PlayerPrefs.GetInt(UIDailyMissionMgr.Key_FreeDailyGoldNum));
 		}
 
-		static UIStoreItem Tile(bool owned, int id)
+		/// <summary>The path of a skin tile's button (btn or setskinBtn), for a tap: the tiles share one name.</summary>
+		static string Button(bool owned, int id, string button)
 		{
-			UIStoreWindow skins = Host.Find("StoreWindow(Clone)").GetComponentInChildren<UIStoreWindow>();
-			return Array.Find((owned ? skins.scrollViewHave : skins.scrollViewNotHave).GetComponentsInChildren<UIStoreItem>(true), t => t.id == id);
+			for (int n = 1; ; n++)
+			{
+				string path = (owned ? "Have" : "NotHave") + "/Item(Clone)/" + button + "#" + n;
+				if (Host.Find(path).transform.parent.GetComponent<UIStoreItem>().id == id) return path;
+			}
 		}
 
 		[Fact]
@@ -121,23 +128,23 @@ namespace Game.Tests
 		{
 			Menu(() => PlayerData.SetInt("Jewel", 40));
 			Host.Run("send StartPage OnSkinBtnClick");
-			Tile(false, 11).OnBuyBtnClick();	// 200 jewels: refused
+			Host.Run("send StoreWindow(Clone)/Skin OnSelectBtnClick");	// it opens on the owned grid: the unowned one
+			Host.Run("send " + Button(false, 11, "btn") + " OnClick");	// 200 jewels: refused
 			Assert.Equal(40, JewelMgr.Instance.jewel);
 			Assert.False(UserInfo.HasBuyDict.ContainsKey(11));
-			Frames(1);
 			Assert.NotNull(Host.Find("Shop_StoreWindow(Clone)"));	// the jewel shop opens instead
 			Host.Run("send StartPage OnSkinBtnClick");
-			Tile(false, 3).OnBuyBtnClick();	// 30 jewels
+			Host.Run("send StoreWindow(Clone)/Skin OnSelectBtnClick");
+			Host.Run("send " + Button(false, 3, "btn") + " OnClick");	// 30 jewels
 			Frames(1);
 			Assert.Equal(10, JewelMgr.Instance.jewel);
 			Assert.Equal("忍者", Text("AwardListWindow(Clone)/name"));
-			Tile(true, 3).OnBuyBtnClick();
+			Host.Run("send StoreWindow(Clone)/Skin OnSelectBtnClick");	// the owned grid
+			Host.Run("send " + Button(true, 3, "setskinBtn") + " OnClick");
 			Assert.Equal(3, UserInfo.GetCurRoleId());
-			Host.Run("send StoreWindow(Clone)/Skin OnSelectBtnClick");	// the unowned grid, then the owned one again
-			Host.Run("send StoreWindow(Clone)/Skin OnSelectBtnClick");
 			Assert.Contains("已拥有2", Host.Show("StoreWindow(Clone)/Skin"));
 
-			Host.Run("send StoreWindow(Clone) ChangeOnTag wuqi");
+			Host.Run("send StoreWindow(Clone)/Tabs/wuqi OnClick");
 			Assert.Equal(10, Host.Find("StoreWindow(Clone)/Weapon/ScrollView").GetComponentsInChildren<UIWeaponItem>().Length);
 			Assert.Contains("[\"火球\"]", Host.Show("StoreWindow(Clone)/Weapon"));
 		}
@@ -186,10 +193,11 @@ namespace Game.Tests
 			Assert.NotNull(Host.Find("HintTitleForFreeGold(Clone)"));
 
 			Assert.NotNull(Host.Find("StartPage/freeChallengeCoin"));	// offered while stamina is 0
-			Host.Run("send StartPage OnFreeChallengeCoins");
+			Host.Run("send StartPage/freeChallengeCoin OnClick");
 			Assert.Equal(1, SPPMgr.Instance.manual);
 			Assert.NotNull(Host.Find("FreeChallengeCoins(Clone)"));
-			Assert.Null(Host.Find("StartPage/freeChallengeCoin"));
+			Assert.Throws<ArgumentException>(() => Host.Run("send StartPage/freeChallengeCoin OnClick"));	// hidden once stamina is back
+			Assert.Equal(1, SPPMgr.Instance.manual);
 		}
 
 		[Fact]

@@ -83,7 +83,7 @@ namespace Game.Tests
 			Host.Run("send Shop_StoreWindow(Clone) OnSaveMePageBtn");
 			giftControl.Instance.ShowGiftDlgControl(GiftLocation.Location_Revive);
 			Frames(1);
-			Host.Run("send ReviveGiftGuideDlag(Clone) handleOnClose");
+			Host.Run("send ReviveGiftGuideDlag(Clone)/PayButton0 OnClick");
 
 			Assert.Equal(gold, GoldMgr.Instance.coin);
 			Assert.Equal(jewels, JewelMgr.Instance.jewel);
@@ -114,7 +114,7 @@ namespace Game.Tests
 
 			UIDlgMount.ShowDlg(UIDlagId.GiftBagDlg);
 			Frames(1);
-			Host.Run("send GiftBagDlag(Clone) handleOnClose");
+			Host.Run("send GiftBagDlag(Clone)/PayButton0 OnClick");
 			Assert.Equal(jewels + 78 + 666, JewelMgr.Instance.jewel);
 		}
 

@@ -21,14 +21,14 @@ public class UIButton : UIButtonColor
 {
 	string mNormalSprite;
 
-	/// <summary>The methods a tap calls, each sent by name to its target object.</summary>
+	/// <summary>The methods a tap calls, each sent by name to its target object with this button as the argument.</summary>
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	// A tap reaches the handlers only while the button is enabled.
 	void OnClick()
 	{
 		if (!isEnabled) return;
-		foreach (EventDelegate d in onClick) d.target.SendMessage(d.method, SendMessageOptions.DontRequireReceiver);
+		foreach (EventDelegate d in onClick) d.target.SendMessage(d.method, this, SendMessageOptions.DontRequireReceiver);
 	}
 
 	// The sprite name shown by the UISprite on the button's object.
