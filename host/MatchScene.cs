@@ -51,7 +51,6 @@ public static partial class Scenes
 		typeof(TrainMgr).GetField("ai1", flags).SetValue(train.GetComponent<TrainMgr>(), ais[0]);
 		typeof(TrainMgr).GetField("aiList", flags).SetValue(train.GetComponent<TrainMgr>(), new System.Collections.Generic.List<GameObject> { ais[1], ais[2] });
 		MatchSceneServices(r);
-		r.Find("DlgMount").name = "DlagMount";	// the match's dialog mount, by the name UIRewardPageOnevone finds it
 		Obj("WindowMount", r, typeof(UIWindowMount));	// the revive page and the option page open the shop windows
 		// The 1v1 pages show the two fighters' models from UIModelMgr's list, indexed by role (0 to 10).
 		var models = Obj("UIModelMgr", null, typeof(UIModelMgr)).GetComponent<UIModelMgr>();

@@ -28,6 +28,6 @@ public static partial class Scenes
 	/// <summary>The service objects the match reaches: the mount of the gift-pack dialogs.</summary>
 	static void MatchSceneServices(Transform uiRoot)
 	{
-		Obj("DlgMount", uiRoot, typeof(UIDlgMount));
+		Obj("DlagMount", uiRoot, typeof(UIDlgMount));	// the name UIRewardPageOnevone finds it by
 	}
 }

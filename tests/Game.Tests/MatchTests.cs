@@ -34,7 +34,7 @@ namespace Game.Tests
 			PlayerData.SetInt("Gold", gold);
 			PlayerData.SetInt("SPP", 5);
 			PlayerData.CheckSave();
-			GoldMgr.Instance.Init(); SPPMgr.Instance.Init();	// the wallet outlives a test; it reads the save anew
+			GoldMgr.Instance.Init(); JewelMgr.Instance.Init(); SPPMgr.Instance.Init();	// the wallet outlives a test; it reads the save anew
 			Host.Start();
 			Seconds(4.5f);
 		}
@@ -129,6 +129,34 @@ namespace Game.Tests
 			Assert.Contains("Reward [\"" + (GoldMgr.Instance.coin - 100) + "\"]", page);
 			Assert.Equal(1, PlayerData.GetInt(UIDailyMissionMgr.Key8, 0));
 			Run("send OnevoneRewardPage OnRestart", "wait 2");
+			Assert.Equal("startScene", SceneManager.GetActiveScene().name);
+		}
+
+		[Fact]
+		public void TheRevivePageRevivesFreeOnceThenForTenJewelsThenSendsToTheShopUnpaid()
+		{
+			StartOffline();
+			JewelMgr.Instance.AddJewel(15);
+			Seconds(2.1f);	// past the spawn grace
+			AIPlayer bot = AIManager.Instance.AIList[0].GetComponent<AIPlayer>();
+			foreach (GameObject ai in AIManager.Instance.AIList) ai.SetActive(false);	// only the test's shots fly
+			void Die() { Player.Instance.HP_Cur = 1; Shoot(bot, Player.Instance); Seconds(1.2f); Assert.Contains("复活再战", Host.Show("SavemePage")); }
+			Die();
+			Run("send SavemePage FreeSaveMe");
+			Assert.False(Player.Instance.IsDie);
+			Seconds(2.1f);
+			Die();
+			Assert.DoesNotContain("saveMeFreeBtn\n", Host.Show("SavemePage").Replace("\r", ""));	// the free revive is spent
+			Run("send SavemePage SaveMe");
+			Assert.False(Player.Instance.IsDie);
+			Assert.Equal(5, JewelMgr.Instance.jewel);
+			Seconds(2.1f);
+			Die();
+			Assert.Contains("花费2元获得10钻石", Host.Show("SavemePage"));
+			Run("send SavemePage SaveMe", "send ShoopWindow(Clone) OnSaveMePageBtn");	// the billing stand-in answers unpaid
+			Assert.True(Player.Instance.IsDie);
+			Assert.Equal(5, JewelMgr.Instance.jewel);
+			Run("send SavemePage Exit", "wait 2");
 			Assert.Equal("startScene", SceneManager.GetActiveScene().name);
 		}
 
