@@ -161,7 +161,12 @@ public static partial class Scenes
 	        { "name": "AIPos", "components": [ { "type": "Transform", "localPosition": [ 200, 0, -100 ] } ] } ] } ] },
 	  { "name": "SavemePage", "active": false, "components": [ { "type": "TweenScale", "eventReceiver": null }, { "type": "UISavemePage", "tweens": "#SavemePage", "reviveFight": [] } ],
 	    "children": [ { "name": "b_sureBtn", "children": [ { "name": "hint", "components": [ { "type": "UILabel" } ] } ] } ] },
-	  { "name": "OptionPage", "active": false, "components": [ { "type": "TweenScale", "eventReceiver": null }, { "type": "UIOptionPage", "tween": "#OptionPage" } ] } ] }
+	  { "name": "OptionPage", "active": false, "components": [ { "type": "TweenScale", "eventReceiver": null },
+	      { "type": "UIOptionPage", "tween": "#OptionPage", "ranName": null, "hint": null, "musicGO": "#OptionPage/Music", "soundGO": "#OptionPage/Sound", "shakeGO": "#OptionPage/Shake" } ],
+	    "children": [
+	      { "name": "Music", "components": [ { "type": "UISprite" } ], "children": [ { "name": "label", "components": [ { "type": "UILabel" } ] } ] },
+	      { "name": "Sound", "components": [ { "type": "UISprite" } ], "children": [ { "name": "label", "components": [ { "type": "UILabel" } ] } ] },
+	      { "name": "Shake", "components": [ { "type": "UISprite" } ], "children": [ { "name": "label", "components": [ { "type": "UILabel" } ] } ] } ] } ] }
 	""";
 
 	// The UGUI canvas the fighters' HP bars sit on (HpFollowUGUI reads the CanvasScaler two levels up).
