@@ -91,7 +91,6 @@ namespace UnityEngine
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		public const int DefaultRaycastLayers = -5;
 
-		static Physics() { PlayerLoop.FixedStep += Simulate; }
 		/// <summary>Hooks the trigger pass into the player loop; called by the host once at start.</summary>
 		public static void Attach() { }
 
@@ -101,7 +100,7 @@ namespace UnityEngine
 		static bool Moves(Collider c) => c is CharacterController || c.GetComponentInParent<Rigidbody>() != null || c.GetComponentInParent<CharacterController>() != null;
 
 		// Each fixed step: trigger messages to both objects where a trigger overlaps another collider and one of them moves.
-		static void Simulate()
+		internal static void Simulate()
 		{
 			Collider[] all = Colliders().ToArray();
 			var now = new HashSet<(Collider, Collider)>();

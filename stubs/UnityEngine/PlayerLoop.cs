@@ -23,8 +23,6 @@ namespace UnityEngine
 		public static float FrameTime = 1f / 30f;
 		/// <summary>Set by Application.Quit: the host ends its loop.</summary>
 		public static bool QuitRequested;
-		/// <summary>Runs after each fixed step's FixedUpdate: the physics stand-in hooks in here.</summary>
-		public static event Action FixedStep;
 
 		public static IEnumerable<GameObject> Live() => live.ToArray();
 		internal static void Register(GameObject go) => live.Add(go);
@@ -99,7 +97,7 @@ namespace UnityEngine
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
 				ForEachBehaviour(b => { if (b.started) Messages.Call(b, "FixedUpdate"); });
-				FixedStep?.Invoke();
+				Physics.Simulate();
 			}
 			RunStarts();
 			ForEachBehaviour(b => { if (b.started) Messages.Call(b, "Update"); });
