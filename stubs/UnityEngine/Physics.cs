@@ -34,26 +34,17 @@ namespace UnityEngine
 		public float radius = 0.5f;
 		protected override Vector3 LocalSize => Vector3.one * radius * 2f;
 	}
-	public partial class CapsuleCollider : Collider
-	{
-		public float radius = 0.5f, height = 2f;
-		protected override Vector3 LocalSize => new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f);
-	}
-	public partial class MeshCollider : Collider { }
 
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
 	public partial class CharacterController : Collider
 	{
-		public float radius = 0.5f, height = 2f, slopeLimit = 45f, stepOffset = 0.3f;
+		public float radius = 0.5f, height = 2f;
 		protected override Vector3 LocalSize => new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f);
-		public bool isGrounded => true;
-		public Vector3 velocity { get; private set; }
 		public CollisionFlags Move(Vector3 motion)
 		{
 			if (!enabled) return CollisionFlags.None;
 			transform.position += motion;
-			velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
 			return CollisionFlags.Below;
 		}
 		public bool SimpleMove(Vector3 speed)
@@ -66,16 +57,6 @@ namespace UnityEngine
 	public partial class Rigidbody : Component
 	{
 		public bool isKinematic, useGravity = true;
-		public Vector3 velocity;
-		public float mass = 1f;
-		void FixedUpdate() { if (!isKinematic) transform.position += velocity * Time.fixedDeltaTime; }
-	}
-
-	public struct Ray
-	{
-		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float d) => origin + direction * d;
 	}
 
 	public struct RaycastHit
@@ -83,16 +64,12 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
-		public Transform transform => collider?.transform;
 	}
 
 	public static partial class Physics
 	{
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		public const int DefaultRaycastLayers = -5;
-
-		/// <summary>Hooks the trigger pass into the player loop; called by the host once at start.</summary>
-		public static void Attach() { }
 
 		static IEnumerable<Collider> Colliders() => PlayerLoop.Live().Where(g => g.activeInHierarchy)
 			.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live);
@@ -146,8 +123,6 @@ namespace UnityEngine
 			}
 			return found;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(ray.origin, ray.direction, out hit, maxDistance, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(origin, direction, out _, maxDistance, layerMask);
 
 		static bool RayBox(Vector3 o, Vector3 d, Bounds b, out float t)
 		{
@@ -167,22 +142,17 @@ namespace UnityEngine
 	/// <summary>Walks straight to its destination at its speed.</summary>
 	public partial class NavMeshAgent : Behaviour
 	{
-		public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance, radius = 0.5f, height = 2f;
+		public float speed = 3.5f, angularSpeed = 120f, stoppingDistance;
 		Vector3? target;
 		public Vector3 velocity { get; private set; }
 		public bool hasPath => target.HasValue && remainingDistance > stoppingDistance;
-		public bool isStopped { get; set; }
-		public Vector3 destination { get => target ?? transform.position; set => SetDestination(value); }
 		public float remainingDistance => target.HasValue ? Vector3.Distance(Flat(transform.position), Flat(target.Value)) : 0f;
 		static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0f, v.z);
 		public bool SetDestination(Vector3 t) { target = t; return true; }
-		public void ResetPath() { target = null; velocity = Vector3.zero; }
-		public void Stop() => isStopped = true;
-		public void Resume() => isStopped = false;
 		void Update()
 		{
 			velocity = Vector3.zero;
-			if (!target.HasValue || isStopped || remainingDistance <= stoppingDistance) return;
+			if (!target.HasValue || remainingDistance <= stoppingDistance) return;
 			Vector3 to = Flat(target.Value) - Flat(transform.position);
 			Vector3 step = Vector3.MoveTowards(Vector3.zero, to, speed * Time.deltaTime);
 			transform.position += step;
