@@ -23,6 +23,7 @@ public static class Host
 		{
 			Console.WriteLine("> " + line);
 			try { Run(line); }
+			catch (ArgumentException e) { Console.WriteLine(e.Message); }
 			catch (Exception e) { Console.WriteLine("Exception: " + (e.InnerException ?? e)); }
 		}
 	}
