@@ -100,8 +100,7 @@ namespace UnityEngine
 			c.go = this;
 			components.Add(c);
 			foreach (RequireComponent rc in t.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in new[] { rc.m_Type0, rc.m_Type1 })
-					if (need != null && GetComponent(need) == null) AddComponent(need);
+				if (GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
 			if (activeInHierarchy) PlayerLoop.Woken(c);
 			return c;
 		}
@@ -207,13 +206,13 @@ namespace UnityEngine
 
 	public partial class MonoBehaviour : Behaviour
 	{
-		public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartCoroutine(this, routine, null);
+		public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartCoroutine(this, routine);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			MethodInfo m = Messages.Find(GetType(), methodName);
 			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-			return PlayerLoop.StartCoroutine(this, routine, methodName);
+			return PlayerLoop.StartCoroutine(this, routine);
 		}
 		public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopCoroutines(this, c => c.routine == routine);
 		public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, c => true);
@@ -241,7 +240,7 @@ namespace UnityEngine
 			try
 			{
 				object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg });
-				if (result is IEnumerator e && c is MonoBehaviour mb) PlayerLoop.StartCoroutine(mb, e, null);
+				if (result is IEnumerator e && c is MonoBehaviour mb) PlayerLoop.StartCoroutine(mb, e);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
@@ -265,7 +264,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1;
+		public Type m_Type0;
 		public RequireComponent(Type t) { m_Type0 = t; }
 	}
 }
