@@ -47,16 +47,11 @@ public static partial class Scenes
 			ai.SetActive(false);
 			ais.Add(ai);
 		}
-		var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-		typeof(TrainMgr).GetField("ai1", flags).SetValue(train.GetComponent<TrainMgr>(), ais[0]);
-		typeof(TrainMgr).GetField("aiList", flags).SetValue(train.GetComponent<TrainMgr>(), new System.Collections.Generic.List<GameObject> { ais[1], ais[2] });
+		InspectorField(train.GetComponent<TrainMgr>(), "ai1", ais[0]);
+		InspectorField(train.GetComponent<TrainMgr>(), "aiList", new System.Collections.Generic.List<GameObject> { ais[1], ais[2] });
 		MatchSceneServices(r);
 		Obj("WindowMount", r, typeof(UIWindowMount));	// the revive page and the option page open the shop windows
-		// The 1v1 pages show the two fighters' models from UIModelMgr's list, indexed by role (0 to 10).
-		var models = Obj("UIModelMgr", null, typeof(UIModelMgr)).GetComponent<UIModelMgr>();
-		None(models, "UIBomb", "UIArrow", "UIArrow_1", "UIDart", "UIRaygun", "UIFireBottle", "UIDuqidan", "UIJiguangqiang", "UIDiandanqiang", "UIHuoqiu");
-		models.UiModelList = new System.Collections.Generic.List<GameObject>();
-		for (int i = 0; i < 11; i++) models.UiModelList.Add(Resources.Load<GameObject>("Prefabs/UIModel/UIModel"));
+		ModelMgr();
 	}
 
 	const string MatchUI = """

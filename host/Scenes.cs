@@ -27,6 +27,22 @@ public static partial class Scenes
 	/// <summary>Fields the scene leaves empty on purpose, so they get no placeholder.</summary>
 	public static void None(Component c, params string[] fields) => Serialization.Given(c, fields);
 
+	/// <summary>An inspector value of a private serialized field.</summary>
+	static void InspectorField(Component c, string field, object value)
+	{
+		c.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(c, value);
+		None(c, field);
+	}
+
+	/// <summary>The fighters' preview models, indexed by role (0 to 10), for the menu's and the 1v1 pages.</summary>
+	static void ModelMgr()
+	{
+		var models = Obj("UIModelMgr", null, typeof(UIModelMgr)).GetComponent<UIModelMgr>();
+		None(models, "UIBomb", "UIArrow", "UIArrow_1", "UIDart", "UIRaygun", "UIFireBottle", "UIDuqidan", "UIJiguangqiang", "UIDiandanqiang", "UIHuoqiu");
+		models.UiModelList = new System.Collections.Generic.List<GameObject>();
+		for (int i = 0; i < 11; i++) models.UiModelList.Add(Resources.Load<GameObject>("Prefabs/UIModel/UIModel"));
+	}
+
 	/// <summary>Build index 0: the splash.</summary>
 	static void Splash()
 	{

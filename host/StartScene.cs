@@ -17,37 +17,27 @@ public static partial class Scenes
 		// The reward popup starts before the page, so its own Start (which hides it) runs before any award shows.
 		GameObject awards = Obj("AwardListMgr", root.transform, typeof(UIAwardListMgr));
 		var popup = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Windows/AwardListWindow"), root.transform);
-		MenuField(awards.GetComponent<UIAwardListMgr>(), "window", popup.GetComponent<UIAwardListWindow>());
+		InspectorField(awards.GetComponent<UIAwardListMgr>(), "window", popup.GetComponent<UIAwardListWindow>());
 
 		foreach (UnLockType t in new[] { UnLockType.UnlockOffline, UnLockType.UnlockOnline, UnLockType.UnlockOnevone })
-			MenuField(Obj(t.ToString(), root.transform, typeof(FirstEnterStartScene)).GetComponent<FirstEnterStartScene>(), "type", t);
+			InspectorField(Obj(t.ToString(), root.transform, typeof(FirstEnterStartScene)).GetComponent<FirstEnterStartScene>(), "type", t);
 
 		GameObject start = Obj("StartPage", root.transform, typeof(UIStartPage));
 		manager.GetComponent<UIManager>().startPage = start;
 		var page = start.GetComponent<UIStartPage>();
 		page.ranklistLeft = new List<UISprite>();
 		for (int i = 0; i < 4; i++) page.ranklistLeft.Add(Obj("RankHead" + (i + 1), start.transform, typeof(UISprite)).GetComponent<UISprite>());
-		MenuField(page, "hintTitleForFreeGold", Resources.Load("Prefabs/UI/HintTitleForFreeGold"));
+		InspectorField(page, "hintTitleForFreeGold", Resources.Load("Prefabs/UI/HintTitleForFreeGold"));
 		page.UnlockTip = Obj("UnlockTip", start.transform);	// its text sits on it, so hiding the tip hides the text
 		page.unlockTipLable = Obj("label", page.UnlockTip.transform, typeof(UILabel)).GetComponent<UILabel>();
 		page.freeChallengeCoin = Obj("freeChallengeCoin", start.transform, typeof(UIButton));	// shown only while stamina is 0
 		page.freeChallengeCoin.GetComponent<UIButton>().onClick.Add(new EventDelegate { target = start, method = "OnFreeChallengeCoins" });
-		MenuField(page, "uiShopItem", new UIShopItem[0]);	// only a restored purchase (code 1 to 7) reads it; the billing stand-in restores nothing
+		InspectorField(page, "uiShopItem", new UIShopItem[0]);	// only a restored purchase (code 1 to 7) reads it; the billing stand-in restores nothing
 
 		Obj("WindowMount", root.transform, typeof(UIWindowMount));
 		Obj("DlgMount", root.transform, typeof(UIDlgMount));
 		Obj("DailyMissionMgr", null, typeof(UIDailyMissionMgr));
-		var models = Obj("UIModelMgr", null, typeof(UIModelMgr)).GetComponent<UIModelMgr>();
-		None(models, "UIBomb", "UIArrow", "UIArrow_1", "UIDart", "UIRaygun", "UIFireBottle", "UIDuqidan", "UIJiguangqiang", "UIDiandanqiang", "UIHuoqiu");
-		models.UiModelList = new List<GameObject>();
-		for (int i = 0; i < 11; i++) models.UiModelList.Add(Resources.Load<GameObject>("Prefabs/UIModel/UIModel"));
+		ModelMgr();
 		StartSceneServices(root.transform);
-	}
-
-	/// <summary>An inspector value of a private serialized field.</summary>
-	static void MenuField(Component c, string field, object value)
-	{
-		c.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(c, value);
-		None(c, field);
 	}
 }
