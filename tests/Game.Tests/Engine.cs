@@ -25,6 +25,18 @@ namespace Game.Tests
 
 		protected static void Seconds(float s) => Frames((int)Math.Ceiling(s / PlayerLoop.FrameTime));
 
+		/// <summary>Writes a save as a returning player's (tutorial done, named), then launches the game on it.</summary>
+		protected static void LaunchReturningPlayer(Action prepare = null)
+		{
+			PlayerData.Load("Bomberman");
+			PlayerData.SetBool(MapMgr.Key_TrainFlag, true);
+			PlayerData.SetString(MapMgr.Key_BuildName, "KeyBuildName");
+			prepare?.Invoke();
+			PlayerData.CheckSave();
+			GoldMgr.Instance.Init(); JewelMgr.Instance.Init(); SPPMgr.Instance.Init();	// the wallet outlives a test; a new launch reads it afresh
+			Host.Start();
+		}
+
 		public void Dispose()
 		{
 			PlayerLoop.Reset();

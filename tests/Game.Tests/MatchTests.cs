@@ -29,13 +29,7 @@ namespace Game.Tests
 		{
 			Random.InitState(7);	// the reels and the bots roll the same each run
 			BulletPool.dict.Clear();	// the game clears its pool on leaving a match; a test that ends mid-match doesn't
-			PlayerData.Load("Bomberman");
-			PlayerData.SetBool(MapMgr.Key_TrainFlag, true);
-			PlayerData.SetInt("Gold", gold);
-			PlayerData.SetInt("SPP", 5);
-			PlayerData.CheckSave();
-			GoldMgr.Instance.Init(); JewelMgr.Instance.Init(); SPPMgr.Instance.Init();	// the wallet outlives a test; it reads the save anew
-			Host.Start();
+			LaunchReturningPlayer(() => { PlayerData.SetInt("Gold", gold); PlayerData.SetInt("SPP", 5); });
 			Seconds(4.5f);
 		}
 

@@ -10,14 +10,7 @@ namespace Game.Tests
 		/// <summary>Writes a save as an earlier session would have left it, then launches and taps through the splash.</summary>
 		static void Menu(Action prepare = null)
 		{
-			PlayerData.Load("Bomberman");
-			PlayerData.SetBool(MapMgr.Key_TrainFlag, true);
-			PlayerData.SetString(MapMgr.Key_BuildName, "KeyBuildName");
-			PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, DateTime.Now.ToString());
-			prepare?.Invoke();
-			PlayerData.CheckSave();
-			GoldMgr.Instance.Init(); JewelMgr.Instance.Init(); SPPMgr.Instance.Init();	// a new launch reads them afresh
-			Host.Start();
+			LaunchReturningPlayer(() => { PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, DateTime.Now.ToString()); prepare?.Invoke(); });
 			Host.Run("send LogoPage NextScene");
 			Frames(2);
 		}

@@ -56,11 +56,7 @@ namespace Game.Tests
 		/// <summary>A returning player (tutorial done, named) starts the game and reaches the menu.</summary>
 		static void StartMenu()
 		{
-			PlayerData.Load("Bomberman");
-			PlayerData.SetBool(MapMgr.Key_TrainFlag, true);
-			PlayerData.SetString(MapMgr.Key_BuildName, "KeyBuildName");
-			PlayerData.CheckSave();
-			Host.Start();
+			LaunchReturningPlayer();
 			Seconds(4.2f);
 		}
 
