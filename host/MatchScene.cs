@@ -197,10 +197,16 @@ public static partial class Scenes
 	        { "type": "TweenScale", "duration": 0.5, "eventReceiver": "#PlayerMove", "callWhenFinished": "OnTweenScaleFinish" },
 	        { "type": "PlayerMove", "anim": "#PlayerMove/Model", "model": "#PlayerMove/Model", "ts": "#PlayerMove", "listRender": [], "jiguang_bullet": null,
 	          "thumb_image_liang": "liang", "thumb_image_hui": "hui", "shandian": "#PlayerMove/shandian",
-	          "bombTrans": "#PlayerMove/Muzzle", "bombPos": "#PlayerMove/Muzzle", "gongjianPos": "#PlayerMove/Muzzle", "feibiaoPos": "#PlayerMove/Muzzle" } ],
+	          "bombTrans": "#PlayerMove/Muzzle", "bombPos": "#PlayerMove/Muzzle", "gongjianPos": "#PlayerMove/Muzzle", "feibiaoPos": "#PlayerMove/Muzzle",
+	          "WeaponPos_Gun": "#PlayerMove/WeaponPos_Gun",
+	          "anim_2": { "name": "anim_2", "animationClips": [ { "name": "Drop", "events": [ { "functionName": "OnDropBomb1", "stringParameter": "", "time": 0.3 } ] } ] },
+	          "anim_3": { "name": "anim_3", "animationClips": [ { "name": "Drop", "events": [ { "functionName": "OnDartArrowShoot", "stringParameter": "Arrow", "time": 0.3 } ] } ] },
+	          "anim_4": { "name": "anim_4", "animationClips": [ { "name": "Drop", "events": [ { "functionName": "OnDartArrowShoot", "stringParameter": "Dart", "time": 0.3 } ] } ] } } ],
 	      "children": [
-	        { "name": "Model", "components": [ { "type": "Animator" }, { "type": "AfterImageEffects" } ] },
+	        { "name": "Model", "components": [ { "type": "Animator" }, { "type": "AfterImageEffects" }, { "type": "AIPlayerAnimator" } ] },
 	        { "name": "Muzzle", "components": [ { "type": "Transform", "localPosition": [ 0, 1, 0.8 ] } ] },
+	        // The laser's beam sits 1.7 under its gun (PlayerMove.OnChangeGun), so the gun's mount is 1.7 over the muzzle.
+	        { "name": "WeaponPos_Gun", "components": [ { "type": "Transform", "localPosition": [ 0, 2.7, 0.8 ] } ] },
 	        { "name": "shandian", "components": [ { "type": "BoxCollider", "isTrigger": true, "center": [ 0, 1, 4 ], "size": [ 1, 1, 8 ] },
 	          { "type": "Shandian", "bloodeff": "@Prefabs/effects/Blood", "shandian": "#PlayerMove/shandian" } ] } ] },
 	    { "name": "HpPoint", "components": [ { "type": "Transform", "localPosition": [ 0, 2.5, 0 ] } ] },
@@ -218,7 +224,9 @@ public static partial class Scenes
 	        "@Prefabs/AI/AIPlayer", "@Prefabs/AI/AIPlayer", "@Prefabs/AI/AIPlayer", "@Prefabs/AI/AIPlayer", "@Prefabs/AI/AIPlayer" ] } ] },
 	  { "name": "HpBarAndTextManager", "components": [ { "type": "HpBarAndTextManager", "HpBarUGUIParent": null,
 	      "HpBarUGUINew": "@Prefabs/UI/HpBar", "HpBarUGUINew_Blue": "@Prefabs/UI/HpBar", "MonsterList": [] } ] },
-	  { "name": "GlobalUIData", "components": [ { "type": "GlobalUIData" } ] } ] }
+	  { "name": "GlobalUIData", "components": [ { "type": "GlobalUIData" } ] },
+	  { "name": "SoundMgr", "components": [ { "type": "SoundMgr", "EffectList": [ { "sound": "FirstBlood", "audio": "FirstBlood" }, { "sound": "DoubleKill", "audio": "DoubleKill" },
+	      { "sound": "MultiKill", "audio": "MultiKill" }, { "sound": "UnStoppable", "audio": "UnStoppable" }, { "sound": "ShutDown", "audio": "ShutDown" } ] } ] } ] }
 	""";
 
 	// The tutorial's markers and pickups, placed around the tutorial map at (0, 0, -200).

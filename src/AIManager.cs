@@ -102,8 +102,8 @@ public class AIManager : MonoBehaviour {
                     index = MapMgr.Instance.oneaimodle;
                 }
                 var go = Instantiate(AiPlayerList[index], Pos[id].position, Quaternion.Euler(Vector3.zero)) as GameObject;
-                // Refills are levelled only for OneVOne and Scrimmage; in any other scene type the
-                // spawned object is left uninitialised and keeps its prefab name.
+                // Refills in OneVOne and Scrimmage take the matched bot's level; in any other scene
+                // type they are set up as the first spawn is.
                 if (UIManager.Instance.sceneType == SceneIDType.OneVOne)
                 {
                     if (MapMgr.Instance.OneAIId == 0)
@@ -116,7 +116,7 @@ public class AIManager : MonoBehaviour {
                     }
                     go.name = "AIPlayer";
                 }
-                if (UIManager.Instance.sceneType == SceneIDType.Scrimmage)
+                else if (UIManager.Instance.sceneType == SceneIDType.Scrimmage)
                 {
                     if (MapMgr.Instance.zaixianAIId == 0)
                     {
@@ -128,6 +128,11 @@ public class AIManager : MonoBehaviour {
                     }
                     go.name = "AIPlayer";
                 } 
+                else
+                {
+                    go.GetComponent<AIPlayer>().InitAIPlayer(1);
+                    go.name = "AIPlayer";
+                }
             }
         }
     }

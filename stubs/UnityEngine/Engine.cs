@@ -99,7 +99,6 @@ namespace UnityEngine
 	{
 		public Bounds bounds = new Bounds(Vector3.zero, new Vector3(10f, 0f, 10f));
 	}
-	public partial class RuntimeAnimatorController : Object { }
 	public partial class Material : Object
 	{
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();

@@ -12,13 +12,17 @@ namespace UnityEngine
 		public bool isTrigger;
 		public Vector3 center;
 		protected virtual Vector3 LocalSize => Vector3.one;
-		/// <summary>World axis-aligned bounds: the local box scaled and moved with the transform (rotation ignored).</summary>
+		/// <summary>World axis-aligned bounds: the box around the local box scaled, turned and moved with the transform.</summary>
 		public Bounds bounds
 		{
 			get
 			{
-				Vector3 s = transform.lossyScale;
-				Vector3 size = Vector3.Scale(LocalSize, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
+				Vector3 size = Vector3.zero, local = Vector3.Scale(LocalSize, transform.lossyScale);
+				foreach (Vector3 axis in new[] { new Vector3(local.x, 0f, 0f), new Vector3(0f, local.y, 0f), new Vector3(0f, 0f, local.z) })
+				{
+					Vector3 w = transform.rotation * axis;
+					size += new Vector3(Math.Abs(w.x), Math.Abs(w.y), Math.Abs(w.z));
+				}
 				return new Bounds(transform.TransformPoint(center), size);
 			}
 		}

@@ -267,8 +267,8 @@ namespace UnityEngine
 				return list;
 			}
 			// A struct or [Serializable] class: an object of its fields, or an array of its numbers in order.
-			// An asset (a ScriptableObject) written in place: its serialized fields, then OnEnable as on load.
-			if (typeof(ScriptableObject).IsAssignableFrom(t) && v.ValueKind == JsonValueKind.Object)
+			// An asset (a ScriptableObject, an animator controller) written in place: its serialized fields, then OnEnable as on load.
+			if (typeof(Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject) && v.ValueKind == JsonValueKind.Object)
 			{
 				if (v.TryGetProperty("type", out JsonElement at)) t = FindType(at.GetString(), typeof(ScriptableObject));
 				var asset = (Object)Activator.CreateInstance(t, true);

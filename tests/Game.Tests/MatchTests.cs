@@ -109,11 +109,18 @@ namespace Game.Tests
 			Assert.Equal(SceneIDType.OneVOne, UIManager.Instance.sceneType);
 			Assert.Single(AIManager.Instance.AIList);
 			GameObject results = UIManager.Instance.onevonerewardPage;
-			// Chases the bot and throws (the throw's animation event is a line too) until the results show.
-			string[] duel = { "send MoveStick Toward AIPlayer", "send FireStick Toward AIPlayer", "wait 0.3", "send PlayerMove OnDartArrowShoot Dart", "send FireStick Release", "send MoveStick Release", "wait 0.7" };
-			for (int i = 0; i < 200 && !results.activeSelf; i++)
-				foreach (string l in AIManager.Instance.AIList.Count > 0 ? duel : new[] { "wait 0.5" })
-					if (!results.activeSelf) Host.Run(l);
+			// The stick alone throws the 1v1 dart: the throw's animation event lets it go.
+			Run("send FireStick Toward AIPlayer", "wait 0.4", "send FireStick Release");
+			Assert.Contains(Object.FindObjectsOfType<Dart>(), d => d.ParentGo == Player.Instance.gameObject);
+			// Then three darts land on the bot at its last point, each bot as it comes back.
+			for (int i = 0; i < 100 && !results.activeSelf; i++)
+				if (AIManager.Instance.AIList.Count == 0) Run("wait 0.5");
+				else
+				{
+					AIPlayer bot = AIManager.Instance.AIList[0].GetComponent<AIPlayer>();
+					bot.HP_Cur = 1;
+					Shoot(Player.Instance, bot, "Dart1");
+				}
 			Assert.Equal(KPIFGun.Dart, Player.Instance.Gun);
 			Assert.Equal(3, MapMgr.Instance.OneAIDieNum);
 			Run("wait 1.5");
@@ -177,10 +184,10 @@ namespace Game.Tests
 			Assert.Equal(2, PlayerData.GetInt(MapMgr.Key_OfflineLv, 0));
 		}
 
-		/// <summary>A shot from a at b, as a fighter's burst leaves its muzzle.</summary>
-		static void Shoot(PlayerInfo a, PlayerInfo b)
+		/// <summary>A shot from a at b, as a fighter's burst (or thrown dart) leaves its muzzle.</summary>
+		static void Shoot(PlayerInfo a, PlayerInfo b, string prefab = "Bullet1")
 		{
-			GameObject shot = BulletPool.Get("Bullet1", b.transform.position + new Vector3(0f, 1f, -0.5f), Quaternion.identity);
+			GameObject shot = BulletPool.Get(prefab, b.transform.position + new Vector3(0f, 1f, -0.5f), Quaternion.identity);
 			shot.GetComponent<InfoType>().ParentGo = a.gameObject;
 			shot.GetComponent<InfoType>().SetInfoType(a == Player.Instance ? KPIFType.Player : KPIFType.AI);
 			Seconds(0.34f);	// past the target's hurt cooldown
@@ -221,6 +228,82 @@ namespace Game.Tests
 			Assert.Equal(9, UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().curLevelExp);
 			Assert.Equal(1, Player.Instance.killNum);
 			Assert.Equal(1, PlayerData.GetInt(MapMgr.Key_OfflineKillnum, 0));
+		}
+			/// <summary>Only this bot fights: the others stand aside, and it stands in front of the player.</summary>
+		static AIPlayer OneBot()
+		{
+			foreach (GameObject ai in AIManager.Instance.AIList) ai.SetActive(false);
+			AIPlayer bot = AIManager.Instance.AIList[0].GetComponent<AIPlayer>();
+			bot.gameObject.SetActive(true);
+			bot.transform.position = Player.Instance.transform.position + new Vector3(0f, 0f, 4f);
+			return bot;
+		}
+
+		[Fact]
+		public void ADartKillCountsOnceAndADeathAfterThreeKillsShowsTheRevivePage()
+		{
+			StartOffline();
+			var console = new System.IO.StringWriter();
+			System.IO.TextWriter stdout = System.Console.Out;
+			System.Console.SetOut(console);
+			try
+			{
+				Seconds(2.1f);	// past the spawn grace
+				for (int kills = 1; kills <= 3; kills++)
+				{
+					AIPlayer bot = OneBot();
+					bot.HP_Cur = 1;
+					Shoot(Player.Instance, bot, "Dart1");
+					Seconds(1f);	// the dart flies on
+					Assert.Equal(kills, Player.Instance.killNum);
+					Assert.Equal(kills, PlayerData.GetInt(MapMgr.Key_OfflineKillnum, 0));
+				}
+				Run("wait 1");
+				Assert.False(UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().hint_GO.activeSelf);	// the kill banner hid
+				Player.Instance.HP_Cur = 1;
+				Shoot(OneBot(), Player.Instance);
+				Seconds(1.2f);
+				Assert.Contains("复活再战", Host.Show("SavemePage"));
+				Assert.Equal(1, MapMgr.Instance.OnePlayerDieNum);
+			}
+			finally { System.Console.SetOut(stdout); }
+			Assert.DoesNotContain("Exception", console.ToString());
+		}
+
+		[Fact]
+		public void OfflineRefillsAreLevelledBotsAndTheLaserHurtsOne()
+		{
+			StartOffline();
+			Seconds(2.1f);
+			AIManager.Instance.AIList[0].GetComponent<AIPlayer>().OnAIPlayerDie();
+			Seconds(10f);	// the refill tick
+			GameObject refill = AIManager.Instance.AIList[AIManager.Instance.AIList.Count - 1];
+			Assert.Equal("AIPlayer", refill.name);
+			Assert.NotEqual(0, refill.GetComponent<AIPlayer>().LV);
+			Assert.NotEqual(0, refill.GetComponent<AIPlayer>().HP_Max);
+			Run("send Jiguangqiang(Clone) OnChangeWeapon Jiguangqiang", "wait 1");
+			AIPlayer bot = OneBot();
+			Seconds(2.1f);	// past the bot's spawn grace
+			int hp = bot.HP_Cur;
+			Run("send FireStick Toward AIPlayer", "wait 0.3", "send FireStick Release");
+			Assert.True(bot.HP_Cur < hp);
+		}
+
+		[Fact]
+		public void BotsThrowTheirThrownGunsAndTheSkeletonsBlowHurtsThePlayer()
+		{
+			StartOffline();
+			Seconds(2.1f);
+			AIPlayer bot = OneBot();
+			bot.OnAIChangeGun(KPIFGun.Dart);
+			bool thrown = false;
+			for (int i = 0; i < 150 && !thrown; i++) { Frames(1); thrown = System.Array.Exists(Object.FindObjectsOfType<Dart>(), d => d.ParentGo == bot.gameObject); }
+			Assert.True(thrown);
+			bot.gameObject.SetActive(false);
+			Player.Instance.HP_Cur = Player.Instance.HP_Max = 100;
+			Player.Instance.transform.position = GameObject.Find("SkeletonTrigger").transform.position;
+			Seconds(3.5f);	// the skeleton walks up and swings once its attack rate has passed
+			Assert.Equal(80, Player.Instance.HP_Cur);
 		}
 	}
 }
