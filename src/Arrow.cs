@@ -104,7 +104,7 @@ public class Arrow : InfoType {
     {
         if (col.gameObject.tag.Equals("Monster"))
         {
-            // Only Normal-type shots count toward the daily mission counters.
+            // Only the player's shots count toward the daily mission counters.
             if (GetInfoType() == KPIFType.Player)
             {
 

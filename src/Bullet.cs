@@ -63,7 +63,6 @@ public class Bullet : InfoType {
 		
 		distance = Vector3.Distance (transform.position, target);
 		
-		StartCoroutine (Shoot ());
 		if(audios_gatling){
 			audios_gatling.Play();
 		}

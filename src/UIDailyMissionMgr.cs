@@ -149,6 +149,7 @@ public class UIDailyMissionMgr : MonoBehaviour
     {
         PlayerData.SetString(Key_Date, DateTime.Today.ToString());
         PlayerData.SetString(Key_RecordGot, string.Empty);
+        _recordGot.Clear();
         PlayerData.SetInt(Key1, 0);
         PlayerData.SetInt(Key2, 0);
         PlayerData.SetInt(Key3, 0);

@@ -195,8 +195,8 @@ public class UIInGamePage : MonoBehaviour {
 			aikill.text = MapMgr.Instance.OnePlayerDieNum.ToString();
 		}
 
-		// Fixed update time delta
-        float delTimer = Time.fixedDeltaTime;
+		// Frame time delta
+        float delTimer = Time.deltaTime;
 
         // time 
         if (deltaTimer <= 0) {

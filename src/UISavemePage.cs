@@ -104,8 +104,7 @@ public class UISavemePage : MonoBehaviour
 		// example, 2500 gives 30 coins and 3 points.
 		if(Player.Instance.isOnlineFinish)
 		{
-			// Only a score of exactly 2000 writes this value.
-			if(Player.Instance.Score == 2000)
+			if(Player.Instance.Score >= 3500)
 			{
 				PlayerData.SetInt(UIDailyMissionMgr.Key7, 3500);
 			}

@@ -75,7 +75,7 @@ public class UIStoreWindow : MonoBehaviour
     /// </summary>
     void InitStoreNotHave()
     {
-        UIStoreItem[] existitems = scrollViewNotHave.gameObject.GetComponentsInChildren<UIStoreItem>();
+        UIStoreItem[] existitems = scrollViewNotHave.gameObject.GetComponentsInChildren<UIStoreItem>(true);
         if (existitems.Length>0)
         {
             for (int i=0;i<existitems.Length;i++)
@@ -123,7 +123,7 @@ public class UIStoreWindow : MonoBehaviour
 
     void InitStoreHave()
     {
-        UIStoreItem[] existitems = scrollViewHave.gameObject.GetComponentsInChildren<UIStoreItem>();
+        UIStoreItem[] existitems = scrollViewHave.gameObject.GetComponentsInChildren<UIStoreItem>(true);
         if (existitems.Length > 0)
         {
             for (int i = 0; i < existitems.Length; i++)

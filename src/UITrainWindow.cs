@@ -222,14 +222,13 @@ public class UITrainWindow : MonoBehaviour
                 leaveAwayGuide.gameObject.SetActive(false);
                 break;
             case TrainType.Energy:
-                // Energy hides the acceleration panel here, not energyGuide.
-                acceleGuide.gameObject.SetActive(false);
+                energyGuide.gameObject.SetActive(false);
                 break;
             case TrainType.Lvup:
                 LvUpGuide.gameObject.SetActive(false);
                 break;
             case TrainType.Award:
-                LvUpGuide.gameObject.SetActive(false);
+                awardGuide.gameObject.SetActive(false);
                 break;
             case TrainType.Finish:
                 // The static bullet pool is cleared before leaving the scene, so it does not keep

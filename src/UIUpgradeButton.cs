@@ -20,6 +20,7 @@ public class UIUpgradeButton : MonoBehaviour
     public List<ScrollViewAutoRun> autorun;
     private int prop_temp;
     private int proptemp;
+    private int index2;
     private bool IsShouldRecycle;
     public UIInGamePage uiInGamePage;
     // Use this for initialization
@@ -166,10 +167,8 @@ public class UIUpgradeButton : MonoBehaviour
         }
 
         // In 1v1 the three reels are filled in sequence, and prop_temp counts 1, 2, 3 to keep
-        // their final items distinct. index2 is a local that resets to 0 on each call, so the
-        // third reel avoids the first reel's item and index 0, not the second reel's item.
+        // their final items distinct.
         int index1 = 0;
-        int index2 = 0;
         index1 = JudgeRecycle();
         prop_temp += 1;
 

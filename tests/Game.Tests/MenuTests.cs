@@ -106,6 +106,29 @@ namespace Game.Tests
 			Assert.Equal(5, PlayerPrefs.GetInt(UIDailyMissionMgr.Key_FreeDailyGoldNum));
 		}
 
+		[Fact]
+		public void OnlineScoreOf3500CompletesMissionFiveAndMidnightWithTheMenuOpenClearsTheClaim()
+		{
+			Menu(() => PlayerData.SetInt("Gold", 50));
+			Host.Run("send StartPage OnClickZaixian");
+			Host.Run("wait 6");
+			Player.Instance.Score = 3610;
+			UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().timerSec = 2f;	// the round's last seconds
+			Host.Run("wait 5");
+			Host.Run("send SavemePage OnlineFinishSureClick");
+			Host.Run("wait 5");
+			Host.Run("send StartPage OnDailyMissonBtnClick");
+			Assert.Equal("领取", Text("DailyMission(Clone)/Mission5/btnLabel"));
+			Host.Run("send DailyMission(Clone)/Mission5/btn OnClick");
+			Assert.Equal(5, JewelMgr.Instance.jewel);
+			Host.Run("send DailyMission(Clone) OnExitBtnClick");
+			typeof(UIDailyMissionMgr).GetField("mDate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.SetValue(UIDailyMissionMgr.Instance, DateTime.Today.AddDays(-1));	// the clock passes midnight
+			Frames(1);
+			Host.Run("send StartPage OnDailyMissonBtnClick");
+			Assert.Equal("未完成", Text("DailyMission(Clone)/Mission5/btnLabel"));	// not 已领 from yesterday's claim
+		}
+
 		/// <summary>The path of a skin tile's button (btn or setskinBtn), for a tap: the tiles share one name.</summary>
 		static string Button(bool owned, int id, string button)
 		{
@@ -133,6 +156,7 @@ namespace Game.Tests
 			Assert.Equal(10, JewelMgr.Instance.jewel);
 			Assert.Equal("忍者", Text("AwardListWindow(Clone)/name"));
 			Host.Run("send StoreWindow(Clone)/Skin OnSelectBtnClick");	// the owned grid
+			Assert.Equal(2, Host.Find("StoreWindow(Clone)/Skin/Have").GetComponentsInChildren<UIStoreItem>().Length);	// the tiles from before the purchase are gone
 			Host.Run("send " + Button(true, 3, "setskinBtn") + " OnClick");
 			Assert.Equal(3, UserInfo.GetCurRoleId());
 			Assert.Contains("已拥有2", Host.Show("StoreWindow(Clone)/Skin"));
