@@ -32,7 +32,8 @@ public static partial class Scenes
 		page.unlockTipLable = Obj("label", page.UnlockTip.transform, typeof(UILabel)).GetComponent<UILabel>();
 		page.freeChallengeCoin = Obj("freeChallengeCoin", start.transform, typeof(UIButton));	// shown only while stamina is 0
 		page.freeChallengeCoin.GetComponent<UIButton>().onClick.Add(new EventDelegate { target = start, method = "OnFreeChallengeCoins" });
-		InspectorField(page, "uiShopItem", new UIShopItem[0]);	// only a restored purchase (code 1 to 7) reads it; the billing stand-in restores nothing
+		UIShopItem[] shop = Resources.Load<UIShopStoreWindow>("Prefabs/Windows/Shop_StoreWindow").shopItem;
+		InspectorField(page, "uiShopItem", new[] { shop[0], shop[1], null, shop[2], shop[3], shop[4], shop[5] });	// indexed by restored purchase code - 1 (the pay ids); code 3, a match's gift pack, is not restored here
 
 		Obj("WindowMount", root.transform, typeof(UIWindowMount));
 		Obj("DlgMount", root.transform, typeof(UIDlgMount));

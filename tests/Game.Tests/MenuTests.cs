@@ -122,6 +122,8 @@ namespace Game.Tests
 			Menu(() => PlayerData.SetInt("Jewel", 40));
 			Host.Run("send StartPage OnSkinBtnClick");
 			Host.Run("send StoreWindow(Clone)/Skin OnSelectBtnClick");	// it opens on the owned grid: the unowned one
+			Host.Run("send " + Button(false, 2, "unlockBtn") + " OnClick");
+			Assert.Equal("登录7天后领取", Text("StoreWindow(Clone)/Skin/UnlockTip/Desc"));
 			Host.Run("send " + Button(false, 11, "btn") + " OnClick");	// 200 jewels: refused
 			Assert.Equal(40, JewelMgr.Instance.jewel);
 			Assert.False(UserInfo.HasBuyDict.ContainsKey(11));

@@ -80,6 +80,7 @@ namespace Game.Tests
 			giftControl.Instance.ShowGiftDlgControl(GiftLocation.Location_Revive);
 			Frames(1);
 			Host.Run("send ReviveGiftGuideDlag(Clone)/PayButton0 OnClick");
+			Assert.Throws<ArgumentException>(() => Host.Run("send PayControl PayListener 1"));	// only the Java side answers a purchase
 
 			Assert.Equal(gold, GoldMgr.Instance.coin);
 			Assert.Equal(jewels, JewelMgr.Instance.jewel);
@@ -96,6 +97,9 @@ namespace Game.Tests
 			StartMenu();
 			com.unity.util.AndroidUtil.PayAnswersPaid = true;
 			int gold = GoldMgr.Instance.coin, jewels = JewelMgr.Instance.jewel;
+			Host.Run("send StartPage OnClickZaixian");	// under 50 coins: the top-up window a match's revive page opens too
+			Host.Run("send ShoopWindow(Clone) OnBuyDiamond_2");
+			Assert.Equal(jewels += 65, JewelMgr.Instance.jewel);
 			Host.Run("send StartPage OnStoreBtnClick");
 			Host.Run("send Shop_StoreWindow(Clone) OnProfusionGift");
 			Assert.Equal(gold + 1888, GoldMgr.Instance.coin);

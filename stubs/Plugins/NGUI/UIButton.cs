@@ -21,14 +21,14 @@ public class UIButton : UIButtonColor
 {
 	string mNormalSprite;
 
-	/// <summary>The methods a tap calls, each sent by name to its target object with this button as the argument.</summary>
+	/// <summary>The methods a tap calls, each sent by name to its target object with its parameter's value, or else this button, as the argument.</summary>
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	// A tap reaches the handlers only while the button is enabled.
 	void OnClick()
 	{
 		if (!isEnabled) return;
-		foreach (EventDelegate d in onClick) d.target.SendMessage(d.method, this, SendMessageOptions.DontRequireReceiver);
+		foreach (EventDelegate d in onClick) d.target.SendMessage(d.method, d.parameter != null ? d.parameter.value : this, SendMessageOptions.DontRequireReceiver);
 	}
 
 	// The sprite name shown by the UISprite on the button's object.
@@ -60,10 +60,21 @@ public class UIButton : UIButtonColor
 	}
 }
 
-/// <summary>One handler of a button: a method name sent to a target object.</summary>
+/// <summary>One handler of a button: a method name sent to a target object, with an optional parameter.</summary>
 [System.Serializable]
 public class EventDelegate
 {
 	public GameObject target;
 	public string method;
+	public Parameter parameter;
+
+	/// <summary>A handler's argument: the named field of an object, read when the handler is called.</summary>
+	[System.Serializable]
+	public class Parameter
+	{
+		public MonoBehaviour obj;
+		public string field;
+
+		public object value { get { return obj.GetType().GetField(this.field).GetValue(obj); } }
+	}
 }
