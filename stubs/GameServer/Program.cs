@@ -32,13 +32,6 @@ static class Program
 	{
 		httpPort = Setting(args, 0, "GAMESERVER_HTTP_PORT", 9701);
 		tcpPort = Setting(args, 1, "GAMESERVER_TCP_PORT", 9702);
-		if (httpPort == 0)
-		{
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			httpPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-		}
 		var http = new HttpListener();
 		http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
 		http.Start();
@@ -150,7 +143,7 @@ static class Program
 					BE(reply, (ushort)tcpPort);
 					reply.WriteByte(1); // status: open
 					BE(reply, (ushort)connected);
-					Str(reply, Environment.GetEnvironmentVariable("GAMESERVER_VERSION") ?? version);
+					Str(reply, version);
 					Str(reply, "http://127.0.0.1:" + httpPort + "/");
 					var packet = new MemoryStream();
 					BE(packet, (ushort)(reply.Length + 4));

@@ -79,9 +79,8 @@ namespace UnityEngine
 	public static partial class Input
 	{
 		public static readonly HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
-		public static readonly HashSet<int> MouseButtonsDown = new HashSet<int>();
 		public static bool GetKeyDown(KeyCode key) => KeysDown.Contains(key);
-		public static bool GetMouseButtonDown(int button) => MouseButtonsDown.Contains(button);
+		public static bool GetMouseButtonDown(int button) => false;	// the host feeds no mouse buttons
 	}
 
 	// ---- assets ----

@@ -54,10 +54,7 @@ namespace UnityEngine
 		}
 	}
 
-	public partial class Rigidbody : Component
-	{
-		public bool isKinematic, useGravity = true;
-	}
+	public partial class Rigidbody : Component { }
 
 	public struct RaycastHit
 	{

@@ -85,7 +85,9 @@ namespace Game.Tests
 		[Fact]
 		public void OnlineCostsFiftyCoinsAndItsTimerEndsOnTheResultsThenTheMenu()
 		{
+			NetTests.UseServer();
 			StartMenu(80);
+			PlayerData.SetInt(GradingMgr.Key_GradingScore, 49); GradingMgr.Instance.Init();	// a point short of tier 12
 			Run("send StartPage OnClickZaixian", "wait 6");
 			Assert.Equal(30, GoldMgr.Instance.coin);
 			Assert.Equal(SceneIDType.Scrimmage, UIManager.Instance.sceneType);
@@ -96,6 +98,7 @@ namespace Game.Tests
 			Assert.Equal(40, GoldMgr.Instance.coin);	// under 1000 points: +10
 			Run("send SavemePage OnlineFinishSureClick", "wait 5");
 			Assert.Equal("startScene", SceneManager.GetActiveScene().name);
+			Assert.Equal(12, NetTests.StoredScore());	// the round's point makes 50: the menu uploads tier 12
 		}
 
 		[Fact]

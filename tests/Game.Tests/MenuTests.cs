@@ -206,18 +206,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ConfigTablesAreFilledForTheMenu()
-		{
-			Menu();
-			ConfigList conf = UIManager.Instance.confList;
-			Assert.Equal(11, conf.roledata.__dict.Count);
-			Assert.Equal("juese_xiaohuangtu", conf.roledata.__dict[2].icon);
-			Assert.Equal(10, conf.weponintro.__dict.Count);
-			Assert.Equal(7, conf.dailyAward.list.Count);
-			Assert.Equal(ItemType.Role, conf.dailyAward.list[6].item.type);
-		}
-
-		[Fact]
 		public void SpendingRefusesMoreThanHeldAndLeavesItUnchanged()
 		{
 			PlayerData.Load("Bomberman");

@@ -41,6 +41,12 @@ namespace Game.Tests
 		public NetTests()
 		{
 			Console.SetOut(TextWriter.Synchronized(console));
+			UseServer();
+		}
+
+		/// <summary>Points the game at the GameServer stand-in run in this process.</summary>
+		internal static void UseServer()
+		{
 			Host.ServerUrl = "http://127.0.0.1:" + server.Value.http + "/index.php";
 			Scenes.Gateway = "127.0.0.1:" + server.Value.tcp;
 			typeof(NetIO).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);	// connect anew, to this server
@@ -114,12 +120,16 @@ namespace Game.Tests
 			Assert.Equal(jewels + 78 + 666, JewelMgr.Instance.jewel);
 		}
 
-		static void PostAsOtherDevice(string action, object p)
+		static string PostAsOtherDevice(string action, object p)
 		{
 			string data = JsonMapper.ToJson(new MessageJson { username = "Tester", pack = new[] { new JsonPack { M = "User", A = action, P = JsonMapper.ToJson(p) } } });
 			using var http = new HttpClient();
-			http.PostAsync(Host.ServerUrl, new FormUrlEncodedContent(new Dictionary<string, string> { { "data", data } })).Result.EnsureSuccessStatusCode();
+			return http.PostAsync(Host.ServerUrl, new FormUrlEncodedContent(new Dictionary<string, string> { { "data", data } })).Result.EnsureSuccessStatusCode().Content.ReadAsStringAsync().Result;
 		}
+
+		/// <summary>The score the server holds for this device, read from its rank reply.</summary>
+		internal static int StoredScore() =>
+			int.Parse(JsonMapper.ToObject<rankRecevive>(PostAsOtherDevice("rank", new PackP { lv = 1, did = UserInfo.UserID }).Substring(1)).Ranks.Single(r => r.did == UserInfo.UserID).score);
 
 		[Fact]
 		public void RankBoardShowsStoredPlayersInScoreOrderWithOwnRow()

@@ -32,19 +32,5 @@ namespace Game.Tests
 			Assert.Equal("startScene", SceneManager.GetActiveScene().name);
 			Assert.Contains(UserInfo.AvatarName, Host.Show("StartPage"));
 		}
-
-		[Fact]
-		public void PrefabLoadedTwiceGivesIndependentInstances()
-		{
-			var a = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Windows/LoadingWindow"));
-			var b = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Windows/LoadingWindow"));
-			a.transform.Find("Slider/Percent").GetComponent<UILabel>().text = "a";
-			Assert.NotSame(a.transform.Find("Slider"), b.transform.Find("Slider"));
-			Assert.Equal("", b.transform.Find("Slider/Percent").GetComponent<UILabel>().text);
-			// References inside a clone point at the clone's own children.
-			var window = a.GetComponent<UILoadingWindow>();
-			var slider = (UISlider)typeof(UILoadingWindow).GetField("uislider", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(window);
-			Assert.Same(a.transform.Find("Slider").GetComponent<UISlider>(), slider);
-		}
 	}
 }

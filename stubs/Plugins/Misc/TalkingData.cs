@@ -4,15 +4,11 @@ using UnityEngine;
 
 public static class TalkingDataGA
 {
-	public static string appId;
-	public static string channelId;
 	public static bool sessionRunning;
 	public static List<KeyValuePair<string, Dictionary<string, object>>> events = new List<KeyValuePair<string, Dictionary<string, object>>>();
 
 	public static void OnStart(string appID, string channelID)
 	{
-		appId = appID;
-		channelId = channelID;
 		sessionRunning = true;
 	}
 
@@ -35,10 +31,8 @@ public static class TalkingDataGA
 
 public class TDGAAccount
 {
-	public string accountId;
-
 	public static TDGAAccount SetAccount(string accountId)
 	{
-		return new TDGAAccount { accountId = accountId };
+		return new TDGAAccount();
 	}
 }

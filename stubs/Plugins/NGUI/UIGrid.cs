@@ -1,14 +1,8 @@
-// Stands in for NGUI's UIGrid: lays out its active children in cells, row by row (or column by column).
+// Stands in for NGUI's UIGrid: lays out its active children in cells along one row.
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine = 0;
-	public float cellWidth = 200f;
-	public float cellHeight = 200f;
 	public bool repositionNow = false;
 
 	void Start()
@@ -25,25 +19,16 @@ public class UIGrid : MonoBehaviour
 		}
 	}
 
-	// maxPerLine 0 keeps every child on one line.
+	// Every child on one line, in cells of NGUI's default width, 200.
 	void Reposition()
 	{
-		int x = 0, y = 0;
+		int x = 0;
 		for (int i = 0; i < transform.childCount; ++i)
 		{
 			Transform t = transform.GetChild(i);
 			if (!t.gameObject.activeSelf) continue;
 
-			float z = t.localPosition.z;
-			t.localPosition = (arrangement == Arrangement.Horizontal)
-				? new Vector3(cellWidth * x, -cellHeight * y, z)
-				: new Vector3(cellWidth * y, -cellHeight * x, z);
-
-			if (++x >= maxPerLine && maxPerLine > 0)
-			{
-				x = 0;
-				++y;
-			}
+			t.localPosition = new Vector3(200f * x++, 0f, t.localPosition.z);
 		}
 	}
 }

@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
-	public enum Movement { Horizontal, Vertical }
-
-	public Movement movement = Movement.Vertical;
-	public float scrollWheelFactor = 0.25f;
 	public Vector2 dragAmount;
 
 	public void SetDragAmount(float x, float y, bool updateScrollbars)
@@ -14,13 +10,10 @@ public class UIScrollView : MonoBehaviour
 		dragAmount = new Vector2(Mathf.Clamp01(x), Mathf.Clamp01(y));
 	}
 
-	// A negative delta scrolls towards the end (drag amount 1).
+	// Scrolls vertically, a quarter of delta (NGUI's default wheel factor); a negative delta scrolls towards the end (drag amount 1).
 	public void Scroll(float delta)
 	{
-		if (movement == Movement.Horizontal)
-			dragAmount.x = Mathf.Clamp01(dragAmount.x - delta * scrollWheelFactor);
-		else
-			dragAmount.y = Mathf.Clamp01(dragAmount.y - delta * scrollWheelFactor);
+		dragAmount.y = Mathf.Clamp01(dragAmount.y - delta * 0.25f);
 	}
 }
 

@@ -3,12 +3,9 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
-
-	public Style style = Style.Once;
 	public float duration = 1f;
 	public bool ignoreTimeScale = true;
-	// When a Once tween ends, callWhenFinished is sent to eventReceiver.
+	// When the tween ends, callWhenFinished is sent to eventReceiver.
 	public GameObject eventReceiver;
 	public string callWhenFinished;
 
@@ -20,18 +17,7 @@ public abstract class UITweener : MonoBehaviour
 		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
 		mFactor += (duration > 0f) ? mDirection * delta / duration : mDirection;
 
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-			else if (mFactor < 0f) mFactor += Mathf.Ceil(-mFactor);
-		}
-		else if (style == Style.PingPong)
-		{
-			if (mFactor > 1f) { mFactor = 2f - mFactor; mDirection = -mDirection; }
-			else if (mFactor < 0f) { mFactor = -mFactor; mDirection = -mDirection; }
-		}
-
-		if (style == Style.Once && (mDirection > 0f ? mFactor >= 1f : mFactor <= 0f))
+		if (mDirection > 0f ? mFactor >= 1f : mFactor <= 0f)
 		{
 			mFactor = Mathf.Clamp01(mFactor);
 			OnUpdate(mFactor, true);
