@@ -48,7 +48,7 @@ public static class Host
 			case "send":
 				GameObject go = Find(p[1]) ?? throw new ArgumentException("no active GameObject " + p[1]);
 				// Only the phone's Java side answers a purchase: the billing callback is not an input line's to send.
-				if (p[2] == "PayListener" && go.GetComponent<PayControl>() != null) throw new ArgumentException("send cannot reach PayControl's billing callback PayListener");
+				if (line.Contains("PayListener") && go.GetComponent<PayControl>() != null) throw new ArgumentException("send cannot reach PayControl's billing callback PayListener");
 				// A tap reaches a button only through its collider, as NGUI's camera finds it.
 				if (p[2] == "OnClick" && go.GetComponent<Collider>() is Collider c && !c.enabled)
 					Console.WriteLine("(" + p[1] + " is disabled)");

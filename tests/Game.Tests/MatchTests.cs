@@ -286,7 +286,6 @@ namespace Game.Tests
 			Assert.NotEqual(0, refill.GetComponent<AIPlayer>().HP_Max);
 			Run("send Jiguangqiang(Clone) OnChangeWeapon Jiguangqiang", "wait 1");
 			AIPlayer bot = OneBot();
-			Seconds(2.1f);	// past the bot's spawn grace
 			int hp = bot.HP_Cur;
 			Run("send FireStick Toward AIPlayer", "wait 0.3", "send FireStick Release");
 			Assert.True(bot.HP_Cur < hp);
