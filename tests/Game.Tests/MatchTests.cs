@@ -232,7 +232,8 @@ namespace Game.Tests
 			Assert.Equal(1, Player.Instance.killNum);
 			Assert.Equal(1, PlayerData.GetInt(MapMgr.Key_OfflineKillnum, 0));
 		}
-			/// <summary>Only this bot fights: the others stand aside, and it stands in front of the player.</summary>
+
+		/// <summary>Only this bot fights: the others stand aside, and it stands in front of the player.</summary>
 		static AIPlayer OneBot()
 		{
 			foreach (GameObject ai in AIManager.Instance.AIList) ai.SetActive(false);
