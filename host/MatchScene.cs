@@ -6,11 +6,13 @@ public static partial class Scenes
 	static void Match()
 	{
 		GameObject manager = Obj("UIManager", null, typeof(UIManager));
+		// The player's scripts start first (the project's Script Execution Order): Player.Start sets the
+		// scene type through MapMgr.GenerateMap before UIInGamePage.Start fills the reels by it.
+		GameObject player = Serialization.Build(PlayerJson);
 		GameObject root = Serialization.Build(MatchUI);
 		GameObject hpBars = Serialization.Build(HpBars);
 		GameObject sticks = Serialization.Build(Sticks);
 		GameObject camera = Serialization.Build(MainCamera);
-		GameObject player = Serialization.Build(PlayerJson);
 		Serialization.Build(Managers);
 		GameObject train = Serialization.Build(Train);
 
@@ -267,7 +269,9 @@ public class Thumb : MonoBehaviour
 	/// <summary>`send FireStick Toward AIPlayer(Clone)`: holds the stick toward that object, as a player aims by eye.</summary>
 	public void Toward(string name)
 	{
-		Vector3 d = Host.Find(name.Trim('"')).transform.position - Player.Instance.transform.position;
+		GameObject go = Host.Find(name.Trim('"'));
+		if (go == null) { System.Console.WriteLine("no active GameObject " + name); return; }
+		Vector3 d = go.transform.position - Player.Instance.transform.position;
 		d.y = 0f;
 		d = d.normalized;
 		Push(new Vector2(d.x, d.z));

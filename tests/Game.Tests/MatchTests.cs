@@ -111,6 +111,9 @@ namespace Game.Tests
 			Run("send HintMatching OnSureButton", "wait 8");
 			Assert.Equal(SceneIDType.OneVOne, UIManager.Instance.sceneType);
 			Assert.Single(AIManager.Instance.AIList);
+			Gun[] tiles = UIManager.Instance.ingamePage.GetComponentsInChildren<Gun>();
+			Assert.NotEmpty(tiles);
+			Assert.All(tiles, t => Assert.Equal(KPIFGun.None, t.gunType));	// the opening reels hold upgrades only
 			GameObject results = UIManager.Instance.onevonerewardPage;
 			// The stick alone throws the 1v1 dart: the throw's animation event lets it go.
 			Run("send FireStick Toward AIPlayer", "wait 0.4", "send FireStick Release");
@@ -280,11 +283,13 @@ namespace Game.Tests
 			StartOffline();
 			Seconds(2.1f);
 			AIManager.Instance.AIList[0].GetComponent<AIPlayer>().OnAIPlayerDie();
+			foreach (GameObject ai in AIManager.Instance.AIList) ai.SetActive(false);	// the player lives through the wait
 			Seconds(10f);	// the refill tick
 			GameObject refill = AIManager.Instance.AIList[AIManager.Instance.AIList.Count - 1];
 			Assert.Equal("AIPlayer", refill.name);
 			Assert.NotEqual(0, refill.GetComponent<AIPlayer>().LV);
 			Assert.NotEqual(0, refill.GetComponent<AIPlayer>().HP_Max);
+			for (int i = 0; i < 20 && Host.Find("Jiguangqiang(Clone)") == null; i++) Run("send IngamePage OnSkillsRefresh");	// the reels roll anew
 			Run("send Jiguangqiang(Clone) OnChangeWeapon Jiguangqiang", "wait 1");
 			AIPlayer bot = OneBot();
 			int hp = bot.HP_Cur;
@@ -293,15 +298,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void BotsThrowTheirThrownGunsAndTheSkeletonsBlowHurtsThePlayer()
+		public void ABotsThrownBombExplodesAndTheSkeletonsBlowHurtsThePlayer()
 		{
 			StartOffline();
 			Seconds(2.1f);
 			AIPlayer bot = OneBot();
-			bot.OnAIChangeGun(KPIFGun.Dart);
-			bool thrown = false;
-			for (int i = 0; i < 150 && !thrown; i++) { Frames(1); thrown = System.Array.Exists(Object.FindObjectsOfType<Dart>(), d => d.ParentGo == bot.gameObject); }
-			Assert.True(thrown);
+			bot.OnAIChangeGun(KPIFGun.Bomb);
+			bool exploded = false;
+			for (int i = 0; i < 150 && !exploded; i++) { Frames(1); exploded = System.Array.Exists(Object.FindObjectsOfType<BombAttack>(), b => b.ParentGo == bot.gameObject); }
+			Assert.True(exploded);
 			bot.gameObject.SetActive(false);
 			Player.Instance.HP_Cur = Player.Instance.HP_Max = 100;
 			Player.Instance.transform.position = GameObject.Find("SkeletonTrigger").transform.position;

@@ -104,8 +104,10 @@ namespace Game.Tests
 			com.unity.util.AndroidUtil.PayAnswersPaid = true;
 			int gold = GoldMgr.Instance.coin, jewels = JewelMgr.Instance.jewel;
 			Host.Run("send StartPage OnClickZaixian");	// under 50 coins: the top-up window a match's revive page opens too
-			Host.Run("send ShoopWindow(Clone) OnBuyDiamond_2");
-			Assert.Equal(jewels += 65, JewelMgr.Instance.jewel);
+			Host.Run("send ShoopWindow(Clone) OnNewPlayerGift");
+			Host.Run("send ShoopWindow(Clone) OnNewPlayerGift");	// the new-player pack is sold once
+			Assert.Equal(gold += 888, GoldMgr.Instance.coin);
+			Assert.Equal(jewels += 8, JewelMgr.Instance.jewel);
 			Host.Run("send StartPage OnStoreBtnClick");
 			Host.Run("send Shop_StoreWindow(Clone) OnProfusionGift");
 			Assert.Equal(gold + 1888, GoldMgr.Instance.coin);
