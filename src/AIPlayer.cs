@@ -211,7 +211,7 @@ public class AIPlayer : PlayerInfo
                 // Supert bot also gets wall-piercing shots from the start.
                 if ((UserInfo.AdvancedWinNum + UserInfo.AdvancedLoseNum) > 10)
                 {
-                    if ((UserInfo.AdvancedWinNum / (UserInfo.AdvancedWinNum + UserInfo.AdvancedLoseNum)) > 0.7f)
+                    if (((float)UserInfo.AdvancedWinNum / (UserInfo.AdvancedWinNum + UserInfo.AdvancedLoseNum)) > 0.7f)
                     {
                         onevoneaiType = OneVOneAIType.Supert;
 
@@ -226,7 +226,7 @@ public class AIPlayer : PlayerInfo
                 
                 if (UserInfo.JewelWinNum > 0 || UserInfo.JewelLoseNum > 0)
                 {
-                    jewel_winpercent = (UserInfo.JewelWinNum / (UserInfo.JewelLoseNum + UserInfo.JewelWinNum));
+                    jewel_winpercent = ((float)UserInfo.JewelWinNum / (UserInfo.JewelLoseNum + UserInfo.JewelWinNum));
                 }
                 else
                 {
@@ -246,7 +246,7 @@ public class AIPlayer : PlayerInfo
 
                 if ((UserInfo.AdvancedWinNum + UserInfo.AdvancedLoseNum) > 10)
                 {
-                    if ((UserInfo.AdvancedWinNum / (UserInfo.AdvancedWinNum + UserInfo.AdvancedLoseNum)) > 0.7f)
+                    if (((float)UserInfo.AdvancedWinNum / (UserInfo.AdvancedWinNum + UserInfo.AdvancedLoseNum)) > 0.7f)
                     {
                         onevoneaiType = OneVOneAIType.Supert;
 
@@ -499,6 +499,7 @@ public class AIPlayer : PlayerInfo
         {
             Gun = KPIFGun.Bullet;
         }
+        OnAIChangeGun(Gun);
 
         IsHurt = true;
         StartCoroutine("incinvible");

@@ -827,11 +827,6 @@ public class Player : PlayerInfo
 		{
 			IsBombAttackColling = true;
 			TakeDamage(damage);
-			HP_Cur -= damage;
-			if (HP_Cur <= 0) 
-			{
-				OnPlayerDie ();
-			}
 			StartCoroutine("BombAttackCollingTimer");
 		}
 	}

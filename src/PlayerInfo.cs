@@ -295,9 +295,9 @@ public class PlayerInfo : MonoBehaviour {
 	
 	public float Defense
 	{
-		// Defense above 80 is read back as 50, not 80, and negative values read as 0.
+		// Defense above 80 is read back as 80, and negative values read as 0.
 		get { if(_defense > 80){
-				_defense = 50;
+				return 80;
 			}
 			if(_defense <= 0){
 				_defense = 0;

@@ -499,6 +499,7 @@ public class PlayerMove : MonoBehaviour
                         break;
                     }
             }
+            OnLoadBullet(Player.Instance.ShootRange + 1);
         }
     }
 
@@ -841,9 +842,14 @@ public class PlayerMove : MonoBehaviour
             playerstate = PlayerState.Normal;
             etcj.axisX.speed = 4;
             etcj.axisY.speed = 4;
+            Player.Instance.eff_smoke.gameObject.SetActive(false);
         }
-        // Every call starts another drain coroutine, and several of them run side by side.
-        StartCoroutine(AccelerateFinish());
+        // One drain runs at a time, and only while accelerating.
+        StopCoroutine("AccelerateFinish");
+        if (playerstate == PlayerState.Accelerate)
+        {
+            StartCoroutine("AccelerateFinish");
+        }
     }
 
     // 加速结束

@@ -152,11 +152,15 @@ namespace Game.Tests
 			Run("send SavemePage FreeSaveMe");
 			Assert.False(Player.Instance.IsDie);
 			Seconds(2.1f);
+			Player.Instance.OnChangeGunforPlayerMove(KPIFGun.Bullet);
+			Player.Instance.OnUpgradeGun(UpgradGeunInfoType.ShootRange);
 			Die();
 			Assert.DoesNotContain("saveMeFreeBtn\n", Host.Show("SavemePage").Replace("\r", ""));	// the free revive is spent
 			Run("send SavemePage SaveMe");
 			Assert.False(Player.Instance.IsDie);
 			Assert.Equal(5, JewelMgr.Instance.jewel);
+			Run("wait 0.6", "send FireStick Hold 0 1", "wait 0.2", "send FireStick Release");	// a paid revive keeps the range upgrade's shots
+			Assert.Contains(Object.FindObjectsOfType<Bullet>(), b => b.name.StartsWith("Bullet2"));
 			Seconds(2.1f);
 			Die();
 			Assert.Contains("花费2元获得10钻石", Host.Show("SavemePage"));
@@ -177,6 +181,23 @@ namespace Game.Tests
 			Seconds(0.5f);
 			Assert.Equal(ammo + 10, Player.Instance.BulletNum_Cur);
 			Assert.Equal(score + 10, Player.Instance.Score);
+		}
+
+		[Fact]
+		public void BoostDrainsOnceAtATimeAndNotWhenTurnedOff()
+		{
+			StartOffline();
+			PlayerMove move = Player.Instance.playermove.GetComponent<PlayerMove>();
+			Player.Instance.AccelNum_Cur = 5f;
+			move.OnAccelerate();
+			move.OnAccelerate();	// off
+			Seconds(1.1f);
+			Assert.Equal(5f, Player.Instance.AccelNum_Cur);
+			move.OnAccelerate();
+			Frames(1);	// on the ground the state is Normal again
+			move.OnAccelerate();
+			Seconds(1.1f);
+			Assert.Equal(4f, Player.Instance.AccelNum_Cur);
 		}
 
 		[Fact]
@@ -217,6 +238,11 @@ namespace Game.Tests
 				seen.Add(100 - Player.Instance.HP_Cur);
 			}
 			Assert.Equal(new[] { Mathf.FloorToInt(hit * 0.5f), Mathf.FloorToInt(hit * 2 * 0.5f) }, seen);
+			bot.Crit = false;
+			Player.Instance.Defense = 90f;	// past the cap of 80
+			Player.Instance.HP_Cur = 100;
+			Shoot(bot, Player.Instance);
+			Assert.Equal(Mathf.FloorToInt(hit * 0.2f), 100 - Player.Instance.HP_Cur);
 		}
 
 		[Fact]
@@ -295,6 +321,19 @@ namespace Game.Tests
 			int hp = bot.HP_Cur;
 			Run("send FireStick Toward AIPlayer", "wait 0.3", "send FireStick Release");
 			Assert.True(bot.HP_Cur < hp);
+		}
+
+		[Fact]
+		public void ABombsBlastTakesItsDamageFromThePlayerOnce()
+		{
+			StartOffline();
+			Seconds(2.1f);
+			AIPlayer bot = OneBot();
+			Player.Instance.HP_Cur = 100;
+			GameObject blast = BulletPool.Get("BombBoom", Player.Instance.transform.position, Quaternion.identity, "Prefabs/effects/");
+			blast.GetComponent<InfoType>().ParentGo = bot.gameObject;
+			Seconds(0.1f);
+			Assert.Equal(80, Player.Instance.HP_Cur);
 		}
 
 		[Fact]
