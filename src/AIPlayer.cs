@@ -1565,8 +1565,8 @@ public class AIPlayer : PlayerInfo
         }
         if (col.gameObject.tag.Equals("Gas"))
         {
-            // Gas hurts for 10 only on the first entry. isGasHurt is never cleared in this class,
-            // so later gas contacts do nothing.
+            // Gas hurts for 10 on entry. isGasHurt is cleared on leaving the gas, so the next
+            // entry hurts again.
             if (!isGasHurt)
             {
                 TakeDamage(10);
@@ -1575,8 +1575,7 @@ public class AIPlayer : PlayerInfo
         }
         if (col.gameObject.tag.Equals("Water"))
         {
-            // Water halves the agent speed to 2.5. Leaving water sets 3.5, not the usual 5, and
-            // that stays until the next speed change.
+            // Water halves the agent speed to 2.5. Leaving water sets the usual 5 again.
             nma.speed = 2.5f;
         }
 
@@ -1596,7 +1595,11 @@ public class AIPlayer : PlayerInfo
 
         if (col.gameObject.tag.Equals("Water"))
         {
-            nma.speed = 3.5f;
+            nma.speed = 5f;
+        }
+        if (col.gameObject.tag.Equals("Gas"))
+        {
+            isGasHurt = false;
         }
     }
 
@@ -1953,6 +1956,7 @@ public class AIPlayer : PlayerInfo
                 {
                     Xuanzhuandunpai = true;
                     IsShield = false;
+                    OnHideJingzhihudun();
                     XuanzhuandunpaiGo = Instantiate(Resources.Load("Prefabs/prop/ShieldAround"), transform.position, Quaternion.identity) as GameObject;
                     XuanzhuandunpaiGo.GetComponentInChildren<xuanzhanhudun>().idx = Idx;
                     XuanzhuandunpaiGo.transform.parent = transform;

@@ -679,6 +679,10 @@ public class Player : PlayerInfo
 			IsShield = false;
 
 			playermove.GetComponent<PlayerMove>().OnHideJinggangzhao();
+			if(xuanzhuandunpao)
+			{
+				UnityEngine.Object.Destroy(xuanzhuandunpao.gameObject);
+			}
 			xuanzhuandunpao = (GameObject)UnityEngine.Object.Instantiate(xuanzhuanhuduanPrefab,transform.position,xuanzhuanhuduanPrefab.transform.rotation) as GameObject;
 			xuanzhuandunpao.GetComponentInChildren<xuanzhanhudun>().idx = Idx;
 			xuanzhuandunpao.transform.parent = Player.Instance.transform;
@@ -699,6 +703,10 @@ public class Player : PlayerInfo
 			break;
 		case UpgradGeunInfoType.Xixuedafa :
 			Xixuedafa = true;
+			if(this.xixuedafa)
+			{
+				UnityEngine.Object.Destroy(this.xixuedafa.gameObject);
+			}
 			this.xixuedafa = (GameObject)UnityEngine.Object.Instantiate(xixuePrefab);
 			this.xixuedafa.transform.parent = transform;
 			this.xixuedafa.transform.localPosition = Vector3.zero;
@@ -743,6 +751,10 @@ public class Player : PlayerInfo
 		case UpgradGeunInfoType.Xuanzhuanfeibiao :
 			Xuanzhuanfibiao = true;
 
+			if(this.xuanzhuanfeibiao)
+			{
+				UnityEngine.Object.Destroy(this.xuanzhuanfeibiao.gameObject);
+			}
 			this.xuanzhuanfeibiao = (GameObject)UnityEngine.Object.Instantiate(xuanzhuanfeibiaoPrefab);
 			this.xuanzhuanfeibiao.transform.parent = transform;
 			this.xuanzhuanfeibiao.transform.localPosition = Vector3.zero;
@@ -897,9 +909,9 @@ public class Player : PlayerInfo
 		{
 		case 0:
 			AnalyticsMgr.Instance.Event("1v1",AnalyticsMgr.Instance.DictParse("Time",(DateTime.Now - datetime).ToString()));
-			// With no recorded wins or losses the total is zero and the float division yields NaN.
+			// With no recorded wins or losses the total counts as one, so the rate is 0.
 			int total=UserInfo.GlodLoseNum+UserInfo.GlodWinNum+UserInfo.JewelWinNum+UserInfo.JewelLoseNum;
-			AnalyticsMgr.Instance.Event("1v1WinRate",AnalyticsMgr.Instance.DictParse("winrate",((float)(UserInfo.GlodWinNum+UserInfo.JewelWinNum)/(float)total).ToString()));
+			AnalyticsMgr.Instance.Event("1v1WinRate",AnalyticsMgr.Instance.DictParse("winrate",((float)(UserInfo.GlodWinNum+UserInfo.JewelWinNum)/(float)Math.Max(total,1)).ToString()));
 			AnalyticsMgr.Instance.Event("1v1Weapon",AnalyticsMgr.Instance.DictParse(Gun.ToString(),1));
 			break;
 		case 1:

@@ -146,7 +146,6 @@ public class PlayerMove : MonoBehaviour
             item.material.DisableKeyword("_ALPHATEST_ON");
             item.material.EnableKeyword("_ALPHABLEND_ON");
             item.material.DisableKeyword("_ALPHAPREMULTIPLY_ON");
-            item.material.EnableKeyword("_ALPHAPREMULTIPLY_ON");
             item.material.renderQueue = 3000;
         }
 
