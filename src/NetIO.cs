@@ -65,6 +65,13 @@ public class NetIO
             {
                 int count = socket.EndReceive(ar);
                 Debug.Log(count);
+                // Zero bytes: the server closed the connection, so no further receive is posted.
+                if (count == 0)
+                {
+                    Debug.Log("远程服务器主动断开连接");
+                    socket.Close();
+                    return;
+                }
                 byte[] bytes = new byte[count];
                 Buffer.BlockCopy(readbuff, 0, bytes, 0, count);
                 foreach (var item in bytes)

@@ -170,6 +170,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AGatewayClosingTheConnectionEndsTheReceiving()
+		{
+			var gateway = new TcpListener(System.Net.IPAddress.Loopback, 0);
+			gateway.Start();
+			NetIO.ip = "127.0.0.1";
+			NetIO.port = ((System.Net.IPEndPoint)gateway.LocalEndpoint).Port;
+			Assert.NotNull(NetIO.Instance);	// connects
+			gateway.AcceptTcpClient().Close();	// the server closes it gracefully: the receive reads 0 bytes
+			gateway.Stop();
+			Until(() => { lock (Console.Out) return console.ToString().Contains("远程服务器主动断开连接"); });	// the log is read between the socket thread's writes
+			Assert.Single(console.ToString().Split(Environment.NewLine), "0");	// no further receive posted
+		}
+
+		[Fact]
 		public void OfflineMatchEndSendsItsAnalyticsEvent()
 		{
 			StartMenu();
