@@ -197,7 +197,11 @@ public class NetIO
             this.isReading = false;
             return;
         }
-        messages.Add(model);
+        // The main thread reads and removes messages under the same lock (NetMessageUtil.Update).
+        lock (messages)
+        {
+            messages.Add(model);
+        }
         onData();
     }
 }

@@ -19,10 +19,14 @@ public class NetMessageUtil : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		while (NetIO.Instance.messages.Count > 0)
+		// NetIO adds to messages on its socket thread under the same lock.
+		lock (NetIO.Instance.messages)
 		{
-			MessageReceive(NetIO.Instance.messages[0]);
-			NetIO.Instance.messages.RemoveAt(0);
+			while (NetIO.Instance.messages.Count > 0)
+			{
+				MessageReceive(NetIO.Instance.messages[0]);
+				NetIO.Instance.messages.RemoveAt(0);
+			}
 		}
 	}
 
