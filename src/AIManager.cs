@@ -8,7 +8,9 @@ public class AIManager : MonoBehaviour {
     static public AIManager Instance {
         get {
             if (_instance == null) {
-                _instance = new AIManager();
+                _instance = FindObjectOfType<AIManager>();
+                if (_instance == null)
+                    _instance = new GameObject("AIManager").AddComponent<AIManager>();
             }
             return _instance;
         }

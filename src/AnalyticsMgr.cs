@@ -15,7 +15,9 @@ public class AnalyticsMgr : MonoBehaviour
     public static AnalyticsMgr Instance {
         get {
             if(_instance == null){
-                _instance = new AnalyticsMgr();
+                _instance = FindObjectOfType<AnalyticsMgr>();
+                if(_instance == null)
+                    _instance = new GameObject("AnalyticsMgr").AddComponent<AnalyticsMgr>();
             }
             return _instance;
         }

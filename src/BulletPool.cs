@@ -29,7 +29,9 @@ public class BulletPool : MonoBehaviour{
         {
             if (_instance == null)
             {
-                _instance = new BulletPool();
+                _instance = FindObjectOfType<BulletPool>();
+                if (_instance == null)
+                    _instance = new GameObject("BulletPool").AddComponent<BulletPool>();
             }
             return _instance;
         }

@@ -8,11 +8,12 @@ public class CameraPlayer : MonoBehaviour {
 	{
 		get
 		{
-			// Awake overwrites whatever the getter stored here, so only reads after Awake return
-			// the scene component.
+			// Before Awake this finds the scene component; Awake then stores it as well.
 			if(_instance == null)
 			{
-				_instance = new CameraPlayer();
+				_instance = FindObjectOfType<CameraPlayer>();
+				if(_instance == null)
+					_instance = new GameObject("CameraPlayer").AddComponent<CameraPlayer>();
 			}
 			return _instance;
 		}

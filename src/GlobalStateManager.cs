@@ -15,8 +15,10 @@ public class GlobalStateManager : MonoBehaviour {
         {
             if (_instance == null)
             {
-                // Built with new, not attached to a GameObject, until Awake replaces it.
-                _instance = new GlobalStateManager();
+                // The scene's component, else one on a new GameObject, until Awake replaces it.
+                _instance = FindObjectOfType<GlobalStateManager>();
+                if (_instance == null)
+                    _instance = new GameObject("GlobalStateManager").AddComponent<GlobalStateManager>();
             }
             return _instance;
         }

@@ -14,7 +14,9 @@ public class GunManager : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = new GunManager();
+                _instance = FindObjectOfType<GunManager>();
+                if (_instance == null)
+                    _instance = new GameObject("GunManager").AddComponent<GunManager>();
             }
             return _instance;
         }

@@ -17,13 +17,15 @@ public class Path1 : MonoBehaviour {
     private Hashtable args = new Hashtable();
 
     /// <summary>
-    /// Unity does not support creating a MonoBehaviour with new. This fallback only runs when no
-    /// Path1 has passed Awake yet.
+    /// Before any Path1 has passed Awake this finds the scene's component, or adds one to a new
+    /// GameObject when the scene has none.
     /// </summary>
     public static Path1 Instance {
         get {
             if (_instance == null) {
-                _instance = new Path1();
+                _instance = FindObjectOfType<Path1>();
+                if (_instance == null)
+                    _instance = new GameObject("Path1").AddComponent<Path1>();
             }
             return _instance;
         }

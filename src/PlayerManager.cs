@@ -8,10 +8,13 @@ public class PlayerManager : MonoBehaviour {
   	{
 		get
 		{
-			// Uses new instead of a scene component, so the instance has no GameObject and Unity's
-			// lifecycle methods are not called on it.
+			// The scene's component, else one on a new GameObject, so Unity's lifecycle methods run on it.
 			if(_instance == null)
-			  _instance = new PlayerManager();
+			{
+				_instance = FindObjectOfType<PlayerManager>();
+				if(_instance == null)
+					_instance = new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			}
 		     return _instance;
 		}
 	}	

@@ -13,7 +13,9 @@ public class TrainMgr : MonoBehaviour
         {
             if (null == _instance)
             {
-                _instance = new TrainMgr();
+                _instance = FindObjectOfType<TrainMgr>();
+                if (null == _instance)
+                    _instance = new GameObject("TrainMgr").AddComponent<TrainMgr>();
             }
             return _instance;
         }

@@ -6,8 +6,8 @@ public class UIAwardListMgr : MonoBehaviour
     static UIAwardListMgr _instance;
 
     /// <summary>
-    /// Returns the instance set in Awake. Before any Awake has run it builds one with new, which
-    /// has no scene object and no window reference, so OnShow on it would fail.
+    /// Returns the instance set in Awake. Before any Awake has run it finds the scene's component,
+    /// or adds one to a new GameObject when the scene has none.
     /// </summary>
     public static UIAwardListMgr Instance
     {
@@ -15,7 +15,9 @@ public class UIAwardListMgr : MonoBehaviour
         {
             if (null == _instance)
             {
-                _instance = new UIAwardListMgr();
+                _instance = FindObjectOfType<UIAwardListMgr>();
+                if (null == _instance)
+                    _instance = new GameObject("UIAwardListMgr").AddComponent<UIAwardListMgr>();
             }
             return _instance;
         }

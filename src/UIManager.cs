@@ -5,13 +5,15 @@ using System.Collections.Generic;
 public class UIManager : MonoBehaviour {
     private static UIManager _instance;
     /// <summary>
-    /// Awake sets the instance. Creating a MonoBehaviour with new outside the engine gives an
-    /// unusable component, so this fallback only helps before Awake has run.
+    /// Awake sets the instance. Before Awake has run this finds the scene's component, or adds
+    /// one to a new GameObject when the scene has none.
     /// </summary>
     public static UIManager Instance {
         get {
             if (null == _instance) {
-                _instance = new UIManager();
+                _instance = FindObjectOfType<UIManager>();
+                if (null == _instance)
+                    _instance = new GameObject("UIManager").AddComponent<UIManager>();
             }
             return _instance;
         }
