@@ -244,8 +244,9 @@ public class PlayerData
             EncryptMemoryStrram.SetLength(0);
             EncryptMemoryStrram.Position = 0;
 
+            ICryptoTransform encryptor = dCSP.CreateEncryptor(rgbKey, Keys);
             CryptoStream cStream = new CryptoStream(EncryptMemoryStrram,
-               dCSP.CreateEncryptor(rgbKey, Keys),
+               encryptor,
                CryptoStreamMode.Write);
 
             int iCount = Encoding.UTF8.GetByteCount(encryptString);
@@ -259,6 +260,8 @@ public class PlayerData
             cStream.Write(encryptBuffer, 0, realCount);
 
             cStream.FlushFinalBlock();
+            // The stream stays open for the next save, so only the encryptor is released.
+            encryptor.Dispose();
 
             return Convert.ToBase64String(EncryptMemoryStrram.ToArray());
         }

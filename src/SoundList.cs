@@ -22,7 +22,7 @@ public class SoundList : MonoBehaviour
         // The most recently awakened list becomes the shared one.
         _instance = this;
     }
-    void OnDestro()
+    void OnDestroy()
     {
         _instance = null;
     }
