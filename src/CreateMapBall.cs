@@ -41,9 +41,11 @@ public class CreateMapBall : MonoBehaviour {
         {
             if (_instance == null)
             {
-                // This builds the component with new rather than AddComponent, so it has no
-                // GameObject; Awake overwrites it when the scene instance loads.
-                _instance = new CreateMapBall();
+                // The scene's component, else one on a new GameObject; Awake overwrites it when
+                // the scene instance loads.
+                _instance = FindObjectOfType<CreateMapBall>();
+                if (_instance == null)
+                    _instance = new GameObject("CreateMapBall").AddComponent<CreateMapBall>();
             }
             return _instance;
         }

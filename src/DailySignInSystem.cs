@@ -90,7 +90,9 @@ public class DailySignInSystem : MonoBehaviour {
     public static DailySignInSystem Instance {
         get {
             if (null == _instance) {
-                _instance = new DailySignInSystem();
+                _instance = FindObjectOfType<DailySignInSystem>();
+                if (null == _instance)
+                    _instance = new GameObject("DailySignInSystem").AddComponent<DailySignInSystem>();
             }
 
             return _instance;

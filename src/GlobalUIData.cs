@@ -19,7 +19,9 @@ public class GlobalUIData : MonoBehaviour {
         {
             if (null == _instance)
             {
-                _instance = new GlobalUIData();
+                _instance = FindObjectOfType<GlobalUIData>();
+                if (null == _instance)
+                    _instance = new GameObject("GlobalUIData").AddComponent<GlobalUIData>();
             }
             return _instance;
         }

@@ -14,7 +14,11 @@ public class LoginGlobe : MonoBehaviour
 		get
 		{
 			if (_instance == null)
-				_instance = new LoginGlobe();
+			{
+				_instance = FindObjectOfType<LoginGlobe>();
+				if (_instance == null)
+					_instance = new GameObject("LoginGlobe").AddComponent<LoginGlobe>();
+			}
 			return _instance;
 		}
 	}

@@ -76,7 +76,9 @@ public class Player : PlayerInfo
 		{
 			if(_instance == null)
 			{
-				_instance = new Player();
+				_instance = FindObjectOfType<Player>();
+				if (_instance == null)
+					_instance = new GameObject("Player").AddComponent<Player>();
 			}
 			return _instance;
 		}

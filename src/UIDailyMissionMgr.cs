@@ -16,7 +16,9 @@ public class UIDailyMissionMgr : MonoBehaviour
         {
             if (null == _instance)
             {
-                _instance = new UIDailyMissionMgr();
+                _instance = FindObjectOfType<UIDailyMissionMgr>();
+                if (null == _instance)
+                    _instance = new GameObject("UIDailyMissionMgr").AddComponent<UIDailyMissionMgr>();
             }
             return _instance;
         }

@@ -28,10 +28,11 @@ public class UIModelMgr : MonoBehaviour
         {
             if (_instance == null)
             {
-                // Creating a MonoBehaviour with new gives an object with no GameObject and no
-                // loaded prefabs. A working instance therefore depends on Awake of the scene
-                // object having run first.
-                _instance = new UIModelMgr();
+                // Before Awake of the scene object has run this finds it; a scene without one
+                // gets a component on a new GameObject.
+                _instance = FindObjectOfType<UIModelMgr>();
+                if (_instance == null)
+                    _instance = new GameObject("UIModelMgr").AddComponent<UIModelMgr>();
             }
             return _instance;
         }
