@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class UIDailyMissionMgr : MonoBehaviour
 {
@@ -95,9 +96,9 @@ public class UIDailyMissionMgr : MonoBehaviour
 
     public void SavaRecordGot()
     {
-        // The date is stored with the culture-dependent default format and parsed back with
-        // DateTime.Parse, so both must run under the same culture.
-        PlayerData.SetString(Key_Date, DateTime.Today.ToString());
+        // The date is stored and parsed back in the invariant culture, so a change of the
+        // device's region reads the same date.
+        PlayerData.SetString(Key_Date, DateTime.Today.ToString(CultureInfo.InvariantCulture));
         string val = string.Empty;
         foreach (int id in _recordGot)
         {
@@ -120,7 +121,7 @@ public class UIDailyMissionMgr : MonoBehaviour
         }
         else
         {
-            mDate = DateTime.Parse(date).Date;
+            mDate = DateTime.Parse(date, CultureInfo.InvariantCulture).Date;
         }
         // A record saved on an earlier day is wiped before it is read, so the claimed ids that
         // load afterwards are empty.
@@ -147,7 +148,7 @@ public class UIDailyMissionMgr : MonoBehaviour
     /// </summary>
     private void ClearRecord()
     {
-        PlayerData.SetString(Key_Date, DateTime.Today.ToString());
+        PlayerData.SetString(Key_Date, DateTime.Today.ToString(CultureInfo.InvariantCulture));
         PlayerData.SetString(Key_RecordGot, string.Empty);
         _recordGot.Clear();
         PlayerData.SetInt(Key1, 0);

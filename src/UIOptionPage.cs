@@ -190,7 +190,7 @@ public class UIOptionPage : MonoBehaviour
 				//记录随机地图
 				PlayerData.SetString(MapMgr.Key_BuildName, "KeyBuildName");
 				//记录体力值随时间的增大
-				PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, System.DateTime.Now.ToString());
+				PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
 				//记录免费的每日好礼
 				PlayerPrefs.SetInt(UIDailyMissionMgr.Key_FreeDailyGoldNum, 5);
 				//记录今日每日好礼的领取之数

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using JsonOBJ;
@@ -80,7 +81,7 @@ public class UIStartPage :MonoBehaviour
         if (PlayerPrefs.GetString(SPPMgr.Key_TimeNodes) == string.Empty)
         {
             Debug.LogError(PlayerPrefs.GetString(SPPMgr.Key_TimeNodes));
-            PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, DateTime.Now.ToString());
+            PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, DateTime.Now.ToString(CultureInfo.InvariantCulture));
             Debug.LogError(DateTime.Now.ToString());
             Debug.LogError(PlayerPrefs.GetString(SPPMgr.Key_TimeNodes));
         }
@@ -93,7 +94,7 @@ public class UIStartPage :MonoBehaviour
         // Until the name marker is stored, the time node is reset and the naming window is opened.
         if(PlayerData.GetString(MapMgr.Key_BuildName, string.Empty) != "KeyBuildName")
         {
-            PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, DateTime.Now.ToString());
+            PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, DateTime.Now.ToString(CultureInfo.InvariantCulture));
 
             UIWindowMount.ChangeWindow(WindowID.BuildName, null);
         }
@@ -388,7 +389,7 @@ public class UIStartPage :MonoBehaviour
     public void GetDateTime()
     {
         oldTime = PlayerPrefs.GetString(SPPMgr.Key_TimeNodes);
-        TimeSpan span = DateTime.Now - Convert.ToDateTime(oldTime);
+        TimeSpan span = DateTime.Now - Convert.ToDateTime(oldTime, CultureInfo.InvariantCulture);
 
         if (span.Days != 0 || span.Hours != 0)
         {
@@ -398,7 +399,7 @@ public class UIStartPage :MonoBehaviour
             // so they cancel out.
             TimeSpan ab = DateTime.Now.AddDays(span.Days).AddHours(span.Hours) - DateTime.Now;
 
-            oldTime = Convert.ToDateTime(oldTime).Add(ab).ToString();
+            oldTime = Convert.ToDateTime(oldTime, CultureInfo.InvariantCulture).Add(ab).ToString(CultureInfo.InvariantCulture);
             PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, oldTime);
         }
         else

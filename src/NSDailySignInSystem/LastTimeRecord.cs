@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 namespace NSDailySignInSystem {
     class LastTimeRecord {
@@ -14,9 +15,9 @@ namespace NSDailySignInSystem {
             set {
 				if (__time != value) {
 					__time = value;
-                	// Written with DateTime.ToString and read back with DateTime.Parse, both using
-                	// the current culture.
-                	PlayerData.SetString(Key_LastTime, __time.ToString());         
+                	// Written and read back in the invariant culture, so a change of the device's
+                	// region between sessions reads the same date.
+                	PlayerData.SetString(Key_LastTime, __time.ToString(CultureInfo.InvariantCulture));         
 				}
             }
         }
@@ -26,7 +27,7 @@ namespace NSDailySignInSystem {
             var strVal = PlayerData.GetString(Key_LastTime, string.Empty);
             // No saved value becomes MinValue, which calcu treats as a break (DeContinueDay).
             return new LastTimeRecord {
-                __time = string.IsNullOrEmpty(strVal) ?  System.DateTime.MinValue : System.DateTime.Parse(strVal),
+                __time = string.IsNullOrEmpty(strVal) ?  System.DateTime.MinValue : System.DateTime.Parse(strVal, CultureInfo.InvariantCulture),
 				sDate = now
             };
         }

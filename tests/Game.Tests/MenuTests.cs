@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -73,6 +74,27 @@ namespace Game.Tests
 			Host.Run("send DailyLoginWindow(Clone)/Day1/back OnClick");
 			Assert.Equal(gold, GoldMgr.Instance.coin);
 			Assert.Equal(day, PlayerData.GetInt("LogOnDays"));
+		}
+
+		[Fact]
+		public void SignInDateReadsTheSameAfterTheDeviceRegionChanges()
+		{
+			CultureInfo region = CultureInfo.CurrentCulture;
+			try
+			{
+				Menu();
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				Host.Run("send StartPage OnDailyLoginBtnClick");
+				Host.Run("send DailyLoginWindow(Clone)/Day1/back OnClick");
+				CultureInfo.CurrentCulture = new CultureInfo("en-US");	// the next launch on another region
+				PlayerLoop.Reset();
+				Menu();
+				Host.Run("send StartPage OnDailyLoginBtnClick");
+				Assert.False(DailySignInSystem.Instance.CanSign());	// today is signed already
+				Assert.Equal(1, DailySignInSystem.Instance.GetContinueDays());
+				Assert.Equal("已领", Text("DailyLoginWindow(Clone)/Day1/btnLabel"));
+			}
+			finally { CultureInfo.CurrentCulture = region; }
 		}
 
 		[Fact]
