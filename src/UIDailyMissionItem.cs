@@ -153,10 +153,13 @@ public class UIDailyMissionItem : MonoBehaviour
     {
         Debug.LogError("插屏广告.........5");
         PayControl.Instance.ShowAD(5);
-        // This call only refreshes the cell's look; it does not block a second grant. The click
-        // handler runs whether or not the button is enabled, and the record id is only added here,
-        // so calling this method again grants the reward again.
+        // Redraws the cell from the counters and the claimed record; an unfinished or already
+        // claimed mission leaves its button off and pays nothing.
         SetParam();
+        if (!btn_enable.enabled)
+        {
+            return;
+        }
         // Coin missions pay 100 coins and gem missions pay 5 gems. The popup amount and the amount
         // actually added must be changed together.
         switch (type)

@@ -31,13 +31,12 @@ public class UIDailyMissionWindow : MonoBehaviour
 
     void OnEnable()
     {
-        // Items are drawn from _recordGot before Init reloads it, so they show the state from the
-        // previous load.
+        // Init reloads _recordGot first, so the items are drawn from the saved state.
+        UIDailyMissionMgr.Instance.Init();
         foreach (UIDailyMissionItem item in itemList)
         {
             item.SetParam();
         }
-        UIDailyMissionMgr.Instance.Init();
     }
 
     /// <summary>

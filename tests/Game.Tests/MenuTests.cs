@@ -106,10 +106,12 @@ namespace Game.Tests
 			Assert.Equal("领取", Text("DailyMission(Clone)/Mission1/btnLabel"));
 			Assert.Equal("未完成", Text("DailyMission(Clone)/Mission2/btnLabel"));
 			Host.Run("send DailyMission(Clone)/Mission2/btn OnClick");	// unreached: the tap pays nothing
+			Host.Run("send DailyMission(Clone)/Mission2 HandleOnGet");	// nor does its claim handler itself
 			Assert.Equal(0, GoldMgr.Instance.coin);
 			Assert.Empty(UIDailyMissionMgr.Instance._recordGot);
 			Host.Run("send DailyMission(Clone)/Mission1/btn OnClick");
 			Host.Run("send DailyMission(Clone)/Mission1/btn OnClick");	// claimed: the button is off
+			Host.Run("send DailyMission(Clone)/Mission1 HandleOnGet");	// and the handler pays no second time
 			Assert.Equal(100, GoldMgr.Instance.coin);
 			Assert.Equal("已领", Text("DailyMission(Clone)/Mission1/btnLabel"));
 		}
