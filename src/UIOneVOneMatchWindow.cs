@@ -56,13 +56,16 @@ public class UIOneVOneMatchWindow : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs on every open. timer and matchTimer are not reset here, so reopening after a cancel
-    /// keeps the leftover timer fraction, and the label, the magnifier and aidi are not restored
-    /// after an earlier match.
+    /// Runs on every open. The count starts again from 0, and the label and the magnifier that an
+    /// earlier match hid are shown again.
     /// </summary>
     void OnEnable()
     {
 
+        timer = 0;
+        matchTimer = 0;
+        miao.gameObject.SetActive(true);
+        fangdajing.gameObject.SetActive(true);
         hintMatchingPrefabs.SetActive(false);
         switch (MapMgr.Instance.onevonetype)
         {

@@ -102,6 +102,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void OneVOneMatchWindowReopenedAfterAMatchCountsFromZeroAndCancels()
+		{
+			StartMenu(100);
+			Run("send StartPage OnClick1V1", "wait 3.5");	// a bot is found
+			Run("key Escape", "send ExitWindow(Clone) OnCancleBtnClick", "send StartPage OnClick1V1", "wait 1.5");
+			Assert.Contains("miao [\"(1秒）\"]", Host.Show("OneVOneMatchWindow(Clone)"));
+			Run("send OneVOneMatchWindow(Clone) OnCancleBtnClick");
+			Assert.Null(Host.Find("OneVOneMatchWindow(Clone)"));
+		}
+
+		[Fact]
 		public void OneVOneMatchesABotAndThreeKillsWinTheCoinPayout()
 		{
 			StartMenu(100);
