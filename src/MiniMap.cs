@@ -66,9 +66,10 @@ public class MiniMap : MonoBehaviour
         playerInMapWidth = (20f * player.transform.position.x) / maxMapDefaultWidth / 2;
         playerInMapHeight = (20f * player.transform.position.z) / maxMapDefaultHeight / 2;
 
-        // Offsets from the screen centre, minus 10 to centre the 20-pixel icon.
-        playerInMinMapWidth = playerInMapWidth + Screen.width / 2 - 10f;
-        playerInMinMapHeight = playerInMapHeight + Screen.height / 2 - 10f;
+        // Offsets from the centre of the map drawn in the top-right corner, minus 10 to centre the
+        // 20-pixel icon.
+        playerInMinMapWidth = playerInMapWidth + Screen.width - mapTexture.width / 8 - 10f;
+        playerInMinMapHeight = playerInMapHeight + mapTexture.height / 8 - 10f;
     }
 
 }

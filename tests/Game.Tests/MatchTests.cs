@@ -179,6 +179,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void MiniMapPutsThePlayerIconOnTheMapInTheTopRightCorner()
+		{
+			GameObject plane = new GameObject("plane");
+			plane.AddComponent<MeshFilter>().mesh = new Mesh();
+			MiniMap map = new GameObject("MiniMap").AddComponent<MiniMap>();
+			map.plane = plane;
+			map.player = new GameObject("player");
+			map.mapTexture = new Texture();	// 64 pixels: drawn at 16 in the corner
+			map.playerTexture = new Texture();
+			Frames(1);
+			Assert.InRange(map.playerInMinMapWidth + 10f, Screen.width - 16, Screen.width);	// the icon's centre
+			Assert.InRange(map.playerInMinMapHeight + 10f, 0, 16);
+		}
+
+		[Fact]
 		public void EatingABulletOrbGivesTenAmmoAndTenScore()
 		{
 			StartOffline();
