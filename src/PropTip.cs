@@ -45,7 +45,8 @@ public class PropTip : MonoBehaviour {
 		PropName.transform.localPosition = IntroPos;
 		
 		ts.PlayForward();
-		// Started by name so it can be stopped by name.
+		// Started by name so it can be stopped by name: a tip shown again restarts the hide timer.
+		StopCoroutine("OnHidePropTip");
 		StartCoroutine("OnHidePropTip");
 	}
 

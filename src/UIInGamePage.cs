@@ -544,7 +544,8 @@ public class UIInGamePage : MonoBehaviour {
         hint_killtimeCD = hint_killTimeCD_reset;
 
         hint_animator.SetInteger("ani", 1);
-        StartCoroutine(PlayHintOnFinish());
+        StopCoroutine("PlayHintOnFinish");
+        StartCoroutine("PlayHintOnFinish");
     }
 
     private IEnumerator PlayHintOnFinish() {
@@ -630,7 +631,8 @@ public class UIInGamePage : MonoBehaviour {
             SetHintType(HintType.Die);
             
             hint_animator.SetInteger("ani", 1);
-            StartCoroutine(PlayHintOnFinish());
+            StopCoroutine("PlayHintOnFinish");
+            StartCoroutine("PlayHintOnFinish");
         }
     }
 

@@ -59,11 +59,10 @@ public class UIOneVOneTypeWindow : MonoBehaviour
                 {
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().UnlockTip.gameObject.SetActive(true);
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().unlockTipLable.text = "金币不足！";
-                    // StopCoroutine with a fresh enumerator does not match the one already
-                    // running, so an earlier hide timer is not cancelled and can hide the new tip
-                    // early.
-                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StopCoroutine(UIManager.Instance.startPage.GetComponent<UIStartPage>().unlocktipSetfalse());
-                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StartCoroutine(UIManager.Instance.startPage.GetComponent<UIStartPage>().unlocktipSetfalse());
+                    // Stopped and started by name, so an earlier hide timer is cancelled and
+                    // cannot hide the new tip early.
+                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StopCoroutine("unlocktipSetfalse");
+                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StartCoroutine("unlocktipSetfalse");
                     return;
                 }
                 break;
@@ -72,8 +71,8 @@ public class UIOneVOneTypeWindow : MonoBehaviour
                 {
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().UnlockTip.gameObject.SetActive(true);
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().unlockTipLable.text = "金币不足！";
-                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StopCoroutine(UIManager.Instance.startPage.GetComponent<UIStartPage>().unlocktipSetfalse());
-                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StartCoroutine(UIManager.Instance.startPage.GetComponent<UIStartPage>().unlocktipSetfalse());
+                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StopCoroutine("unlocktipSetfalse");
+                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StartCoroutine("unlocktipSetfalse");
                     return;
                 }
                 break;
@@ -82,8 +81,8 @@ public class UIOneVOneTypeWindow : MonoBehaviour
                 {
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().UnlockTip.gameObject.SetActive(true);
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().unlockTipLable.text = "钻石不足！";
-                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StopCoroutine(UIManager.Instance.startPage.GetComponent<UIStartPage>().unlocktipSetfalse());
-                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StartCoroutine(UIManager.Instance.startPage.GetComponent<UIStartPage>().unlocktipSetfalse());
+                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StopCoroutine("unlocktipSetfalse");
+                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StartCoroutine("unlocktipSetfalse");
                     return;
                 }
                 break;
@@ -92,8 +91,8 @@ public class UIOneVOneTypeWindow : MonoBehaviour
                 {
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().UnlockTip.gameObject.SetActive(true);
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().unlockTipLable.text = "钻石不足！";
-                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StopCoroutine(UIManager.Instance.startPage.GetComponent<UIStartPage>().unlocktipSetfalse());
-                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StartCoroutine(UIManager.Instance.startPage.GetComponent<UIStartPage>().unlocktipSetfalse());
+                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StopCoroutine("unlocktipSetfalse");
+                    UIManager.Instance.startPage.GetComponent<UIStartPage>().StartCoroutine("unlocktipSetfalse");
                     return;
                 }
                 break;

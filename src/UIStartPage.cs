@@ -463,11 +463,10 @@ public class UIStartPage :MonoBehaviour
     {
         UIWindowMount.ChangeWindow(WindowID.Rank, null);
 
-        // Stops any running rank fetch before starting a new one. The coroutine is stopped by a
-        // fresh IEnumerator instance.
-        LoginGlobe.Instance.StopCoroutine(LoginGlobe.Instance.rankProcessd());
+        // Stops any running rank fetch before starting a new one, both by name.
+        LoginGlobe.Instance.StopCoroutine("rankProcessd");
 
-        LoginGlobe.Instance.StartCoroutine(LoginGlobe.Instance.rankProcessd());
+        LoginGlobe.Instance.StartCoroutine("rankProcessd");
     }
     public void OnStoreBtnClick()
     {
@@ -531,6 +530,7 @@ public class UIStartPage :MonoBehaviour
     {
         UnlockTip.gameObject.SetActive(true);
         this.unlockTipLable.text = "暂未开启，敬请期待！";
+        StopCoroutine("unlocktipSetfalse");
         StartCoroutine("unlocktipSetfalse");
     }
     public void OnClickZaixian()
@@ -570,6 +570,7 @@ public class UIStartPage :MonoBehaviour
         {
             UnlockTip.gameObject.SetActive(true);
             this.unlockTipLable.text = "体力不足！";
+            StopCoroutine("unlocktipSetfalse");
             StartCoroutine("unlocktipSetfalse");
         }
     }

@@ -212,9 +212,13 @@ namespace UnityEngine
 		{
 			MethodInfo m = Messages.Find(GetType(), methodName);
 			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-			return PlayerLoop.StartCoroutine(this, routine);
+			Coroutine co = PlayerLoop.StartCoroutine(this, routine);
+			if (co != null) co.methodName = methodName;
+			return co;
 		}
 		public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopCoroutines(this, c => c.routine == routine);
+		// Stops the coroutines this behaviour started by that method name.
+		public void StopCoroutine(string methodName) => PlayerLoop.StopCoroutines(this, c => c.methodName == methodName);
 		public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, c => true);
 		public void Invoke(string methodName, float time) => PlayerLoop.AddInvoke(this, methodName, time, -1f);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => PlayerLoop.AddInvoke(this, methodName, time, repeatRate);
