@@ -139,19 +139,19 @@ public class UIDailyLoginItem : MonoBehaviour {
             dayNum.gameObject.SetActive(mState == 0?false:true);
 
             // Both not-reached and claimable cells get a green button; only the background
-            // differs. btnLabel is set only for claimed cells, so a reused cell keeps whatever
-            // text it had before.
+            // differs.
             if (mState == 2)
             {
                 back.normalSprite = "daojudi";
                 btnBg.spriteName = "anniu_lv";
-                
+                btnLabel.text = "领取";
             }
                 //可领取
             else if (mState == 1)
             {
                 back.normalSprite = "daojudi2";
                 btnBg.spriteName = "anniu_lv";
+                btnLabel.text = "领取";
             }
                 //已领取
             else

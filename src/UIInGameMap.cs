@@ -87,13 +87,12 @@ public class UIInGameMap : MonoBehaviour {
         for (int i =0; i < AIManager.Instance.GetAICount(); i++) {
             GameObject tempAI = AIManager.Instance.GetAIByIdx(i);
             if (null != tempAI) {
-                // Markers are created lazily by index, so node_AI[i] always tracks AI index i; a
-                // null AI at an index skips creation and would shift later indices if it happens
-                // before its marker exists.
-                if (node_AI.Count <= i) {
+                // Markers are created lazily by index, so node_AI[i] always tracks AI index i; the
+                // markers of null AIs at lower indices are created here too.
+                while (node_AI.Count <= i) {
                     node_AI.Add(createNode());
-                    node_AI[i].name = "node_AI" + i;
-                    node_AI[i].GetComponent<MinMapNode>().SetSpriteType(4);
+                    node_AI[node_AI.Count - 1].name = "node_AI" + (node_AI.Count - 1);
+                    node_AI[node_AI.Count - 1].GetComponent<MinMapNode>().SetSpriteType(4);
                 }
                 
                 Vector3 targetPos = tempAI.transform.position;

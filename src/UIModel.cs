@@ -60,12 +60,12 @@ public class UIModel : MonoBehaviour
         //炸弹
         if (anim_bomb != null)
         {
-            anim_bomb.gameObject.SetActive(false);
+            Object.Destroy(anim_bomb);
         }
         //弓箭
         if (anim_gongjian != null)
         {
-            anim_gongjian.gameObject.SetActive(false);
+            Object.Destroy(anim_gongjian);
         }
         if (gongjian != null)
         {
@@ -74,16 +74,15 @@ public class UIModel : MonoBehaviour
         //飞镖
         if (anim_feibiao != null)
         {
-            anim_feibiao.gameObject.SetActive(false);
+            Object.Destroy(anim_feibiao);
         }
         //闪电枪
         if (anim_raygun != null)
         {
-            anim_raygun.gameObject.SetActive(false);
+            Object.Destroy(anim_raygun);
         }
 
-        // These two fields are destroyed rather than hidden, because three weapons share
-        // anim_FireBottle and two share anim_diandanqiang.
+        // Three weapons share anim_FireBottle and two share anim_diandanqiang.
         if (anim_FireBottle)
         {
             Object.Destroy(anim_FireBottle);

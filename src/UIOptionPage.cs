@@ -175,8 +175,8 @@ public class UIOptionPage : MonoBehaviour
 	public void OnSaveNameBtn()
 	{
 		// Only names of 4 to 12 characters grant the starter rewards and close the window. Other
-		// lengths do nothing, and the hint is shown only in the null branch.
-		if(ranName.text != null)
+		// lengths show the hint.
+		if(ranName.text != null && ranName.text.Length>=4&&ranName.text.Length<=12)
 		{
 			if(ranName.text.Length>=4&&ranName.text.Length<=12)
 			{
