@@ -175,8 +175,8 @@ public class UIOptionPage : MonoBehaviour
 	public void OnSaveNameBtn()
 	{
 		// Only names of 4 to 12 characters grant the starter rewards and close the window. Other
-		// lengths do nothing, and the hint is shown only in the null branch.
-		if(ranName.text != null)
+		// lengths show the hint.
+		if(ranName.text != null && ranName.text.Length>=4&&ranName.text.Length<=12)
 		{
 			if(ranName.text.Length>=4&&ranName.text.Length<=12)
 			{
@@ -190,7 +190,7 @@ public class UIOptionPage : MonoBehaviour
 				//记录随机地图
 				PlayerData.SetString(MapMgr.Key_BuildName, "KeyBuildName");
 				//记录体力值随时间的增大
-				PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, System.DateTime.Now.ToString());
+				PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
 				//记录免费的每日好礼
 				PlayerPrefs.SetInt(UIDailyMissionMgr.Key_FreeDailyGoldNum, 5);
 				//记录今日每日好礼的领取之数

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using JsonOBJ;
@@ -80,7 +81,7 @@ public class UIStartPage :MonoBehaviour
         if (PlayerPrefs.GetString(SPPMgr.Key_TimeNodes) == string.Empty)
         {
             Debug.LogError(PlayerPrefs.GetString(SPPMgr.Key_TimeNodes));
-            PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, DateTime.Now.ToString());
+            PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, DateTime.Now.ToString(CultureInfo.InvariantCulture));
             Debug.LogError(DateTime.Now.ToString());
             Debug.LogError(PlayerPrefs.GetString(SPPMgr.Key_TimeNodes));
         }
@@ -93,7 +94,7 @@ public class UIStartPage :MonoBehaviour
         // Until the name marker is stored, the time node is reset and the naming window is opened.
         if(PlayerData.GetString(MapMgr.Key_BuildName, string.Empty) != "KeyBuildName")
         {
-            PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, DateTime.Now.ToString());
+            PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, DateTime.Now.ToString(CultureInfo.InvariantCulture));
 
             UIWindowMount.ChangeWindow(WindowID.BuildName, null);
         }
@@ -388,7 +389,7 @@ public class UIStartPage :MonoBehaviour
     public void GetDateTime()
     {
         oldTime = PlayerPrefs.GetString(SPPMgr.Key_TimeNodes);
-        TimeSpan span = DateTime.Now - Convert.ToDateTime(oldTime);
+        TimeSpan span = DateTime.Now - Convert.ToDateTime(oldTime, CultureInfo.InvariantCulture);
 
         if (span.Days != 0 || span.Hours != 0)
         {
@@ -398,7 +399,7 @@ public class UIStartPage :MonoBehaviour
             // so they cancel out.
             TimeSpan ab = DateTime.Now.AddDays(span.Days).AddHours(span.Hours) - DateTime.Now;
 
-            oldTime = Convert.ToDateTime(oldTime).Add(ab).ToString();
+            oldTime = Convert.ToDateTime(oldTime, CultureInfo.InvariantCulture).Add(ab).ToString(CultureInfo.InvariantCulture);
             PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, oldTime);
         }
         else
@@ -462,11 +463,10 @@ public class UIStartPage :MonoBehaviour
     {
         UIWindowMount.ChangeWindow(WindowID.Rank, null);
 
-        // Stops any running rank fetch before starting a new one. The coroutine is stopped by a
-        // fresh IEnumerator instance.
-        LoginGlobe.Instance.StopCoroutine(LoginGlobe.Instance.rankProcessd());
+        // Stops any running rank fetch before starting a new one, both by name.
+        LoginGlobe.Instance.StopCoroutine("rankProcessd");
 
-        LoginGlobe.Instance.StartCoroutine(LoginGlobe.Instance.rankProcessd());
+        LoginGlobe.Instance.StartCoroutine("rankProcessd");
     }
     public void OnStoreBtnClick()
     {
@@ -530,6 +530,7 @@ public class UIStartPage :MonoBehaviour
     {
         UnlockTip.gameObject.SetActive(true);
         this.unlockTipLable.text = "暂未开启，敬请期待！";
+        StopCoroutine("unlocktipSetfalse");
         StartCoroutine("unlocktipSetfalse");
     }
     public void OnClickZaixian()
@@ -569,6 +570,7 @@ public class UIStartPage :MonoBehaviour
         {
             UnlockTip.gameObject.SetActive(true);
             this.unlockTipLable.text = "体力不足！";
+            StopCoroutine("unlocktipSetfalse");
             StartCoroutine("unlocktipSetfalse");
         }
     }

@@ -102,6 +102,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void OneVOneMatchWindowReopenedAfterAMatchCountsFromZeroAndCancels()
+		{
+			StartMenu(100);
+			Run("send StartPage OnClick1V1", "wait 3.5");	// a bot is found
+			Run("key Escape", "send ExitWindow(Clone) OnCancleBtnClick", "send StartPage OnClick1V1", "wait 1.5");
+			Assert.Contains("miao [\"(1秒）\"]", Host.Show("OneVOneMatchWindow(Clone)"));
+			Run("send OneVOneMatchWindow(Clone) OnCancleBtnClick");
+			Assert.Null(Host.Find("OneVOneMatchWindow(Clone)"));
+		}
+
+		[Fact]
 		public void OneVOneMatchesABotAndThreeKillsWinTheCoinPayout()
 		{
 			StartMenu(100);
@@ -169,6 +180,21 @@ namespace Game.Tests
 			Assert.Equal(5, JewelMgr.Instance.jewel);
 			Run("send SavemePage Exit", "wait 2");
 			Assert.Equal("startScene", SceneManager.GetActiveScene().name);
+		}
+
+		[Fact]
+		public void MiniMapPutsThePlayerIconOnTheMapInTheTopRightCorner()
+		{
+			GameObject plane = new GameObject("plane");
+			plane.AddComponent<MeshFilter>().mesh = new Mesh();
+			MiniMap map = new GameObject("MiniMap").AddComponent<MiniMap>();
+			map.plane = plane;
+			map.player = new GameObject("player");
+			map.mapTexture = new Texture();	// 64 pixels: drawn at 16 in the corner
+			map.playerTexture = new Texture();
+			Frames(1);
+			Assert.InRange(map.playerInMinMapWidth + 10f, Screen.width - 16, Screen.width);	// the icon's centre
+			Assert.InRange(map.playerInMinMapHeight + 10f, 0, 16);
 		}
 
 		[Fact]

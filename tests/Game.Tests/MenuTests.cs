@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -76,6 +77,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SignInDateReadsTheSameAfterTheDeviceRegionChanges()
+		{
+			CultureInfo region = CultureInfo.CurrentCulture;
+			try
+			{
+				Menu();
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				Host.Run("send StartPage OnDailyLoginBtnClick");
+				Host.Run("send DailyLoginWindow(Clone)/Day1/back OnClick");
+				CultureInfo.CurrentCulture = new CultureInfo("en-US");	// the next launch on another region
+				PlayerLoop.Reset();
+				Menu();
+				Host.Run("send StartPage OnDailyLoginBtnClick");
+				Assert.False(DailySignInSystem.Instance.CanSign());	// today is signed already
+				Assert.Equal(1, DailySignInSystem.Instance.GetContinueDays());
+				Assert.Equal("已领", Text("DailyLoginWindow(Clone)/Day1/btnLabel"));
+			}
+			finally { CultureInfo.CurrentCulture = region; }
+		}
+
+		[Fact]
 		public void ReachedMissionPaysOnceAndUnreachedOneCannotBeClaimed()
 		{
 			Menu(() => PlayerData.SetInt(UIDailyMissionMgr.Key5, 3));
@@ -84,10 +106,12 @@ namespace Game.Tests
 			Assert.Equal("领取", Text("DailyMission(Clone)/Mission1/btnLabel"));
 			Assert.Equal("未完成", Text("DailyMission(Clone)/Mission2/btnLabel"));
 			Host.Run("send DailyMission(Clone)/Mission2/btn OnClick");	// unreached: the tap pays nothing
+			Host.Run("send DailyMission(Clone)/Mission2 HandleOnGet");	// nor does its claim handler itself
 			Assert.Equal(0, GoldMgr.Instance.coin);
 			Assert.Empty(UIDailyMissionMgr.Instance._recordGot);
 			Host.Run("send DailyMission(Clone)/Mission1/btn OnClick");
 			Host.Run("send DailyMission(Clone)/Mission1/btn OnClick");	// claimed: the button is off
+			Host.Run("send DailyMission(Clone)/Mission1 HandleOnGet");	// and the handler pays no second time
 			Assert.Equal(100, GoldMgr.Instance.coin);
 			Assert.Equal("已领", Text("DailyMission(Clone)/Mission1/btnLabel"));
 		}
