@@ -202,6 +202,7 @@ public class UIOptionPage : MonoBehaviour
 		else
 		{
 			hint.SetActive(true);
+			StopCoroutine("HintSetfalse");
 			StartCoroutine("HintSetfalse");
 
 		}
