@@ -2008,6 +2008,7 @@ public class AIPlayer : PlayerInfo
                 {
                     Xuanzhuanfibiao = true;
                     XuanzhuanfeibiaoGo = Instantiate(Resources.Load("Prefabs/prop/Xuanzhuanfeibiao")) as GameObject;
+                    XuanzhuanfeibiaoGo.GetComponentInChildren<xuanzhuanfeibiao>().idx = Idx;
                     XuanzhuanfeibiaoGo.transform.parent = transform;
                     XuanzhuanfeibiaoGo.transform.localPosition = Vector3.zero;
                 }

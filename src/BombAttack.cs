@@ -33,6 +33,10 @@ public class BombAttack : InfoType {
 	/// damage is sent with SendMessage so a target without TakeDamage is skipped.
 	/// </summary>
 	void OnTriggerEnter(Collider col){		
+		// Trigger messages reach a disabled script too; a disabled blast (a turret's death effect) hurts nothing.
+		if (!enabled) {
+			return;
+		}
 		if (col.gameObject.tag.Equals ("Monster")) {
 			if(GetInfoType()==KPIFType.Player)
 			{
@@ -92,7 +96,7 @@ public class BombAttack : InfoType {
 				if(!Mire.Ismire)
 				{
 					Vector3 dirv3=col.gameObject.transform.InverseTransformDirection(transform.forward);
-					col.gameObject.transform.Translate(dirv3*0.3f,Space.World);
+					col.gameObject.transform.Translate(dirv3*0.3f);
 				}
 				GetComponent<BoxCollider> ().enabled = false;
 			}

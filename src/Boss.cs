@@ -106,7 +106,7 @@ public class Boss : MonsterInfo
             {
                 // For a value between -2 and 0 both branches run, and the second leaves TurnRight
                 // set. Both branches use the same Lerp toward the target.
-                float value = Vector3.Cross(transform.forward, AttackPos).y;
+                float value = Vector3.Cross(transform.forward, AttackPos - transform.position).y;
                 if (value > -2)
                 {
                     Ani.SetBool("TurnRight", false);
@@ -209,6 +209,11 @@ public class Boss : MonsterInfo
 	/// <param name="value"></param>
 	public void TakeDamage(float value)
 	{
+		// A hit on a boss that is already dead (Destroy takes effect at the frame's end) does nothing.
+		if(Hp<=0)
+		{
+			return;
+		}
         Ani.SetTrigger("Hurt");
 		this.Hp-=value;
 		HpBarSlider.maxValue = HpTotal/ 20;
@@ -248,7 +253,7 @@ public class Boss : MonsterInfo
         {
             Vector3 offset = this.gameObject.transform.position - col.gameObject.transform.position;
             // Moves the touching player by 30% of the offset from player to boss over 0.3 s.
-            iTween.MoveBy(col.gameObject, transform.InverseTransformDirection(offset) * 0.3f, 0.3f);
+            iTween.MoveBy(col.gameObject, col.gameObject.transform.InverseTransformDirection(offset) * 0.3f, 0.3f);
         }
     }
 }

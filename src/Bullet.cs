@@ -62,10 +62,6 @@ public class Bullet : InfoType {
 		            }
 		
 		distance = Vector3.Distance (transform.position, target);
-		
-		if(audios_gatling){
-			audios_gatling.Play();
-		}
 	}
 	
 	/// <summary>
@@ -216,7 +212,7 @@ public class Bullet : InfoType {
                 if (col.gameObject.name.Equals("player")){
 					if(!Mire.Ismire)
 					{
-						Vector3 dirv3=col.gameObject.transform.InverseTransformDirection(transform.forward);
+						Vector3 dirv3=transform.forward;
 					    // Knockback goes through CharacterController.Move so walls and collisions
 					    // still apply, unlike a direct Translate.
 					    col.gameObject.GetComponent<CharacterController>().Move(dirv3*0.3f);					
@@ -228,7 +224,7 @@ public class Bullet : InfoType {
 
 					if(!Mire.Ismire)
 					{
-						Vector3 dirv3=col.gameObject.transform.InverseTransformDirection(transform.forward);
+						Vector3 dirv3=transform.forward;
                         col.gameObject.GetComponent<CharacterController>().Move(dirv3*0.3f);
 					}
 					BulletDisable();

@@ -93,9 +93,8 @@ public class CreateMapBall : MonoBehaviour {
 		{
 			return;
 		}
-        // The fixed step is subtracted once per rendered frame, so the real interval depends on
-        // frame rate rather than wall time.
-        float deltaTime = Time.fixedDeltaTime;
+        // The frame's time is subtracted each rendered frame, so the interval is in seconds.
+        float deltaTime = Time.deltaTime;
         if (createTimeDel <= 0)
         {
             // Next refill waits 1.5 to 3.5 seconds plus the mode delay, e.g. 2 + 0.7 + 20 = 22.7
@@ -222,19 +221,17 @@ public class CreateMapBall : MonoBehaviour {
             pos.y = 0.08f;
             ball.transform.position = pos;
         }
-		// Counters are reset to a fixed 5 after refilling, so this assumes boomgenerateCount is 5.
-		boomCount = 5;
-		randomGiftCount = 5;
+		// Counters are set back to boomgenerateCount after refilling.
+		boomCount = boomgenerateCount;
+		randomGiftCount = boomgenerateCount;
 		
-		// mireCount is incremented inside the loop and also compared in its condition, so the loop
-		// runs about half as many times as 2 - mireCount.
+		// Only the missing mires are spawned, then the counter is set back to two.
 		for(int  i = 0; i < 2 - mireCount; ++i)
 		{
 			GameObject ball = null;
 			
 			ball = BulletPool.Get(mire.name, Vector3.zero, Quaternion.identity, "Prefabs/prop/");
 			MireList.Add(ball);
-			mireCount++;
 			ball.transform.parent = transform;
 			Vector3 pos = randPos();
 			pos.y = 0.0f;

@@ -90,14 +90,15 @@ public class Dart : InfoType
 
             float currentDis = Vector3.Distance(transform.position, target);
       
-            // The outbound leg never re-aims, so it moves along the forward set at spawn. The step
-            // is capped at the remaining distance so the dart cannot pass the target in one frame.
+            // The outbound leg aims at the target each frame, so a target above or below the aim
+            // line is reached too. The step is capped at the remaining distance so the dart cannot
+            // pass the target in one frame.
+            transform.LookAt(targetPosition);
             transform.Translate(Vector3.forward * Mathf.Min(moveSpeed * Time.deltaTime, currentDis));
 
             if (currentDis < 0.2f)
             {
                 isArived = true;
-                StartCoroutine(Shoot1());
 
             }
             yield return null;
@@ -240,7 +241,7 @@ public class Dart : InfoType
                 {
                     if (!Mire.Ismire)
                     {
-                        Vector3 newDir = col.gameObject.transform.InverseTransformDirection(transform.forward);
+                        Vector3 newDir = transform.forward;
                         col.gameObject.GetComponent<CharacterController>().Move(newDir * 0.3f);
                     }
 
@@ -251,7 +252,7 @@ public class Dart : InfoType
                 {
                     if (!Mire.Ismire)
                     {
-                        Vector3 newDir = col.gameObject.transform.InverseTransformDirection(transform.forward);
+                        Vector3 newDir = transform.forward;
                         col.gameObject.GetComponent<CharacterController>().Move(newDir * 0.3f);
                     }
                     Destroy(gameObject);

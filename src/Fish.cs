@@ -133,10 +133,11 @@ public class Fish : MonoBehaviour
         twRotate.ResetToBeginning();
         twRotate.PlayForward();
 
-        // Leg time is distance over speed, e.g. 3 units at 0.3 takes 10 seconds.
-        TweenPosition.Begin(gameObject, len / speed, pos[NextIdx]);
+        // Leg time is the distance left after the turn over speed, e.g. 3 units at 0.3 takes 10
+        // seconds.
+        TweenPosition.Begin(gameObject, re_len / speed, pos[NextIdx]);
 
-        yield return new WaitForSeconds(len / speed);
+        yield return new WaitForSeconds(re_len / speed);
 
         curIdx = NextIdx;
         // Each leg starts the next one, so movement loops until OnDisable stops all coroutines.

@@ -8,10 +8,10 @@ public class GameObjectActive : MonoBehaviour {
 	private float timer_check;
 	// Use this for initialization
 	void Start () {
-		// timer_check starts at 0, so the first Update already hides the object, before this
-		// Invoke fires.
+		// timer_check starts at active_time, so the object is hidden active_time seconds after it
+		// first shows.
 		Invoke ("SetGameobjectactive", active_time); 
-		timer_check = 0;
+		timer_check = active_time;
 	}
 	
 	// Update is called once per frame

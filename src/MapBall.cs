@@ -124,7 +124,7 @@ public class MapBall : MonoBehaviour
         {
             CreateMapBall.bloodBallCount--;
 
-            // HP is raised both through AddHp and directly on HP_Cur.
+            // AddHp does nothing for the player or the bots, so HP_Cur carries the 20.
             if(go.gameObject.GetComponent<PlayerInfo>())
             {
                 go.gameObject.GetComponent<PlayerInfo>().AddHp(20);

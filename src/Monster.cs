@@ -298,8 +298,8 @@ public class Monster : MonsterInfo
     {
         if (monstertype == MonsterType.Crocodile || monstertype == MonsterType.Skeleton)
         {
-            // Aggro is ignored while the Show entry animation is still running.
-            if (CurState != MonsterState.Show)
+            // Aggro is ignored while the Show entry animation is still running, and once dead.
+            if (CurState != MonsterState.Show && CurState != MonsterState.Die)
             {
                 SwitchState(MonsterState.Attack);
                 NearestPlayer = player;
@@ -308,11 +308,11 @@ public class Monster : MonsterInfo
     }
 
     /// <summary>
-    /// Returns to patrol from any state, including Die if the player leaves the trigger while the
-    /// monster is dying.
+    /// Returns to patrol from any state but Die: a monster that is dying stays dead.
     /// </summary>
     public void EndAttackPlayer() {
-        SwitchState(MonsterState.Walk);
+        if (CurState != MonsterState.Die)
+            SwitchState(MonsterState.Walk);
     }
 
 }

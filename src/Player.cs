@@ -744,6 +744,7 @@ public class Player : PlayerInfo
 			Xuanzhuanfibiao = true;
 
 			this.xuanzhuanfeibiao = (GameObject)UnityEngine.Object.Instantiate(xuanzhuanfeibiaoPrefab);
+			this.xuanzhuanfeibiao.GetComponentInChildren<xuanzhuanfeibiao>().idx = Idx;
 			this.xuanzhuanfeibiao.transform.parent = transform;
 			this.xuanzhuanfeibiao.transform.localPosition = Vector3.zero;
 

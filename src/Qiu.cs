@@ -128,9 +128,9 @@ public class Qiu : MonoBehaviour
             col.gameObject.SendMessage("TakeDamage", damage_all, SendMessageOptions.DontRequireReceiver);
             if (!Mire.Ismire)
             {
-                // The knockback is 0.3 of the ball's forward direction, converted into the
-                // player's local space. It is skipped while Mire.Ismire is set.
-                Vector3 v = col.gameObject.transform.InverseTransformDirection(transform.forward);
+                // The knockback is 0.3 of the ball's forward direction, in world space as Move
+                // takes it. It is skipped while Mire.Ismire is set.
+                Vector3 v = transform.forward;
                 col.gameObject.GetComponent<CharacterController>().Move(v * 0.3f);
             }
         }

@@ -49,6 +49,7 @@ public class xiaogenbanJiguang : MonoBehaviour {
 				isArived = true;
 
 				OnBombEffect();//发射爆炸特效
+				Destroy(gameObject);
             }
 			yield return null;
 		}
@@ -97,9 +98,12 @@ public class xiaogenbanJiguang : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Also runs when the object is disabled or destroyed, so a hit still spawns the gun's effect.
+	/// Also runs when the object is disabled or destroyed, so a hit still spawns the gun's effect;
+	/// a shot that already exploded on arrival spawns none.
 	/// </summary>
 	void OnDisable(){
-		OnBombEffect();
+		if(!isArived){
+			OnBombEffect();
+		}
 	}
 }

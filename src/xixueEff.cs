@@ -31,12 +31,11 @@ public class xixueEff : MonoBehaviour {
 		if(EndPoint){
 			Distance = Vector3.Distance(transform.position , EndPoint.position);
 		}
-		StartCoroutine("EffMove");
 	}
 	
 	/// <summary>
 	/// Pooled objects are enabled again on reuse, so state and distance are reset here as well as
-	/// in Start.
+	/// in Start; the move starts here only, since OnEnable also runs before the first Start.
 	/// </summary>
 	void OnEnable(){
 		IsArived = false;

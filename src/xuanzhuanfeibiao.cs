@@ -26,7 +26,10 @@ public class xuanzhuanfeibiao : MonoBehaviour {
     /// </summary>
     /// <param name="col"></param>
 	void OnTriggerEnter(Collider col){
-		// Hits every Player or Monster, with no check on idx.
+		// Hits every Player or Monster but the player with the same index as its owner.
+		if(col.gameObject.GetComponent<PlayerInfo>() && col.gameObject.GetComponent<PlayerInfo>().Idx == idx){
+			return;
+		}
 		if(col.gameObject.tag.Equals("Player")|| col.gameObject.tag.Equals("Monster")){
 			col.gameObject.SendMessage("TakeDamage" , damage ,SendMessageOptions.DontRequireReceiver);
 			Instantiate(bloodPrefab,transform.position , Quaternion.identity);//在碰撞箱的位置实例化一个血液
