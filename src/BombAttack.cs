@@ -33,10 +33,6 @@ public class BombAttack : InfoType {
 	/// damage is sent with SendMessage so a target without TakeDamage is skipped.
 	/// </summary>
 	void OnTriggerEnter(Collider col){		
-		// Trigger messages reach a disabled script too; a disabled blast (a turret's death effect) hurts nothing.
-		if (!enabled) {
-			return;
-		}
 		if (col.gameObject.tag.Equals ("Monster")) {
 			if(GetInfoType()==KPIFType.Player)
 			{

@@ -84,7 +84,6 @@ public class BombRay : InfoType {
 
 	public void OnBombExplode(){
 		isArived=true;
-		isfirst=true;
 				// After landing the grenade rolls 2 units further along its launch direction.
 				target=transform.position+drec*2.0f;
 
@@ -96,8 +95,8 @@ public class BombRay : InfoType {
 
 	public void OnBombWall(){
 		isArived=true;
-		// Only a wall hit before landing bounces the grenade back 2 units and drops it 0.5; later
-		// hits, or hits after landing, only keep isArived set.
+		// Only the first wall hit bounces the grenade back 2 units and drops it 0.5; later hits
+		// only keep isArived set.
 		if(!isfirst)
 		{
 				target=transform.position+drec*-2.0f+drec_v*-0.5f;

@@ -180,6 +180,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ARefillAfterBothMiresWereUsedBringsBackTwo()
+		{
+			StartOffline();
+			int mires = CreateMapBall.Instance.MireList.Count;
+			CreateMapBall.mireCount = 0;	// both mires gone
+			Seconds(4f);	// a refill tick
+			Assert.Equal(mires + 2, CreateMapBall.Instance.MireList.Count);
+			Assert.Equal(2, CreateMapBall.mireCount);
+		}
+
+		[Fact]
 		public void ExpPastTheLevelNeedLevelsUpAndRefillsHp()
 		{
 			StartOffline();
@@ -220,6 +231,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AShotOrABlastPushesATurnedPlayerAlongItsFlight()
+		{
+			StartOffline();
+			Seconds(2.1f);
+			AIPlayer bot = AIManager.Instance.AIList[0].GetComponent<AIPlayer>();
+			foreach (GameObject ai in AIManager.Instance.AIList) ai.SetActive(false);
+			Player.Instance.transform.rotation = Quaternion.Euler(0f, 90f, 0f);	// the player faces +x, the shots fly +z
+			foreach (string prefab in new[] { "Bullet1", "Dart1", "@BombBoom" })
+			{
+				Player.Instance.HP_Cur = 100;
+				Vector3 p = Player.Instance.transform.position;
+				if (prefab[0] != '@') Shoot(bot, Player.Instance, prefab);
+				else { BulletPool.Get(prefab.Substring(1), p, Quaternion.identity, "Prefabs/effects/").GetComponent<InfoType>().ParentGo = bot.gameObject; Seconds(0.34f); }
+				Vector3 push = Player.Instance.transform.position - p;
+				Assert.True(Mathf.Abs(push.x) < 0.01f && push.z > 0.29f, prefab + " pushed " + push);
+			}
+		}
+
+		[Fact]
 		public void KillingABotGivesAThirdOfItsScoreAsExpAndScoreAndCountsTheKill()
 		{
 			StartOffline();
@@ -234,6 +264,44 @@ namespace Game.Tests
 			Assert.Equal(9, UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().curLevelExp);
 			Assert.Equal(1, Player.Instance.killNum);
 			Assert.Equal(1, PlayerData.GetInt(MapMgr.Key_OfflineKillnum, 0));
+		}
+
+		[Fact]
+		public void TwoHitsThatKillTheBossInOneFrameDropItsOrbsOnce()
+		{
+			StartOffline();
+			GameObject go = new GameObject("Boss");
+			go.AddComponent<Animator>();
+			Boss boss = go.AddComponent<Boss>();
+			boss.HpBarPoint = go.transform;
+			Frames(1);
+			int orbs = CreateMapBall.bulletBallCount + CreateMapBall.bloodBallCount + CreateMapBall.accelBallCount;
+			boss.TakeDamage(200f); boss.TakeDamage(20f);	// two bullets in the same step
+			Assert.Equal(orbs + 10, CreateMapBall.bulletBallCount + CreateMapBall.bloodBallCount + CreateMapBall.accelBallCount);
+		}
+
+		[Fact]
+		public void AnObjectThatHidesItselfShowsForItsActiveTimeFirst()
+		{
+			GameObject go = new GameObject("Hint");
+			go.AddComponent<GameObjectActive>();
+			Frames(2);
+			Assert.True(go.activeSelf);
+			Seconds(3.1f);
+			Assert.False(go.activeSelf);
+		}
+
+		[Fact]
+		public void ACompanionShotThatHitsNothingEndsAtItsTarget()
+		{
+			StartOffline();
+			Vector3 p = Player.Instance.transform.position + new Vector3(0f, 1f, 0f);
+			GameObject shot = Object.Instantiate(Resources.Load("Prefabs/bullet/Robot/Bullet") as GameObject, p, Quaternion.identity);
+			shot.GetComponent<xiaogenbanJiguang>().target = p + new Vector3(0f, 0f, 3f);
+			shot.GetComponent<xiaogenbanJiguang>().player = Player.Instance;
+			shot.GetComponent<xiaogenbanJiguang>().idx = Player.Instance.Idx;	// the player's companion
+			Seconds(1.5f);
+			Assert.True(shot == null);
 		}
 
 		/// <summary>Only this bot fights: the others stand aside, and it stands in front of the player.</summary>
@@ -278,6 +346,32 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AThrownDartComesBackAtItsSpeedAndAlsoFromTheStairs()
+		{
+			StartOffline();
+			Seconds(2.1f);
+			foreach (GameObject ai in AIManager.Instance.AIList) ai.SetActive(false);
+			Dart Throw()
+			{
+				GameObject d = BulletPool.Get("Dart1", Player.Instance.transform.position + new Vector3(0f, 1f, 0f), Quaternion.identity);
+				d.GetComponent<InfoType>().ParentGo = Player.Instance.gameObject;
+				return d.GetComponent<Dart>();
+			}
+			Dart dart = Throw();
+			for (int i = 0; i < 100 && !dart.isArived; i++) Frames(1);
+			Frames(2);
+			Vector3 p = dart.transform.position;
+			Frames(1);
+			Assert.InRange(Vector3.Distance(p, dart.transform.position), 0f, dart.moveSpeed * PlayerLoop.FrameTime + 0.001f);
+			Seconds(3f);
+			Assert.True(dart == null);	// back in the thrower's hand
+			Player.Instance.playermove.GetComponent<PlayerMove>().OnChangePlayerState(PlayerState.Upward);	// climbing: the dart aims 2.5 up
+			dart = Throw();
+			Seconds(4f);
+			Assert.True(dart == null);
+		}
+
+		[Fact]
 		public void OfflineRefillsAreLevelledBotsAndTheLaserHurtsOne()
 		{
 			StartOffline();
@@ -312,6 +406,11 @@ namespace Game.Tests
 			Player.Instance.transform.position = GameObject.Find("SkeletonTrigger").transform.position;
 			Seconds(3.5f);	// the skeleton walks up and swings once its attack rate has passed
 			Assert.Equal(80, Player.Instance.HP_Cur);
+			// Shot dead, it sinks still when the player walks out of its ground.
+			Object.FindObjectsOfType<Monster>()[0].TakeDamage(1000f);
+			Player.Instance.transform.position += new Vector3(20f, 0f, 0f);
+			Frames(2);
+			Assert.Equal(0f, Object.FindObjectsOfType<Monster>()[0].GetComponent<NavMeshAgent>().speed);
 		}
 	}
 }
