@@ -247,6 +247,16 @@ namespace Game.Tests
 				Vector3 push = Player.Instance.transform.position - p;
 				Assert.True(Mathf.Abs(push.x) < 0.01f && push.z > 0.29f, prefab + " pushed " + push);
 			}
+			// The boss's rolling ball, thrown down along +z.
+			Vector3 at = Player.Instance.transform.position;
+			GameObject ball = new GameObject("Qiu");
+			ball.transform.position = at + new Vector3(0f, 1f, -0.5f);
+			ball.AddComponent<SphereCollider>().isTrigger = true;
+			ball.AddComponent<Rigidbody>();
+			ball.AddComponent<Qiu>().qiupos = Qiu.QiuPos.Mid;
+			Frames(2);
+			Vector3 roll = Player.Instance.transform.position - at;
+			Assert.True(Mathf.Abs(roll.x) < 0.01f && roll.z > 0.1f, "Qiu pushed " + roll);
 		}
 
 		[Fact]
