@@ -92,7 +92,7 @@ public class BombAttack : InfoType {
 				if(!Mire.Ismire)
 				{
 					Vector3 dirv3=col.gameObject.transform.InverseTransformDirection(transform.forward);
-					col.gameObject.transform.Translate(dirv3*0.3f,Space.World);
+					col.gameObject.transform.Translate(dirv3*0.3f);
 				}
 				GetComponent<BoxCollider> ().enabled = false;
 			}

@@ -758,6 +758,7 @@ public class Player : PlayerInfo
 				UnityEngine.Object.Destroy(this.xuanzhuanfeibiao.gameObject);
 			}
 			this.xuanzhuanfeibiao = (GameObject)UnityEngine.Object.Instantiate(xuanzhuanfeibiaoPrefab);
+			this.xuanzhuanfeibiao.GetComponentInChildren<xuanzhuanfeibiao>().idx = Idx;
 			this.xuanzhuanfeibiao.transform.parent = transform;
 			this.xuanzhuanfeibiao.transform.localPosition = Vector3.zero;
 
