@@ -67,9 +67,10 @@ public class BulletPool : MonoBehaviour{
             temp = (GameObject) list[0];
             // Taking from the front hands out the object that was returned earliest.
             list.RemoveAt(0);
-            temp.SetActive(true);
+            // Placed before it is switched on, so its OnEnable aims from where it is handed out.
             temp.transform.position = pos;
             temp.transform.rotation = rotation;
+            temp.SetActive(true);
         }
         else
         {

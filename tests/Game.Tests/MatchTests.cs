@@ -9,6 +9,14 @@ namespace Game.Tests
 	{
 		static void Run(params string[] lines) { foreach (string l in lines) Host.Run(l); }
 
+		// Fires one gatling shot and tells where it stands from the player once it has flown its range.
+		static Vector3 GatlingShot(string hold)
+		{
+			Run(hold, "wait 0.2", "send FireStick Release");
+			Bullet shot = System.Array.Find(Object.FindObjectsOfType<Bullet>(), b => b.gameObject.activeInHierarchy && b.ParentGo == Player.Instance.gameObject);
+			return shot.transform.position - Player.Instance.transform.position;
+		}
+
 		static string Stick(string stick, Vector3 d) { d.y = 0f; d = d.normalized; return string.Format(CultureInfo.InvariantCulture, "send {0} Hold {1:0.00} {2:0.00}", stick, d.x, d.z); }
 
 		static Transform Prop(string name) => GameObject.Find("TrainMgr").transform.Find(name);
@@ -77,6 +85,11 @@ namespace Game.Tests
 			int ammo = Player.Instance.BulletNum_Cur;
 			Run("send FireStick Hold 0 1", "wait 0.2", "send FireStick Release");
 			Assert.Equal(ammo - 1, Player.Instance.BulletNum_Cur);
+			Player.Instance.OnChangeGunforPlayerMove(KPIFGun.Bullet);
+			Vector3 reach = GatlingShot("send FireStick Hold 0 1");
+			Run("wait 3");
+			Vector3 again = GatlingShot("send FireStick Hold 1 0");	// the pool hands the first shot out again
+			Assert.True(Mathf.Abs(again.x - reach.z) < 0.1f && Mathf.Abs(again.z) < 0.1f, "fired toward +z it reached " + reach + ", toward +x " + again);	// it flies from where it is fired now
 			Run("send Arrow(Clone) OnChangeWeapon Arrow");
 			Assert.Equal(KPIFGun.Arrow, Player.Instance.Gun);
 			Assert.Contains("弓箭", Host.Show("PropTip"));
