@@ -90,7 +90,9 @@ public class BombRay : InfoType {
 		int i=Random.Range(1,4);
 		string s="Road"+i;
 		ani.SetBool(s,true);
-			StartCoroutine (OnBombRoad ());
+			// One roll at a time: a wall hit after landing restarts it toward the new target.
+			StopCoroutine ("OnBombRoad");
+			StartCoroutine ("OnBombRoad");
 	}
 
 	public void OnBombWall(){
@@ -105,7 +107,8 @@ public class BombRay : InfoType {
 				int i=Random.Range(1,4);
 				string s="Road"+i;
 		        ani.SetBool(s,true);
-				StartCoroutine (OnBombRoad ());
+				StopCoroutine ("OnBombRoad");
+				StartCoroutine ("OnBombRoad");
 		}
 
 	}
