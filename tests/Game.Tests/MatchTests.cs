@@ -303,6 +303,7 @@ namespace Game.Tests
 			AIPlayer bot = AIManager.Instance.AIList[0].GetComponent<AIPlayer>();
 			foreach (GameObject ai in AIManager.Instance.AIList) ai.SetActive(false);
 			Player.Instance.transform.rotation = Quaternion.Euler(0f, 90f, 0f);	// the player faces +x, the shots fly +z
+			StillMires();
 			foreach (string prefab in new[] { "Bullet1", "Dart1", "@BombBoom" })
 			{
 				Player.Instance.HP_Cur = 100;
@@ -377,6 +378,14 @@ namespace Game.Tests
 			shot.GetComponent<xiaogenbanJiguang>().idx = Player.Instance.Idx;	// the player's companion
 			Seconds(1.5f);
 			Assert.True(shot == null);
+		}
+
+		/// <summary>No mire slides a fighter, so a hit's knockback isn't skipped: the mires stand aside and their shared
+		/// flag, which a slide left running by the bots or an earlier match leaves set, is down.</summary>
+		static void StillMires()
+		{
+			foreach (GameObject mire in CreateMapBall.Instance.MireList) mire.SetActive(false);
+			Mire.Ismire = false;
 		}
 
 		/// <summary>Only this bot fights: the others stand aside, and it stands in front of the player.</summary>
