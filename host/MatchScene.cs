@@ -38,6 +38,7 @@ public static partial class Scenes
 		move.etcj.controlled = player.transform;
 		move.joy = r.Find("IngamePage/FireStick").GetComponent<Joystick>();
 		sticks.transform.Find("MoveStick").GetComponent<Thumb>().target = move;
+		r.Find("IngamePage/Accel").GetComponent<UIButton>().onClick.Add(new EventDelegate { target = move.gameObject, method = "OnAccelerate" });	// the boost button
 
 		// The tutorial's fighters are the bot prefab placed in the scene under TrainMgr.
 		var ais = new System.Collections.Generic.List<GameObject>();

@@ -228,7 +228,7 @@ namespace Game.Tests
 			StartOffline();
 			PlayerMove move = Player.Instance.playermove.GetComponent<PlayerMove>();
 			Player.Instance.AccelNum_Cur = 5f;
-			move.OnAccelerate();
+			Host.Find("IngamePage/Accel").SendMessage("OnClick", null);	// a tap on the boost button, in the frame of the next call
 			move.OnAccelerate();	// off
 			Seconds(1.1f);
 			Assert.Equal(5f, Player.Instance.AccelNum_Cur);
