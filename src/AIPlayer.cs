@@ -291,8 +291,7 @@ public class AIPlayer : PlayerInfo
     //随机取姓名 
     string RandomName()
     {
-        string name = UserInfo.RandomAvatarName();
-        return name;
+        return UserInfo.RandomAvatarName();
     }
 
     void Update()
@@ -1030,8 +1029,6 @@ public class AIPlayer : PlayerInfo
         {
             anim_gun.SetBool("shoot", true);
 
-            GameObject bullet_temp = null;
-
             switch (Gun)
             {
                 // Thrown weapons only start the throw animation here. The projectile is spawned
@@ -1517,7 +1514,7 @@ public class AIPlayer : PlayerInfo
             GetComponent<CharacterController>().enabled = false;
             GetComponent<BoxCollider>().isTrigger = false;
 
-            GameObject TombstoneGo = BulletPool.Get(Tombstone.name, transform.position, Quaternion.Euler(0, 0, 0), "Prefabs/prop/");
+            BulletPool.Get(Tombstone.name, transform.position, Quaternion.Euler(0, 0, 0), "Prefabs/prop/");
 
 
             CreateMapBall.Instance.OnRandomGiftCreatBall(transform.position, 0);
@@ -1990,7 +1987,7 @@ public class AIPlayer : PlayerInfo
                 if (Xixuedafa == false)
                 {
                     Xixuedafa = true;
-                    XixuedafaGo = Instantiate(Resources.Load("Prefabs/prop/xixue") as GameObject) as GameObject;
+                    XixuedafaGo = Instantiate(Resources.Load("Prefabs/prop/xixue") as GameObject);
                     XixuedafaGo.transform.parent = transform;
                     XixuedafaGo.transform.localPosition = Vector3.zero;
                     XixuedafaGo.GetComponent<xixuedafa>().idx = Idx;
@@ -2002,7 +1999,7 @@ public class AIPlayer : PlayerInfo
                 if (Citie == false)
                 {
                     Citie = true;
-                    CitieGo = Instantiate(Resources.Load("Prefabs/prop/citie") as GameObject) as GameObject;
+                    CitieGo = Instantiate(Resources.Load("Prefabs/prop/citie") as GameObject);
                     CitieGo.transform.parent = transform;
                     CitieGo.transform.localPosition = new Vector3(0f, 0.5f, 0f);
                 }

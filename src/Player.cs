@@ -344,7 +344,7 @@ public class Player : PlayerInfo
 			int ra = UnityEngine.Random.Range(1,3);
 			audios.clip = ac_vectory[ra];
 			audios.Play();
-			GameObject curTomb = BulletPool.Get(Tombstone.name,transform.position,Quaternion.Euler(0f,0f,0f),"Prefabs/prop/");
+			BulletPool.Get(Tombstone.name,transform.position,Quaternion.Euler(0f,0f,0f),"Prefabs/prop/");
 			playermove.GetComponent<PlayerMove>().model.gameObject.SetActive(false);
 			UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().PlayHintDie();
 			MapMgr.Instance.OnePlayerDieNum++;
@@ -685,7 +685,7 @@ public class Player : PlayerInfo
 			{
 				UnityEngine.Object.Destroy(xuanzhuandunpao.gameObject);
 			}
-			xuanzhuandunpao = (GameObject)UnityEngine.Object.Instantiate(xuanzhuanhuduanPrefab,transform.position,xuanzhuanhuduanPrefab.transform.rotation) as GameObject;
+			xuanzhuandunpao = (GameObject)UnityEngine.Object.Instantiate(xuanzhuanhuduanPrefab,transform.position,xuanzhuanhuduanPrefab.transform.rotation);
 			xuanzhuandunpao.GetComponentInChildren<xuanzhanhudun>().idx = Idx;
 			xuanzhuandunpao.transform.parent = Player.Instance.transform;
 			title = "旋转盾牌";
