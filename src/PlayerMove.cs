@@ -1008,10 +1008,10 @@ public class PlayerMove : MonoBehaviour
     public void OnDropBomb1(string s)
     {
         anim_bomb.gameObject.SetActive(false);
-        GameObject rayTemp = Instantiate(bomb, bombPos.position, bombPos.rotation) as GameObject;
-        SetGunInfo(rayTemp);
-        SetInfoTypePlayer(rayTemp);
-        rayTemp.GetComponent<InfoType>().ParentGo = Player.Instance.gameObject;
+        GameObject bombTemp = Instantiate(bomb, bombPos.position, bombPos.rotation) as GameObject;
+        SetGunInfo(bombTemp);
+        SetInfoTypePlayer(bombTemp);
+        bombTemp.GetComponent<InfoType>().ParentGo = Player.Instance.gameObject;
         anim.SetBool("Drop", false);
     }
 
