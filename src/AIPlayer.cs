@@ -190,7 +190,7 @@ public class AIPlayer : PlayerInfo
             BulletPool.Get("Transmitter", transform.position, Quaternion.identity, "Prefabs/prop/");
             // Gold duels, and an onevonetype of 0, always start at Advanced. The record across all
             // advanced matches can still raise them to Supert.
-            if (MapMgr.Instance.onevonetype == OneVOneType.PrimaryGold || MapMgr.Instance.onevonetype == OneVOneType.AdvanceGold || (int)MapMgr.Instance.onevonetype == 0)
+            if (MapMgr.Instance.onevonetype == OneVOneType.PrimaryGold || MapMgr.Instance.onevonetype == OneVOneType.AdvanceGold || MapMgr.Instance.onevonetype == OneVOneType.None)
             {
                 float gold_winpercent = 0;
                 if (UserInfo.GlodLoseNum > 0 || UserInfo.GlodWinNum > 0)
