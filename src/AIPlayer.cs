@@ -996,7 +996,7 @@ public class AIPlayer : PlayerInfo
         else
         {
             nma.enabled = false;
-            transform.position = Vector3.MoveTowards(this.transform.transform.position, Player.Instance.transform.position + new Vector3(Idx, 0f, Idx), Time.deltaTime * 8f);
+            transform.position = Vector3.MoveTowards(this.transform.position, Player.Instance.transform.position + new Vector3(Idx, 0f, Idx), Time.deltaTime * 8f);
         }
 
     }
@@ -1514,7 +1514,7 @@ public class AIPlayer : PlayerInfo
             GetComponent<CharacterController>().enabled = false;
             GetComponent<BoxCollider>().isTrigger = false;
 
-            BulletPool.Get(Tombstone.name, transform.position, Quaternion.Euler(0, 0, 0), "Prefabs/prop/");
+            BulletPool.Get(Tombstone.name, transform.position, Quaternion.identity, "Prefabs/prop/");
 
 
             CreateMapBall.Instance.OnRandomGiftCreatBall(transform.position, 0);

@@ -344,7 +344,7 @@ public class Player : PlayerInfo
 			int ra = UnityEngine.Random.Range(1,3);
 			audios.clip = ac_vectory[ra];
 			audios.Play();
-			BulletPool.Get(Tombstone.name,transform.position,Quaternion.Euler(0f,0f,0f),"Prefabs/prop/");
+			BulletPool.Get(Tombstone.name,transform.position,Quaternion.identity,"Prefabs/prop/");
 			playermove.GetComponent<PlayerMove>().model.gameObject.SetActive(false);
 			UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().PlayHintDie();
 			MapMgr.Instance.OnePlayerDieNum++;
