@@ -709,7 +709,7 @@ public class Player : PlayerInfo
 			{
 				UnityEngine.Object.Destroy(this.xixuedafa.gameObject);
 			}
-			this.xixuedafa = (GameObject)UnityEngine.Object.Instantiate(xixuePrefab);
+			this.xixuedafa = UnityEngine.Object.Instantiate(xixuePrefab);
 			this.xixuedafa.transform.parent = transform;
 			this.xixuedafa.transform.localPosition = Vector3.zero;
 			this.xixuedafa.GetComponent<xixuedafa>().idx = Player.Instance.Idx;
@@ -757,7 +757,7 @@ public class Player : PlayerInfo
 			{
 				UnityEngine.Object.Destroy(this.xuanzhuanfeibiao.gameObject);
 			}
-			this.xuanzhuanfeibiao = (GameObject)UnityEngine.Object.Instantiate(xuanzhuanfeibiaoPrefab);
+			this.xuanzhuanfeibiao = UnityEngine.Object.Instantiate(xuanzhuanfeibiaoPrefab);
 			this.xuanzhuanfeibiao.GetComponentInChildren<xuanzhuanfeibiao>().idx = Idx;
 			this.xuanzhuanfeibiao.transform.parent = transform;
 			this.xuanzhuanfeibiao.transform.localPosition = Vector3.zero;
