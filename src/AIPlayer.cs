@@ -190,7 +190,7 @@ public class AIPlayer : PlayerInfo
             BulletPool.Get("Transmitter", transform.position, Quaternion.identity, "Prefabs/prop/");
             // Gold duels, and an onevonetype of 0, always start at Advanced. The record across all
             // advanced matches can still raise them to Supert.
-            if (MapMgr.Instance.onevonetype == OneVOneType.PrimaryGold || MapMgr.Instance.onevonetype == OneVOneType.AdvanceGold || (int)MapMgr.Instance.onevonetype == 0)
+            if (MapMgr.Instance.onevonetype == OneVOneType.PrimaryGold || MapMgr.Instance.onevonetype == OneVOneType.AdvanceGold || MapMgr.Instance.onevonetype == OneVOneType.None)
             {
                 float gold_winpercent = 0;
                 if (UserInfo.GlodLoseNum > 0 || UserInfo.GlodWinNum > 0)
@@ -291,8 +291,7 @@ public class AIPlayer : PlayerInfo
     //随机取姓名 
     string RandomName()
     {
-        string name = UserInfo.RandomAvatarName();
-        return name;
+        return UserInfo.RandomAvatarName();
     }
 
     void Update()
@@ -997,7 +996,7 @@ public class AIPlayer : PlayerInfo
         else
         {
             nma.enabled = false;
-            transform.position = Vector3.MoveTowards(this.transform.transform.position, Player.Instance.transform.position + new Vector3(Idx, 0f, Idx), Time.deltaTime * 8f);
+            transform.position = Vector3.MoveTowards(this.transform.position, Player.Instance.transform.position + new Vector3(Idx, 0f, Idx), Time.deltaTime * 8f);
         }
 
     }
@@ -1029,8 +1028,6 @@ public class AIPlayer : PlayerInfo
         if (IsDrop == false)
         {
             anim_gun.SetBool("shoot", true);
-
-            GameObject bullet_temp = null;
 
             switch (Gun)
             {
@@ -1517,7 +1514,7 @@ public class AIPlayer : PlayerInfo
             GetComponent<CharacterController>().enabled = false;
             GetComponent<BoxCollider>().isTrigger = false;
 
-            GameObject TombstoneGo = BulletPool.Get(Tombstone.name, transform.position, Quaternion.Euler(0, 0, 0), "Prefabs/prop/");
+            BulletPool.Get(Tombstone.name, transform.position, Quaternion.identity, "Prefabs/prop/");
 
 
             CreateMapBall.Instance.OnRandomGiftCreatBall(transform.position, 0);
@@ -1990,7 +1987,7 @@ public class AIPlayer : PlayerInfo
                 if (Xixuedafa == false)
                 {
                     Xixuedafa = true;
-                    XixuedafaGo = Instantiate(Resources.Load("Prefabs/prop/xixue") as GameObject) as GameObject;
+                    XixuedafaGo = Instantiate(Resources.Load("Prefabs/prop/xixue") as GameObject);
                     XixuedafaGo.transform.parent = transform;
                     XixuedafaGo.transform.localPosition = Vector3.zero;
                     XixuedafaGo.GetComponent<xixuedafa>().idx = Idx;
@@ -2002,7 +1999,7 @@ public class AIPlayer : PlayerInfo
                 if (Citie == false)
                 {
                     Citie = true;
-                    CitieGo = Instantiate(Resources.Load("Prefabs/prop/citie") as GameObject) as GameObject;
+                    CitieGo = Instantiate(Resources.Load("Prefabs/prop/citie") as GameObject);
                     CitieGo.transform.parent = transform;
                     CitieGo.transform.localPosition = new Vector3(0f, 0.5f, 0f);
                 }

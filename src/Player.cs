@@ -344,7 +344,7 @@ public class Player : PlayerInfo
 			int ra = UnityEngine.Random.Range(1,3);
 			audios.clip = ac_vectory[ra];
 			audios.Play();
-			GameObject curTomb = BulletPool.Get(Tombstone.name,transform.position,Quaternion.Euler(0f,0f,0f),"Prefabs/prop/");
+			BulletPool.Get(Tombstone.name,transform.position,Quaternion.identity,"Prefabs/prop/");
 			playermove.GetComponent<PlayerMove>().model.gameObject.SetActive(false);
 			UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().PlayHintDie();
 			MapMgr.Instance.OnePlayerDieNum++;
@@ -685,7 +685,7 @@ public class Player : PlayerInfo
 			{
 				UnityEngine.Object.Destroy(xuanzhuandunpao.gameObject);
 			}
-			xuanzhuandunpao = (GameObject)UnityEngine.Object.Instantiate(xuanzhuanhuduanPrefab,transform.position,xuanzhuanhuduanPrefab.transform.rotation) as GameObject;
+			xuanzhuandunpao = (GameObject)UnityEngine.Object.Instantiate(xuanzhuanhuduanPrefab,transform.position,xuanzhuanhuduanPrefab.transform.rotation);
 			xuanzhuandunpao.GetComponentInChildren<xuanzhanhudun>().idx = Idx;
 			xuanzhuandunpao.transform.parent = Player.Instance.transform;
 			title = "旋转盾牌";
@@ -709,7 +709,7 @@ public class Player : PlayerInfo
 			{
 				UnityEngine.Object.Destroy(this.xixuedafa.gameObject);
 			}
-			this.xixuedafa = (GameObject)UnityEngine.Object.Instantiate(xixuePrefab);
+			this.xixuedafa = UnityEngine.Object.Instantiate(xixuePrefab);
 			this.xixuedafa.transform.parent = transform;
 			this.xixuedafa.transform.localPosition = Vector3.zero;
 			this.xixuedafa.GetComponent<xixuedafa>().idx = Player.Instance.Idx;
@@ -757,7 +757,7 @@ public class Player : PlayerInfo
 			{
 				UnityEngine.Object.Destroy(this.xuanzhuanfeibiao.gameObject);
 			}
-			this.xuanzhuanfeibiao = (GameObject)UnityEngine.Object.Instantiate(xuanzhuanfeibiaoPrefab);
+			this.xuanzhuanfeibiao = UnityEngine.Object.Instantiate(xuanzhuanfeibiaoPrefab);
 			this.xuanzhuanfeibiao.GetComponentInChildren<xuanzhuanfeibiao>().idx = Idx;
 			this.xuanzhuanfeibiao.transform.parent = transform;
 			this.xuanzhuanfeibiao.transform.localPosition = Vector3.zero;
