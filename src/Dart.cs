@@ -25,7 +25,7 @@ public class Dart : InfoType
     private Vector3 drec = Vector3.zero;
     private int targetDis; //目标飞行距离
     private int damage_all = 0;
-    private bool isArived1;
+    private bool isBack;
     bool IsHurt = false;
     bool isPlayHint;
     void Update()
@@ -106,7 +106,7 @@ public class Dart : InfoType
 
         if (isArived)
         {
-            StartCoroutine(Shoot1());
+            StartCoroutine(ShootBack());
         }
     }
 
@@ -115,10 +115,10 @@ public class Dart : InfoType
     /// Return leg. It re-aims at ParentGo every frame, so it follows a moving owner. With no owner
     /// the target is its own position, currentDis is 0, and it is destroyed on the first frame.
     /// </summary>
-    IEnumerator Shoot1()
+    IEnumerator ShootBack()
     {
 
-        while (!isArived1)
+        while (!isBack)
         {
             Vector3 targetPosition ;
 
@@ -142,7 +142,7 @@ public class Dart : InfoType
 
             if (currentDis < 0.5f)
             {
-                isArived1 = true;
+                isBack = true;
                 Destroy(gameObject);
             }
             yield return null;
@@ -159,9 +159,9 @@ public class Dart : InfoType
             // The Key4 daily counter goes up only for darts whose info type is PLAYER.
             if (GetInfoType() == KPIFType.Player)
             {
-                int daynum_AutoMagic = PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
-                daynum_AutoMagic += 1;
-                PlayerData.SetInt(UIDailyMissionMgr.Key4, daynum_AutoMagic);
+                int monsterHits = PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
+                monsterHits += 1;
+                PlayerData.SetInt(UIDailyMissionMgr.Key4, monsterHits);
             }
 
             // The impact effect depends on the monster's name. Monsters that match none of these
@@ -287,9 +287,9 @@ public class Dart : InfoType
                         // plays at most once per dart.
                         if (GetInfoType() == KPIFType.Player)
                         {
-                            int daynum_eatwui = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
-                            daynum_eatwui += 1;
-                            PlayerData.SetInt(UIDailyMissionMgr.Key6, daynum_eatwui);
+                            int kills = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
+                            kills += 1;
+                            PlayerData.SetInt(UIDailyMissionMgr.Key6, kills);
 
                             if (!isPlayHint)
                             {

@@ -123,9 +123,9 @@ public class Shandian : InfoType
 
                         if (GetInfoType() == KPIFType.Player)
                         {
-                            int daynum_eatwui = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
-                            daynum_eatwui += 1;
-                            PlayerData.SetInt(UIDailyMissionMgr.Key6, daynum_eatwui);
+                            int kills = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
+                            kills += 1;
+                            PlayerData.SetInt(UIDailyMissionMgr.Key6, kills);
 
                             if (!isPlayHint)
                             {
@@ -235,9 +235,9 @@ public class Shandian : InfoType
                     col.gameObject.GetComponent<AIPlayer>().OnAIPlayerDie();
                     if (GetInfoType() == KPIFType.Player)
                     {
-                        int daynum_eatwui = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
-                        daynum_eatwui += 1;
-                        PlayerData.SetInt(UIDailyMissionMgr.Key6, daynum_eatwui);
+                        int kills = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
+                        kills += 1;
+                        PlayerData.SetInt(UIDailyMissionMgr.Key6, kills);
 
                         if (!isPlayHint)
                         {
