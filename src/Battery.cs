@@ -164,12 +164,12 @@ public class Battery : PlayerInfo
         this.BatteryCannon.gameObject.SetActive(false);
         this.BatteryHolder.gameObject.SetActive(false);
         this.fence.gameObject.SetActive(false);
-        GameObject ball=BulletPool.Get(DeadEff.name, this.transform.position, Quaternion.identity, "Prefabs/effects/");
+        GameObject deadEffect=BulletPool.Get(DeadEff.name, this.transform.position, Quaternion.identity, "Prefabs/effects/");
         // Disables BombAttack on the pooled death effect if it has one, so it plays without that
         // behaviour.
-        if (ball.GetComponent<BombAttack>())
+        if (deadEffect.GetComponent<BombAttack>())
         {
-            ball.GetComponent<BombAttack>().enabled=false;
+            deadEffect.GetComponent<BombAttack>().enabled=false;
         }
         Destroy(HpBarUGUI);
     }

@@ -36,9 +36,9 @@ public class BullsEye : MonoBehaviour {
 
         // Projects through the main camera to screen space, then back into the NGUI camera's
         // world. z is zeroed so the result lies on the UI plane.
-        Vector3 ergodicPos = Camera.main.WorldToScreenPoint(bullseye.transform.position);
-        ergodicPos.z = 0;
-        Vector3 uiTrans = UICamera.currentCamera.ScreenToWorldPoint(ergodicPos);
+        Vector3 screenPos = Camera.main.WorldToScreenPoint(bullseye.transform.position);
+        screenPos.z = 0;
+        Vector3 uiTrans = UICamera.currentCamera.ScreenToWorldPoint(screenPos);
         base.transform.position = uiTrans;
     }
 }

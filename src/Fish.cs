@@ -11,7 +11,7 @@ public class Fish : MonoBehaviour
     float time;
     float speed = 0.3f;
     float angle;
-    float soildLength = 0.5f;
+    float driftSpeed = 0.5f;
 
     //转身所需时间
     float rotateTime = 2.0f;
@@ -28,9 +28,9 @@ public class Fish : MonoBehaviour
     {
         if(isRotate)
         {
-            // While turning, the fish also drifts forward at soildLength units per second, so the
+            // While turning, the fish also drifts forward at driftSpeed units per second, so the
             // leg is re-aimed after the turn.
-            transform.Translate(0, 0, Time.deltaTime * soildLength);
+            transform.Translate(0, 0, Time.deltaTime * driftSpeed);
         }
     }
 

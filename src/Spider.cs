@@ -188,8 +188,8 @@ public class Spider : MonsterInfo
                         break;
                     case SpiderType.big:
                         exp = 30;
-                        int rNuth = Random.Range(1, 3);
-                        for (int i = 0; i < rNuth; i++)
+                        int rNumThree = Random.Range(1, 3);
+                        for (int i = 0; i < rNumThree; i++)
                         {
                             GameObject pGo = BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
                         }

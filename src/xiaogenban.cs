@@ -24,7 +24,7 @@ public class xiaogenban : MonoBehaviour {
 	/// 小跟班射击激光动画
 	/// </summary>
 	private float AnimTimer;
-	bool frist = true;
+	bool first = true;
 	float AttackTimer = 1f;
 	NavMeshAgent nma;
 
@@ -104,10 +104,10 @@ public class xiaogenban : MonoBehaviour {
 			if(PlyaerGO){
 				// On the first physics step the robot is detached from its owner so it can move
 				// freely on the NavMesh.
-				if(frist){
+				if(first){
 					gameObject.transform.parent = null;
 					transform.localScale = Vector3.one;
-					frist = false;
+					first = false;
 				}
 				if(PlyaerGO){
 				nma.SetDestination(PlyaerGO.xiaogenbanPos.position);}
@@ -115,7 +115,7 @@ public class xiaogenban : MonoBehaviour {
 				Destroy(gameObject);}
 			}else{
 				// After being detached, losing the owner destroys the robot.
-				if(frist == false && gameObject.transform.parent == null){
+				if(first == false && gameObject.transform.parent == null){
 				Destroy(gameObject);}
 			}
 		}
