@@ -112,16 +112,15 @@ public class Arrow : InfoType {
                 temp += 1;
                 PlayerData.SetInt(UIDailyMissionMgr.Key4, temp);
             }
-            GameObject hitgo;
             if (col.gameObject.name.Equals("Skeleton(Clone)"))
             {
-                hitgo = BulletPool.Get(walleff.name, transform.position, walleff.transform.rotation, "Prefabs/effects/");
+                BulletPool.Get(walleff.name, transform.position, walleff.transform.rotation, "Prefabs/effects/");
             }
             else
                 if (col.gameObject.name.Contains("Spider"))
-                    hitgo = BulletPool.Get(bloodeff.name, transform.position, bloodeff.transform.rotation, "Prefabs/effects/");
+                    BulletPool.Get(bloodeff.name, transform.position, bloodeff.transform.rotation, "Prefabs/effects/");
                 else if (col.gameObject.name.Equals("Crocodile(Clone)"))
-                    hitgo = BulletPool.Get(bloodeff.name, transform.position, bloodeff.transform.rotation, "Prefabs/effects/");
+                    BulletPool.Get(bloodeff.name, transform.position, bloodeff.transform.rotation, "Prefabs/effects/");
             
             col.gameObject.SendMessage("TakeDamage", Damage, SendMessageOptions.DontRequireReceiver);
             if (col.gameObject.GetComponent<MonsterInfo>() && ParentGo)
@@ -137,9 +136,7 @@ public class Arrow : InfoType {
             if (col.gameObject.GetComponent<PlayerInfo>() && ParentGo && col.gameObject.GetComponent<PlayerInfo>().Idx == ParentGo.GetComponent<PlayerInfo>().Idx)
                 return;
 
-            GameObject hitgo;
-
-            hitgo = BulletPool.Get(bloodeff.name, transform.position, bloodeff.transform.rotation, "Prefabs/effects/");
+            BulletPool.Get(bloodeff.name, transform.position, bloodeff.transform.rotation, "Prefabs/effects/");
             if (col.gameObject.GetComponent<PlayerInfo>() && ParentGo)
             {
                 PlayerInfo enemyPlayer = col.gameObject.GetComponent<PlayerInfo>();

@@ -34,7 +34,7 @@ public class BombWood : MonoBehaviour {
 
         if (col.gameObject.tag.Equals("Player")||col.gameObject.tag.Equals("Bullet"))
         {
-			GameObject go=BulletPool.Get(BombEffects.name,this.transform.position,BombEffects.transform.rotation,"Prefabs/effects/");
+			BulletPool.Get(BombEffects.name,this.transform.position,BombEffects.transform.rotation,"Prefabs/effects/");
 			BulletPool.Get(BombExEff.name,this.transform.position,BombExEff.transform.rotation,"Prefabs/effects/");
             BombAudioS.Play();
 			CreateMapBall.boomCount--;

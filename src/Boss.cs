@@ -190,11 +190,11 @@ public class Boss : MonsterInfo
         int index = UnityEngine.Random.Range(0, 100);
         if (index < 60)
         {
-            GameObject qiu = Instantiate(qiu_Prefab, qiu_pos.position, this.transform.rotation) as GameObject;
+            Instantiate(qiu_Prefab, qiu_pos.position, this.transform.rotation);
         }
         else
         {
-            GameObject qiu = Instantiate(qiu3_Prefab, qiu_pos.position, this.transform.rotation) as GameObject;
+            Instantiate(qiu3_Prefab, qiu_pos.position, this.transform.rotation);
         }
         StartCoroutine("qiuSettrue");
     }
@@ -243,7 +243,7 @@ public class Boss : MonsterInfo
         int gold_count = UnityEngine.Random.Range(4, 7);
         for (int i = 0; i < gold_count*2; i++)
         {
-            GameObject go = BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
+            BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
         }
         Destroy(this.gameObject);
     }

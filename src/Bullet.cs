@@ -121,8 +121,6 @@ public class Bullet : InfoType {
 	
 	IEnumerator Shoot(){
 		while(!isArived){
-			Vector3 targetPosition=target;
-						
 			float currentDis=Vector3.Distance(transform.position,target);
 						
 			// Translate moves along the bullet's local forward and there is no LookAt, so a target
@@ -156,7 +154,7 @@ public class Bullet : InfoType {
 			// The impact effect depends on the monster: skeletons use the wall effect, spiders and
 			// crocodiles the blood effect.
 			if(col.gameObject.name.Equals("Skeleton(Clone)")){
-								GameObject go=BulletPool.Get(walleff.name,transform.position,( walleff.transform.rotation) , "Prefabs/effects/");
+								BulletPool.Get(walleff.name,transform.position,( walleff.transform.rotation) , "Prefabs/effects/");
 			}
 			else if(col.gameObject.name.Contains("Spider")){
 								BulletPool.Get(bloodeff.name,transform.position,( bloodeff.transform.rotation) , "Prefabs/effects/");
@@ -275,7 +273,7 @@ public class Bullet : InfoType {
 		// along its flight direction.
 		BulletPool.Return(transform.gameObject);
  
-		GameObject go= BulletPool.Get(walleff.name,transform.position+drec*0.5f,walleff.transform.rotation,"Prefabs/effects/");
+		BulletPool.Get(walleff.name,transform.position+drec*0.5f,walleff.transform.rotation,"Prefabs/effects/");
 	}
 	/// <summary>
 	/// A bullet fired as part of a multi-shot returns its parent so the whole group goes back to

@@ -86,8 +86,6 @@ public class Dart : InfoType
         {
             Vector3 targetPosition = target;
 
-            float angle = Mathf.Min(1, Vector3.Distance(transform.position, targetPosition) / distance) * 5f;
-
             float currentDis = Vector3.Distance(transform.position, target);
       
             // The outbound leg aims at the target each frame, so a target above or below the aim
@@ -134,8 +132,6 @@ public class Dart : InfoType
    
             transform.LookAt(targetPosition);
 
-            float angle = Mathf.Min(1, Vector3.Distance(transform.position, targetPosition) / distance) * 5f;
-
             float currentDis = Vector3.Distance(transform.position, targetPosition);
 
             transform.Translate(Vector3.forward * Mathf.Min(moveSpeed * Time.deltaTime, currentDis));
@@ -168,7 +164,7 @@ public class Dart : InfoType
             // names get no effect but still take damage.
             if (col.gameObject.name.Equals("Skeleton(Clone)"))
             {
-                GameObject go = BulletPool.Get(walleff.name, transform.position, walleff.transform.rotation, "Prefabs/effects/");
+                BulletPool.Get(walleff.name, transform.position, walleff.transform.rotation, "Prefabs/effects/");
             }
             else if (col.gameObject.name.Contains("Spider"))
             {

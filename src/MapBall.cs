@@ -94,8 +94,6 @@ public class MapBall : MonoBehaviour
         // Name matches cover "player", "Player" and "AIPlayer" plus names containing "citie".
         if(other.name.Contains("layer") || other.name.Contains("citie"))
         {
-
-            float scoreAdd = 0;
             player = other.gameObject;
             IsEat = true;
         }

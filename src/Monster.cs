@@ -246,7 +246,7 @@ public class Monster : MonsterInfo
                 int rNum = Random.Range(1, 3);
                 for (int i = 0; i < rNum; i++)
                 {
-                    GameObject pGo = BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
+                    BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
                 }
             }
             else if (monstertype != MonsterType.Crocodile)
@@ -266,7 +266,7 @@ public class Monster : MonsterInfo
                 int rNum = Random.Range(1, 5);
                 for (int i = 0; i < rNum; i++)
                 {
-                    GameObject pGo = BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
+                    BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
                 }
             }
             else if (monstertype == MonsterType.Crocodile)

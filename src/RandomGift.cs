@@ -94,7 +94,7 @@ public class RandomGift : MonoBehaviour {
                         int numX = Random.Range(4, 8);
                         for(int i=0;i<numX;i++)
                         {
-                            GameObject gold=BulletPool.Get(eff_gold.name,this.transform.position,eff_gold.transform.rotation,"Prefabs/prop/");
+                            BulletPool.Get(eff_gold.name,this.transform.position,eff_gold.transform.rotation,"Prefabs/prop/");
                         }
                         break;
                 }

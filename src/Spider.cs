@@ -175,7 +175,7 @@ public class Spider : MonsterInfo
                         int rNumOne = Random.Range(1, 3);
                         for (int i = 0; i < rNumOne; i++)
                         {
-                            GameObject pGo = BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
+                            BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
                         }
                         break;
                     case SpiderType.mid:
@@ -183,7 +183,7 @@ public class Spider : MonsterInfo
                         int rNumTwo = Random.Range(1, 3);
                         for (int i = 0; i < rNumTwo; i++)
                         {
-                            GameObject pGo = BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
+                            BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
                         }
                         break;
                     case SpiderType.big:
@@ -191,7 +191,7 @@ public class Spider : MonsterInfo
                         int rNumThree = Random.Range(1, 3);
                         for (int i = 0; i < rNumThree; i++)
                         {
-                            GameObject pGo = BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
+                            BulletPool.Get("Gold_Pup", transform.position, Quaternion.identity, "Prefabs/prop/");
                         }
                         break;
                     default:

@@ -50,8 +50,8 @@ public class Tong : MonoBehaviour {
         this.IsGenerate = true;
         // The offsets keep the three spawns apart: at the barrel, +1 on x, and +0.5 on both x and
         // z.
-        GameObject s1 = Instantiate(Spider1, this.transform.position, this.transform.rotation) as GameObject;
-        GameObject s2 = Instantiate(Spider2,this.transform.position+new Vector3(1f,0f,0f),this.transform.rotation) as GameObject;
-        GameObject s3 = Instantiate(Spider3,this.transform.position+new Vector3(0.5f,0f,0.5f),this.transform.rotation) as GameObject;
+        Instantiate(Spider1, this.transform.position, this.transform.rotation);
+        Instantiate(Spider2,this.transform.position+new Vector3(1f,0f,0f),this.transform.rotation);
+        Instantiate(Spider3,this.transform.position+new Vector3(0.5f,0f,0.5f),this.transform.rotation);
     }
 }

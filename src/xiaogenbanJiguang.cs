@@ -38,8 +38,6 @@ public class xiaogenbanJiguang : MonoBehaviour {
 	IEnumerator Shoot(){
 		while(!isArived){
 
-			Vector3 targetPosition = target;
-
 			float currentDis = Vector3.Distance(transform.position, target);
 			
 			//转换
