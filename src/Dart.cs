@@ -25,7 +25,7 @@ public class Dart : InfoType
     private Vector3 drec = Vector3.zero;
     private int targetDis; //目标飞行距离
     private int damage_all = 0;
-    private bool isArived1;
+    private bool isBack;
     bool IsHurt = false;
     bool isPlayHint;
     void Update()
@@ -86,8 +86,6 @@ public class Dart : InfoType
         {
             Vector3 targetPosition = target;
 
-            float angle = Mathf.Min(1, Vector3.Distance(transform.position, targetPosition) / distance) * 5f;
-
             float currentDis = Vector3.Distance(transform.position, target);
       
             // The outbound leg aims at the target each frame, so a target above or below the aim
@@ -106,7 +104,7 @@ public class Dart : InfoType
 
         if (isArived)
         {
-            StartCoroutine(Shoot1());
+            StartCoroutine(ShootBack());
         }
     }
 
@@ -115,10 +113,10 @@ public class Dart : InfoType
     /// Return leg. It re-aims at ParentGo every frame, so it follows a moving owner. With no owner
     /// the target is its own position, currentDis is 0, and it is destroyed on the first frame.
     /// </summary>
-    IEnumerator Shoot1()
+    IEnumerator ShootBack()
     {
 
-        while (!isArived1)
+        while (!isBack)
         {
             Vector3 targetPosition ;
 
@@ -134,15 +132,13 @@ public class Dart : InfoType
    
             transform.LookAt(targetPosition);
 
-            float angle = Mathf.Min(1, Vector3.Distance(transform.position, targetPosition) / distance) * 5f;
-
             float currentDis = Vector3.Distance(transform.position, targetPosition);
 
             transform.Translate(Vector3.forward * Mathf.Min(moveSpeed * Time.deltaTime, currentDis));
 
             if (currentDis < 0.5f)
             {
-                isArived1 = true;
+                isBack = true;
                 Destroy(gameObject);
             }
             yield return null;
@@ -159,16 +155,16 @@ public class Dart : InfoType
             // The Key4 daily counter goes up only for darts whose info type is PLAYER.
             if (GetInfoType() == KPIFType.Player)
             {
-                int daynum_AutoMagic = PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
-                daynum_AutoMagic += 1;
-                PlayerData.SetInt(UIDailyMissionMgr.Key4, daynum_AutoMagic);
+                int monsterHits = PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
+                monsterHits += 1;
+                PlayerData.SetInt(UIDailyMissionMgr.Key4, monsterHits);
             }
 
             // The impact effect depends on the monster's name. Monsters that match none of these
             // names get no effect but still take damage.
             if (col.gameObject.name.Equals("Skeleton(Clone)"))
             {
-                GameObject go = BulletPool.Get(walleff.name, transform.position, walleff.transform.rotation, "Prefabs/effects/");
+                BulletPool.Get(walleff.name, transform.position, walleff.transform.rotation, "Prefabs/effects/");
             }
             else if (col.gameObject.name.Contains("Spider"))
             {
@@ -287,9 +283,9 @@ public class Dart : InfoType
                         // plays at most once per dart.
                         if (GetInfoType() == KPIFType.Player)
                         {
-                            int daynum_eatwui = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
-                            daynum_eatwui += 1;
-                            PlayerData.SetInt(UIDailyMissionMgr.Key6, daynum_eatwui);
+                            int kills = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
+                            kills += 1;
+                            PlayerData.SetInt(UIDailyMissionMgr.Key6, kills);
 
                             if (!isPlayHint)
                             {
