@@ -215,7 +215,7 @@ public class AIPlayer : PlayerInfo
                     {
                         onevoneaiType = OneVOneAIType.Supert;
 
-                        OnUpgrade(UpgradGeunInfoType.IsThroughWall);
+                        OnUpgrade(UpgradeGunInfoType.IsThroughWall);
                     }
                 }
 
@@ -250,7 +250,7 @@ public class AIPlayer : PlayerInfo
                     {
                         onevoneaiType = OneVOneAIType.Supert;
 
-                        OnUpgrade(UpgradGeunInfoType.IsThroughWall);
+                        OnUpgrade(UpgradeGunInfoType.IsThroughWall);
                     }
                 }
 
@@ -1879,13 +1879,13 @@ public class AIPlayer : PlayerInfo
     }
 
 
-    public void OnUpgrade(UpgradGeunInfoType upgrade)
+    public void OnUpgrade(UpgradeGunInfoType upgrade)
     {
         switch (upgrade)
         {
-            case UpgradGeunInfoType.None:
+            case UpgradeGunInfoType.None:
                 break;
-            case UpgradGeunInfoType.ShootDis:
+            case UpgradeGunInfoType.ShootDis:
                 // ShootDis, ShootRange and ShootSpeed are capped at 2. ShootRange stays in 0..2,
                 // so the prefab suffixes used elsewhere stay in 1..3.
                 ShootDis++;
@@ -1894,7 +1894,7 @@ public class AIPlayer : PlayerInfo
                     ShootDis = 2;
                 }
                 break;
-            case UpgradGeunInfoType.ShootRange:
+            case UpgradeGunInfoType.ShootRange:
                 ShootRange++;
                 if (ShootRange >= 2)
                 {
@@ -1904,40 +1904,40 @@ public class AIPlayer : PlayerInfo
                 // prefab.
                 OnLoadBullet(ShootRange + 1);
                 break;
-            case UpgradGeunInfoType.Crit:
+            case UpgradeGunInfoType.Crit:
                 if (Crit == false)
                 {
                     Crit = true;
                 }
                 break;
-            case UpgradGeunInfoType.IsThroughWall:
+            case UpgradeGunInfoType.IsThroughWall:
                 if (IsThroughWall == false)
                 {
                     IsThroughWall = true;
                 }
                 break;
-            case UpgradGeunInfoType.ShootSpeed:
+            case UpgradeGunInfoType.ShootSpeed:
                 ShootSpeed++;
                 if (ShootSpeed >= 2)
                 {
                     ShootSpeed = 2;
                 }
                 break;
-            case UpgradGeunInfoType.DecelerateEff:
+            case UpgradeGunInfoType.DecelerateEff:
 
                 break;
-            case UpgradGeunInfoType.Delay:
+            case UpgradeGunInfoType.Delay:
 
                 break;
-            case UpgradGeunInfoType.Hp:
+            case UpgradeGunInfoType.Hp:
 
                 HP_Max = HP_Max + 20;
                 UpdateHpSlider();
                 break;
-            case UpgradGeunInfoType.Defense:
+            case UpgradeGunInfoType.Defense:
                 Defense = Defense + 10;
                 break;
-            case UpgradGeunInfoType.Shield:
+            case UpgradeGunInfoType.Shield:
                 // Shield and ShieldAround exclude each other: taking one clears the flag of the
                 // other, and the shield object is removed.
                 if (IsShield == false)
@@ -1951,7 +1951,7 @@ public class AIPlayer : PlayerInfo
                     OnShowJingzhihudun();
                 }
                 break;
-            case UpgradGeunInfoType.ShieldAround:
+            case UpgradeGunInfoType.ShieldAround:
                 if (Xuanzhuandunpai == false)
                 {
                     Xuanzhuandunpai = true;
@@ -1962,7 +1962,7 @@ public class AIPlayer : PlayerInfo
                     XuanzhuandunpaiGo.transform.parent = transform;
                 }
                 break;
-            case UpgradGeunInfoType.Biandabocai:
+            case UpgradeGunInfoType.Biandabocai:
                 if (Biandabocai == false)
                 {
                     Biandabocai = true;
@@ -1973,10 +1973,10 @@ public class AIPlayer : PlayerInfo
                     Damage = Damage + Mathf.FloorToInt(Damage * 0.15f);
                 }
                 break;
-            case UpgradGeunInfoType.Jifenzengjia:
+            case UpgradeGunInfoType.Jifenzengjia:
                 Jifenzengjia = true;
                 break;
-            case UpgradGeunInfoType.Xiaogenban:
+            case UpgradeGunInfoType.Xiaogenban:
                 if (Xiaogenban == false)
                 {
                     Xiaogenban = true;
@@ -1986,7 +1986,7 @@ public class AIPlayer : PlayerInfo
                 }
                 break;
 
-            case UpgradGeunInfoType.Xixuedafa:
+            case UpgradeGunInfoType.Xixuedafa:
                 if (Xixuedafa == false)
                 {
                     Xixuedafa = true;
@@ -1997,7 +1997,7 @@ public class AIPlayer : PlayerInfo
                     XixuedafaGo.GetComponent<xixuedafa>().TarPlayer = gameObject;
                 }
                 break;
-            case UpgradGeunInfoType.Citie:
+            case UpgradeGunInfoType.Citie:
 
                 if (Citie == false)
                 {
@@ -2007,7 +2007,7 @@ public class AIPlayer : PlayerInfo
                     CitieGo.transform.localPosition = new Vector3(0f, 0.5f, 0f);
                 }
                 break;
-            case UpgradGeunInfoType.Xuanzhuanfeibiao:
+            case UpgradeGunInfoType.Xuanzhuanfeibiao:
 
                 if (Xuanzhuanfibiao == false)
                 {
@@ -2146,10 +2146,10 @@ public class AIPlayer : PlayerInfo
                 // Random.Range(1, 19) gives upgrade ids 1..18. Supert duel bots also try Xixuedafa
                 // on every level, and the flag makes it apply only once.
                 int temp = Random.Range(1, 19);
-                OnUpgrade((UpgradGeunInfoType)temp);
+                OnUpgrade((UpgradeGunInfoType)temp);
                 if (onevoneaiType == OneVOneAIType.Supert)
                 {
-                    OnUpgrade(UpgradGeunInfoType.Xixuedafa);
+                    OnUpgrade(UpgradeGunInfoType.Xixuedafa);
                 }
             }
             else
@@ -2165,7 +2165,7 @@ public class AIPlayer : PlayerInfo
                 else
                 {
                     int temp2 = Random.Range(1, 19);
-                    OnUpgrade((UpgradGeunInfoType)temp2);
+                    OnUpgrade((UpgradeGunInfoType)temp2);
                 }
             }
         }

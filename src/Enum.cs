@@ -13,7 +13,7 @@ public enum UnLockType
 /// The stat entries come before the prop skill entries. All values are implicit, so inserting a
 /// stat shifts every skill value after it.
 /// </summary>
-public enum UpgradGeunInfoType
+public enum UpgradeGunInfoType
 {
     None,        // 未知
     ShootDis,   // 射击距离

@@ -4,7 +4,7 @@ using UnityEngine;
 public class Gun : MonoBehaviour
 {
     public KPIFGun gunType;
-    public UpgradGeunInfoType upgrageGunInfoType;
+    public UpgradeGunInfoType upgrageGunInfoType;
 
     void Start()
     {
@@ -22,7 +22,7 @@ public class Gun : MonoBehaviour
         UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().UpgradeButton.OnHideUpgradeButton();
     }
 
-    public void OnUpgradeWeapon(UpgradGeunInfoType gunInfo)
+    public void OnUpgradeWeapon(UpgradeGunInfoType gunInfo)
     {
         Player.Instance.OnUpgradeGun(gunInfo);
         UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().UpgradeButton.OnHideUpgradeButton();

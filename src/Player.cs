@@ -576,7 +576,7 @@ public class Player : PlayerInfo
 		// On map 4 any gun change becomes the magnet upgrade instead.
 		if(MapMgr.Instance.index == 4)
 		{
-			OnUpgradeGun(UpgradGeunInfoType.Citie);
+			OnUpgradeGun(UpgradeGunInfoType.Citie);
 			return;
 		}
 		playermove.GetComponent<PlayerMove>().OnChangeGun(guntype);
@@ -589,12 +589,12 @@ public class Player : PlayerInfo
 		}
 	}
 
-	public void OnUpgradeGun(UpgradGeunInfoType type)
+	public void OnUpgradeGun(UpgradeGunInfoType type)
 	{
 		// Map 4 forces every upgrade to be the magnet.
 		if(MapMgr.Instance.index == 4)
 		{
-			type = UpgradGeunInfoType.Citie;
+			type = UpgradeGunInfoType.Citie;
 		}
 
 		string title = string.Empty;
@@ -602,7 +602,7 @@ public class Player : PlayerInfo
 
 		switch (type)
 		{
-		case UpgradGeunInfoType.ShootDis :
+		case UpgradeGunInfoType.ShootDis :
 			ShootDis ++;
 			// ShootDis is capped at 3, ShootRange at 2 and ShootSpeed at 3; extra picks still show
 			// the tip.
@@ -613,7 +613,7 @@ public class Player : PlayerInfo
 			title = "射击距离";
 			value = "增加武器的射击距离";
 			break;
-		case UpgradGeunInfoType.ShootRange :
+		case UpgradeGunInfoType.ShootRange :
 			ShootRange ++;
 			if(ShootRange >= 2)
 			{
@@ -625,17 +625,17 @@ public class Player : PlayerInfo
 			// The bullet count loaded is the range level plus one, so 1 to 3.
 			playermove.GetComponent<PlayerMove>().OnLoadBullet(ShootRange+1);
 			break;
-		case UpgradGeunInfoType.Crit:
+		case UpgradeGunInfoType.Crit:
 			Crit = true;
 			title = "暴击提升";
 			value = "概率出现暴击伤害";
 			break;
-		case UpgradGeunInfoType.IsThroughWall :
+		case UpgradeGunInfoType.IsThroughWall :
 			IsThroughWall = true;
 			title = "子弹穿墙";
 			value = "子弹可以顺利的穿过隔墙来攻击目标";
 			break;
-		case UpgradGeunInfoType.ShootSpeed:
+		case UpgradeGunInfoType.ShootSpeed:
 			ShootSpeed ++;
 			if(ShootSpeed >= 3)
 			{
@@ -644,28 +644,28 @@ public class Player : PlayerInfo
 			title = "射击速度";
 			value = "增加武器的射击速度";
 			break;
-		case UpgradGeunInfoType.DecelerateEff:
+		case UpgradeGunInfoType.DecelerateEff:
 			title = string.Empty;
 			value = string.Empty;
 			break;
-		case UpgradGeunInfoType.Delay :
+		case UpgradeGunInfoType.Delay :
 			title = string.Empty;
 			value = string.Empty;
 			break;
-		case UpgradGeunInfoType.Hp :
+		case UpgradeGunInfoType.Hp :
 			HP_Max += 20;
 			title = "提升血量";
 			value = "提升角色血量上限";
             Instance.UpdateHpSlider();
 			break;
-		case UpgradGeunInfoType.Defense :
+		case UpgradeGunInfoType.Defense :
 			Defense += 10f;
 			title = "防御提升";
 			value = "提升角色防御力";
 			break;
 		// The still shield and the orbiting shield exclude each other; choosing one removes the
 		// other.
-		case UpgradGeunInfoType.Shield :
+		case UpgradeGunInfoType.Shield :
 			IsShield = true;
 			Xuanzhuandunpai = false;
 			if(xuanzhuandunpao)
@@ -676,7 +676,7 @@ public class Player : PlayerInfo
 			title = "静止护盾";
 			value = "角色静止不动时，受到的伤害降低(与旋转盾牌互斥)";
 			break;
-		case UpgradGeunInfoType.ShieldAround :
+		case UpgradeGunInfoType.ShieldAround :
 			Xuanzhuandunpai = true;
 			IsShield = false;
 
@@ -692,18 +692,18 @@ public class Player : PlayerInfo
 			value = "获得一个围绕在角色身边的护盾，抵挡外来攻击（与静止护盾互斥）";
 			break;
 
-		case UpgradGeunInfoType.Citie :
+		case UpgradeGunInfoType.Citie :
 			Citie = true;
 			collider_citie.gameObject.SetActive(true);
 			title = "磁铁";
 			value = "能快速的吸收身边的子弹，血块，能量瓶";
 			break;
-		case UpgradGeunInfoType.Chuangqiangshu :
+		case UpgradeGunInfoType.Chuangqiangshu :
 			Chuangqiangshu = true;
 			title = "穿墙术";
 			value = "角色可以快速穿过隔墙移动";
 			break;
-		case UpgradGeunInfoType.Xixuedafa :
+		case UpgradeGunInfoType.Xixuedafa :
 			Xixuedafa = true;
 			if(this.xixuedafa)
 			{
@@ -717,7 +717,7 @@ public class Player : PlayerInfo
 			title = "吸血大法";
 			value = "能在角色周围规定的范围内吸对敌方血量";
 			break;
-		case UpgradGeunInfoType.Biandabocai :
+		case UpgradeGunInfoType.Biandabocai :
 			// Only the first pick grows the body by 0.3 and raises damage by 15 percent, rounded
 			// down: 5 damage becomes 5 + 0 = 5, while 20 becomes 23. Later picks leave the title
 			// empty.
@@ -732,13 +732,13 @@ public class Player : PlayerInfo
 				value = "让角色的身体瞬间增大30%，攻击力同时也会增强";
 			}
 			break;
-		case UpgradGeunInfoType.Jifenzengjia :
+		case UpgradeGunInfoType.Jifenzengjia :
 			Jifenzengjia = true;
 			title = "增加积分";
 			value = "增加角色获得的积分";
 			break;
 
-		case UpgradGeunInfoType.Xiaogenban :
+		case UpgradeGunInfoType.Xiaogenban :
 			Xiaogenban = true;
 			this.xiaogenban.gameObject.SetActive(true);
 			if(this.xiaogenban.GetComponent<xiaogenban>())
@@ -750,7 +750,7 @@ public class Player : PlayerInfo
 			value = "能协助你攻击目标的机器人";
 			break;
 
-		case UpgradGeunInfoType.Xuanzhuanfeibiao :
+		case UpgradeGunInfoType.Xuanzhuanfeibiao :
 			Xuanzhuanfibiao = true;
 
 			if(this.xuanzhuanfeibiao)

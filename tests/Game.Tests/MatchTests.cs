@@ -177,7 +177,7 @@ namespace Game.Tests
 			Assert.False(Player.Instance.IsDie);
 			Seconds(2.1f);
 			Player.Instance.OnChangeGunforPlayerMove(KPIFGun.Bullet);
-			Player.Instance.OnUpgradeGun(UpgradGeunInfoType.ShootRange);
+			Player.Instance.OnUpgradeGun(UpgradeGunInfoType.ShootRange);
 			Die();
 			Assert.DoesNotContain("saveMeFreeBtn\n", Host.Show("SavemePage").Replace("\r", ""));	// the free revive is spent
 			Run("send SavemePage SaveMe");
