@@ -193,9 +193,9 @@ public class AIPlayer : PlayerInfo
             if (MapMgr.Instance.onevonetype == OneVOneType.PrimaryGold || MapMgr.Instance.onevonetype == OneVOneType.AdvanceGold || (int)MapMgr.Instance.onevonetype == 0)
             {
                 float gold_winpercent = 0;
-                if (UserInfo.GlodLoseNum > 0 || UserInfo.GlodWinNum > 0)
+                if (UserInfo.GoldLoseNum > 0 || UserInfo.GoldWinNum > 0)
                 {
-                    gold_winpercent = (UserInfo.GlodWinNum / (UserInfo.GlodLoseNum + UserInfo.GlodWinNum));
+                    gold_winpercent = (UserInfo.GoldWinNum / (UserInfo.GoldLoseNum + UserInfo.GoldWinNum));
 
                 }
                 else

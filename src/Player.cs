@@ -913,8 +913,8 @@ public class Player : PlayerInfo
 		case 0:
 			AnalyticsMgr.Instance.Event("1v1",AnalyticsMgr.Instance.DictParse("Time",(DateTime.Now - datetime).ToString()));
 			// With no recorded wins or losses the total counts as one, so the rate is 0.
-			int total=UserInfo.GlodLoseNum+UserInfo.GlodWinNum+UserInfo.JewelWinNum+UserInfo.JewelLoseNum;
-			AnalyticsMgr.Instance.Event("1v1WinRate",AnalyticsMgr.Instance.DictParse("winrate",((float)(UserInfo.GlodWinNum+UserInfo.JewelWinNum)/(float)Math.Max(total,1)).ToString()));
+			int total=UserInfo.GoldLoseNum+UserInfo.GoldWinNum+UserInfo.JewelWinNum+UserInfo.JewelLoseNum;
+			AnalyticsMgr.Instance.Event("1v1WinRate",AnalyticsMgr.Instance.DictParse("winrate",((float)(UserInfo.GoldWinNum+UserInfo.JewelWinNum)/(float)Math.Max(total,1)).ToString()));
 			AnalyticsMgr.Instance.Event("1v1Weapon",AnalyticsMgr.Instance.DictParse(Gun.ToString(),1));
 			break;
 		case 1:

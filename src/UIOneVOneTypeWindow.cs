@@ -103,8 +103,8 @@ public class UIOneVOneTypeWindow : MonoBehaviour
     }
     void OnEnable()
     {
-         goldWinNum .text = UserInfo .GlodWinNum .ToString ();
-        golLoseNum .text = UserInfo .GlodLoseNum .ToString ();
+         goldWinNum .text = UserInfo .GoldWinNum .ToString ();
+        golLoseNum .text = UserInfo .GoldLoseNum .ToString ();
         jewelWinNum .text = UserInfo .JewelWinNum .ToString ();
         jewelLoseNum .text =UserInfo .JewelLoseNum .ToString ();
         head.spriteName = UserInfo.AvatarHead;

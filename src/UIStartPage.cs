@@ -230,7 +230,7 @@ public class UIStartPage :MonoBehaviour
             UserInfo.OnBuyRole(3);
         }
 
-        if (UserInfo.GlodWinNum + UserInfo.JewelWinNum >= 10 && !UserInfo.HasBuyDict.ContainsKey(2))
+        if (UserInfo.GoldWinNum + UserInfo.JewelWinNum >= 10 && !UserInfo.HasBuyDict.ContainsKey(2))
         {
             var list = new List<BaseItem>();
             var a1 = new BaseItem() { type = ItemType.Role, num = 1, id = 2 };
@@ -247,7 +247,7 @@ public class UIStartPage :MonoBehaviour
             UIAwardListMgr.Instance.OnShow(list);
             UserInfo.OnBuyRole(4);
         }
-        if (UserInfo.GlodWinNum + UserInfo.JewelWinNum >= 15 && !UserInfo.HasBuyDict.ContainsKey(5))
+        if (UserInfo.GoldWinNum + UserInfo.JewelWinNum >= 15 && !UserInfo.HasBuyDict.ContainsKey(5))
         {
             var list = new List<BaseItem>();
             var a1 = new BaseItem() { type = ItemType.Role, num = 1, id = 5 };

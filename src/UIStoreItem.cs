@@ -140,7 +140,7 @@ public class UIStoreItem : MonoBehaviour
     {
         if (UserInfo.HasBuyDict.ContainsKey(id))
         {
-            UserInfo.SetCurRoldID(id);
+            UserInfo.SetCurRoleId(id);
             if (this.transform.parent.parent.GetComponent<UIStoreWindow>() )
             {
                 this.transform.parent.parent.GetComponent<UIStoreWindow>().OnShowSetSkinTip();

@@ -25,7 +25,7 @@ public static class UserInfo
     /// <summary>
     /// 1v1 results by stake. Nothing in the game records them yet, so they stay 0.
     /// </summary>
-    public static int GlodWinNum, GlodLoseNum, AdvancedWinNum, AdvancedLoseNum, JewelWinNum, JewelLoseNum;
+    public static int GoldWinNum, GoldLoseNum, AdvancedWinNum, AdvancedLoseNum, JewelWinNum, JewelLoseNum;
 
     /// <summary>
     /// The owned role ids: the dictionary for lookups, the list in the order they were got.
@@ -104,7 +104,7 @@ public static class UserInfo
         return CurRoleId;
     }
 
-    public static void SetCurRoldID(int id)
+    public static void SetCurRoleId(int id)
     {
         CurRoleId = id;
         PlayerData.SetInt(Key_CurRoleId, id);

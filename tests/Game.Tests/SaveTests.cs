@@ -46,7 +46,7 @@ namespace Game.Tests
 			UserInfo.SetAvatarName("Hero");
 			Assert.True(UserInfo.OnBuyRole(3));
 			Assert.False(UserInfo.OnBuyRole(3));
-			UserInfo.SetCurRoldID(3);
+			UserInfo.SetCurRoleId(3);
 			PlayerData.CheckSave();
 
 			UserInfo.SetAvatarName("Other");
