@@ -55,7 +55,7 @@ public class AIManager : MonoBehaviour {
                 var index = UnityEngine.Random.Range(0, 11);
                 if (MapMgr.Instance.index == 0)//如果是神庙
                 {
-                    index = MapMgr.Instance.oneaimodle;
+                    index = MapMgr.Instance.oneaimodel;
                 }
                 var go = Instantiate(AiPlayerList[index], Pos[i].position, Quaternion.Euler(Vector3.zero)) as GameObject;
                 Debug.LogError(go.transform.position + "GenerateAi");
@@ -101,7 +101,7 @@ public class AIManager : MonoBehaviour {
                 int id = UnityEngine.Random.Range(0, Pos.Count);
                 var index = UnityEngine.Random.Range(0, 11);                          if (MapMgr.Instance.index == 0)//如果是神庙
                 {
-                    index = MapMgr.Instance.oneaimodle;
+                    index = MapMgr.Instance.oneaimodel;
                 }
                 var go = Instantiate(AiPlayerList[index], Pos[id].position, Quaternion.Euler(Vector3.zero)) as GameObject;
                 // Refills in OneVOne and Scrimmage take the matched bot's level; in any other scene

@@ -13,7 +13,7 @@ public abstract class AbstractConfig : ScriptableObject, IConfig
         {
             return;
         }
-        initeDict();
+        initDict();
     }
 
     public void resetData(List<List<string>> data)
@@ -26,5 +26,5 @@ public abstract class AbstractConfig : ScriptableObject, IConfig
 
     public abstract void reset(List<List<string>> data);
     protected abstract void generateList();
-    protected abstract void initeDict();
+    protected abstract void initDict();
 }

@@ -33,7 +33,7 @@ public class ByteArray
     /// <summary>
     /// True while unread bytes remain.
     /// </summary>
-    public bool Readnable
+    public bool Readable
     {
         get { return position < Length; }
     }

@@ -44,7 +44,7 @@ public class ConfigAward : AbstractConfig
     {
     }
 
-    protected override void initeDict()
+    protected override void initDict()
     {
     }
 }

@@ -36,7 +36,7 @@ public class UserInfoItem
 public class ConfigUserInfo : AbstractConfig
 {
     /// <summary>
-    /// Unity does not serialize dictionaries, so list is the saved form and initeDict rebuilds this
+    /// Unity does not serialize dictionaries, so list is the saved form and initDict rebuilds this
     /// from it.
     /// </summary>
     public Dictionary<int,UserInfoItem> __dict;
@@ -65,7 +65,7 @@ public class ConfigUserInfo : AbstractConfig
         }
     }
 
-    protected override void initeDict()
+    protected override void initDict()
     {
         this.__dict = new Dictionary<int,UserInfoItem>();
         foreach (UserInfoItem item in list)

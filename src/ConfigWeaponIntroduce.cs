@@ -36,7 +36,7 @@ public class WeaponIntroduceItem
 public class ConfigWeaponIntroduce : AbstractConfig
 {
     /// <summary>
-    /// Unity does not serialize dictionaries, so list is the saved form and initeDict rebuilds this
+    /// Unity does not serialize dictionaries, so list is the saved form and initDict rebuilds this
     /// from it.
     /// </summary>
     public Dictionary<int,WeaponIntroduceItem> __dict;
@@ -66,7 +66,7 @@ public class ConfigWeaponIntroduce : AbstractConfig
         }
     }
 
-    protected override void initeDict()
+    protected override void initDict()
     {
         this.__dict = new Dictionary<int,WeaponIntroduceItem>();
         foreach (WeaponIntroduceItem item in list)

@@ -24,13 +24,13 @@ public class CubeSelect : MonoBehaviour {
     {
         if (gesture.pickedObject != null && gesture.pickedObject.name == "Cube")
         {
-            ResteColor();
+            ResetColor();
             cube = gesture.pickedObject;
             cube.GetComponent<Renderer>().material.color = Color.red;
         }
     }
 
-    void ResteColor()
+    void ResetColor()
     {
         if (cube != null)
         {

@@ -9,7 +9,7 @@ public class JewelMgr
         Init();
     }
 
-    public static readonly string JwewlChange = "JewelChange";
+    public static readonly string JewelChange = "JewelChange";
     public static JewelMgr Instance
     {
         get

@@ -23,7 +23,7 @@ public class LoginGlobe : MonoBehaviour
 		}
 	}
 
-	public bool Connectted=false;
+	public bool Connected=false;
 	/// <summary>
 	/// Unity serializes public fields, so a value set in the Inspector overrides this initializer.
 	/// </summary>
@@ -93,13 +93,13 @@ public class LoginGlobe : MonoBehaviour
 				// This stops every coroutine on this component, including any rank or score
 				// request it is running.
 				StopAllCoroutines();
-				Connectted= false;
+				Connected= false;
 			}
 		}
 		else
 		{
 
-			Connectted = true;
+			Connected = true;
 			Debug.Log("request OK : " + www.text);
 			
 			// Drops the first character of the reply. A one-character reply gives an empty string,

@@ -39,7 +39,7 @@ public class MapMgr {
     public OneVOneType onevonetype;
 
     public int OneAIId;
-    public int oneaimodle;
+    public int oneaimodel;
     public int oneaiicon;
     public int OneAILV;
     public string OneAIName;
@@ -51,7 +51,7 @@ public class MapMgr {
     public int OfflineKillNum;
     public int OnlineKillNum;
     public int zaixianAIId;
-    public int zaixianAIModle;
+    public int zaixianAIModel;
     public int zaixianAIIcon;
     public int zaixianAILV;
     public KPIFGun zaixianAIGun;
@@ -135,11 +135,11 @@ public class MapMgr {
     /// Only ever raises the stored level. If 5 is saved, passing 3 leaves 5, and passing 7 stores
     /// 7.
     /// </summary>
-    public void SetOfflinLv(int vlaue)
+    public void SetOfflineLv(int value)
     {
-        if(vlaue>PlayerData.GetInt(Key_OfflineLv,0))
+        if(value>PlayerData.GetInt(Key_OfflineLv,0))
         {
-            PlayerData.SetInt(Key_OfflineLv, vlaue);
+            PlayerData.SetInt(Key_OfflineLv, value);
         }
     }
 

@@ -153,7 +153,7 @@ public class NetIO
         ba.readReceive(out cmd);
         model.type = cmd;
         // message stays null when the packet has no body.
-        if (ba.Readnable)
+        if (ba.Readable)
         {
             byte[] buff;
             ba.read(out buff, (ba.Length - ba.Position));

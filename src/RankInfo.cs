@@ -8,7 +8,7 @@ public class RankInfo : UIRankInfo
     public enum ColorType
     {
         YELLOW,
-        RRD,
+        RED,
     }
 
     public int sIdx;

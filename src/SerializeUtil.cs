@@ -74,17 +74,17 @@ public class SerializeUtil
     }
 
     /// <summary>
-    /// 这种方式调用还是有问题 ，行数中的sourveIndex 要根据具体的数据进行偏移 
+    /// 这种方式调用还是有问题 ，行数中的sourceIndex 要根据具体的数据进行偏移 
     /// </summary>
     /// <param name="message">对应的字节数组</param>
-    /// <param name="sourveIndex">从那个下表开始copy</param>
+    /// <param name="sourceIndex">从那个下表开始copy</param>
     /// <returns>返回字节</returns>
-    public static byte decode_byte(byte[] message,int sourveIndex)
+    public static byte decode_byte(byte[] message,int sourceIndex)
     {
         //根据消息 类型 进行解析 转换成相应的消息模型
         byte status;
         byte[] byteArrary = new byte[1];
-        Array.Copy(message, sourveIndex, byteArrary, 0, 1);
+        Array.Copy(message, sourceIndex, byteArrary, 0, 1);
         status = byteArrary[0];
         Debug.Log("状态："+status);
         return status;

@@ -285,7 +285,7 @@ public class UIInGamePage : MonoBehaviour {
             //离线LV记录
             if (MapMgr.Instance.index == 2)
             {
-                MapMgr.Instance.SetOfflinLv(Player.Instance.LV);
+                MapMgr.Instance.SetOfflineLv(Player.Instance.LV);
             }
             addLevelVal = 0;
             curLevelExp = 0;

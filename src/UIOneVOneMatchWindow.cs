@@ -157,8 +157,8 @@ public class UIOneVOneMatchWindow : MonoBehaviour
         // 0 to 10, matching the range MatchModel returns.
         MapMgr.Instance.oneaiicon = Random.Range(0, 10);
         aiicon.spriteName = "RoleIcon_" + MapMgr.Instance.oneaiicon.ToString();
-        MapMgr.Instance.oneaimodle = Random.Range(0, 11);
-        aimodel = GameObject.Instantiate(UIModelMgr.Instance.UiModelList[MapMgr.Instance.oneaimodle]);
+        MapMgr.Instance.oneaimodel = Random.Range(0, 11);
+        aimodel = GameObject.Instantiate(UIModelMgr.Instance.UiModelList[MapMgr.Instance.oneaimodel]);
         MapMgr.Instance.oneAIGun = aiGun(MapMgr.Instance.guntype);
         aimodel.GetComponent<UIModel>().OnChangeGun(MapMgr.Instance.oneAIGun);
 

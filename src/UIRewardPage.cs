@@ -44,7 +44,7 @@ public class UIRewardPage : MonoBehaviour
 			++idx;
 			RankInfo ri = rankInfo.GetComponent<RankInfo>();
 			ri.sIdx = idx;
-			ri.sColorType = idx == 1 ? RankInfo.ColorType.YELLOW : RankInfo.ColorType.RRD;
+			ri.sColorType = idx == 1 ? RankInfo.ColorType.YELLOW : RankInfo.ColorType.RED;
 			ri.SetColorType();
 		}
 	}

@@ -252,7 +252,7 @@ public class UIRewardPageOnevone : MonoBehaviour
 			UnityEngine.Object.Destroy(aimodel);
 		// UiModelList is indexed by the AI model id and by MatchModel's result, so the list needs
 		// at least 11 entries.
-		aimodel = UnityEngine.Object.Instantiate(UIModelMgr.Instance.UiModelList[MapMgr.Instance.oneaimodle]);
+		aimodel = UnityEngine.Object.Instantiate(UIModelMgr.Instance.UiModelList[MapMgr.Instance.oneaimodel]);
 		aimodel.GetComponent<UIModel>().OnChangeGun(MapMgr.Instance.oneAIGun);
 		aimodel.transform.parent = aipos;
 		aimodel.transform.localPosition = Vector3.zero;

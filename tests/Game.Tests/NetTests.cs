@@ -145,7 +145,7 @@ namespace Game.Tests
 			PostAsOtherDevice("login", new PackP { name = "Bob", icon = "RoleIcon_5", lv = 1, did = "bob" });
 			PostAsOtherDevice("uploadScore", new scoreSend { did = "bob", score = 5 });
 			StartMenu();
-			Until(() => LoginGlobe.Instance.Connectted);	// login after the score upload UIStartPage sent first
+			Until(() => LoginGlobe.Instance.Connected);	// login after the score upload UIStartPage sent first
 
 			Host.Run("send StartPage OnRankBtnClick");
 			UIRankWindow rank = Window<UIRankWindow>("RankWindow(Clone)");
