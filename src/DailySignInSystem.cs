@@ -10,12 +10,12 @@ using UnityEngine;
 public class DailySignInParam
 {
     protected DailySignInParam(){}
-    public List<ConfigAward.Item> awardDict { get; protected set; }
+    public List<ConfigAward.Item> awardList { get; protected set; }
     public int continueDay { get; protected set; }
     public static DailySignInParam Create(List<ConfigAward.Item> list, int days)
     {
         return new DailySignInParam {
-            awardDict = list, 
+            awardList = list, 
             continueDay = days,
         };
     }
@@ -26,12 +26,12 @@ public class DailySignInSystem : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Order matters. Init loads PlayerData and builds the records. StartStart loads the award
+	/// Order matters. Init loads PlayerData and builds the records. LoadAwards loads the award
 	/// table. CheckSign sets connectSuccess, which getAward requires.
 	/// </summary>
 	void Start () {
         Init();
-        StartStart();
+        LoadAwards();
         CheckSign();
         // Gate by progress. Under 5 online and under 3 offline kills needs FirstEnterStart. Under
         // 5 online and 3 or more offline needs UnlockOnline. 5 or more online needs UnlockOnevone.
@@ -117,7 +117,7 @@ public class DailySignInSystem : MonoBehaviour {
         _instance = null;
     }
 
-    public void StartStart () {
+    public void LoadAwards () {
         awardContainer.Reset();
     }
 
@@ -160,14 +160,14 @@ public class DailySignInSystem : MonoBehaviour {
         var item = awardItem.item;
 
         // do award.
-        var dips = DispatchAward(item); 
+        var awards = DispatchAward(item); 
 
         // Saving the streak and time after dispatch makes a second call on the same day return
         // null.
         consecutiveDay.handleOnSignIn(days);
         lastRecord.RecordSignIn();
 
-        return dips;
+        return awards;
     }
 
     /// <summary>
@@ -187,8 +187,8 @@ public class DailySignInSystem : MonoBehaviour {
         return canSignIn.canSignIn;
     }
     #region NetCheck
-    isWorking isChecking = isWorking.NotChecking;
-    enum isWorking
+    CheckState isChecking = CheckState.NotChecking;
+    enum CheckState
     {
         Checking,
         NotChecking,
@@ -207,10 +207,10 @@ public class DailySignInSystem : MonoBehaviour {
         connectSuccess = true;
 
         // Only the first call that gets past this point starts CheckCanSign on this instance.
-        if (isChecking== isWorking.Checking) { 
+        if (isChecking== CheckState.Checking) { 
             return;
         }
-        isChecking = isWorking.Checking; 
+        isChecking = CheckState.Checking; 
 
         // The coroutine runs up to its yield right away, so the time is set and listeners are
         // notified once before the call below notifies them again.

@@ -79,8 +79,8 @@ public class MapMgr {
 
                 // Loading modes 0, 1 and 2 bumps a daily-mission counter (Key5, Key2 and Key1).
                 // Modes 3, 4 and the default bump nothing. Each load adds one, including repeats.
-                int fom_regard_fight_opponent = PlayerData.GetInt(UIDailyMissionMgr.Key5, 0);                fom_regard_fight_opponent++;
-                PlayerData.SetInt(UIDailyMissionMgr.Key5, fom_regard_fight_opponent);
+                int onevoneNum = PlayerData.GetInt(UIDailyMissionMgr.Key5, 0);                onevoneNum++;
+                PlayerData.SetInt(UIDailyMissionMgr.Key5, onevoneNum);
                 break;
             case 1:
                 UIManager.Instance.sceneType = SceneIDType.Scrimmage;
@@ -90,9 +90,9 @@ public class MapMgr {
                 AIManager.Instance.PlayerPos = mapGO.GetComponent<PlayerAIPos>().PlayerList;
 
 
-                int challenge_paly_1V1 = PlayerData.GetInt(UIDailyMissionMgr.Key2, 0);
-                challenge_paly_1V1++;
-                PlayerData.SetInt(UIDailyMissionMgr.Key2, challenge_paly_1V1);
+                int zaixianNum = PlayerData.GetInt(UIDailyMissionMgr.Key2, 0);
+                zaixianNum++;
+                PlayerData.SetInt(UIDailyMissionMgr.Key2, zaixianNum);
                 break;
             case 2:
                 UIManager.Instance.sceneType = SceneIDType.OffLine;
@@ -102,9 +102,9 @@ public class MapMgr {
                 AIManager.Instance.PlayerPos = mapGO.GetComponent<PlayerAIPos>().PlayerList;
 
 
-                int challenge_waver = PlayerData.GetInt(UIDailyMissionMgr.Key1, 0);
-                challenge_waver++;
-                PlayerData.SetInt(UIDailyMissionMgr.Key1, challenge_waver);
+                int lixianNum = PlayerData.GetInt(UIDailyMissionMgr.Key1, 0);
+                lixianNum++;
+                PlayerData.SetInt(UIDailyMissionMgr.Key1, lixianNum);
                 break;
             case 3:
                 UIManager.Instance.sceneType = SceneIDType.FiveVFive;

@@ -83,9 +83,9 @@ public class SerializeUtil
     {
         //根据消息 类型 进行解析 转换成相应的消息模型
         byte status;
-        byte[] byteArrary = new byte[1];
-        Array.Copy(message, sourceIndex, byteArrary, 0, 1);
-        status = byteArrary[0];
+        byte[] byteArray = new byte[1];
+        Array.Copy(message, sourceIndex, byteArray, 0, 1);
+        status = byteArray[0];
         Debug.Log("状态："+status);
         return status;
     }

@@ -104,9 +104,9 @@ public class UIDailyLoginWindow : MonoBehaviour
                 {
                     state = 2;
                 }
-                // awardDict must have a key for every index up to __awards.Length-1, or the lookup
+                // awardList must have a key for every index up to __awards.Length-1, or the lookup
                 // throws.
-                __awards[i].Reset(param.awardDict[i], state);
+                __awards[i].Reset(param.awardList[i], state);
             }
         }
         else
@@ -116,9 +116,9 @@ public class UIDailyLoginWindow : MonoBehaviour
             int i = 0;
             for (; i < __awards.Length - 1; i++)
             {
-                __awards[i].Reset(param.awardDict[i], 0);
+                __awards[i].Reset(param.awardList[i], 0);
             }
-            __awards[i].Reset(param.awardDict[i], canSign?1:0);
+            __awards[i].Reset(param.awardList[i], canSign?1:0);
         }
     }
 

@@ -70,12 +70,12 @@ public class giftControl
     /// <param name="location">是否显示礼包，显示id</param>
     public int[] ShowGiftDlgControl(GiftLocation location)
     {
-        int loacId = (int)location;
+        int locationId = (int)location;
         string node = "0-0";
         using (AndroidJavaClass Util = new AndroidJavaClass("com.util.UtilAPI"))
         {
             Debug.LogError("ShowGiftDlgControl..........");
-            node = Util.CallStatic<string>("getPopupEntityData", loacId);
+            node = Util.CallStatic<string>("getPopupEntityData", locationId);
         }
         if (node == null)
         {

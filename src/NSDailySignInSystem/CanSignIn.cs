@@ -11,9 +11,9 @@ namespace NSDailySignInSystem
         {
             // True on any new date, whether the streak continues or breaks.
             get {
-                var time = lastTime.CalcuSignInState();
+                var state = lastTime.CalcuSignInState();
 
-                return time != State.SameDay;
+                return state != State.SameDay;
 			}
         }
 
@@ -23,9 +23,9 @@ namespace NSDailySignInSystem
         public bool unsafeCheck 
         {
             get {
-                var time = lastTime.UnsafeCalcuSignState();
+                var state = lastTime.UnsafeCalcuSignState();
 
-                return time != State.SameDay;
+                return state != State.SameDay;
 			}
         }
 

@@ -30,10 +30,10 @@ namespace NSDailySignInSystem
         }
 
         public static ConsecutiveDays Create (LastTimeRecord lastRecord) {
-            var oldVCR = PlayerData.GetInt(ConsecutiveDays.Key_Days, 0);
+            var oldDays = PlayerData.GetInt(ConsecutiveDays.Key_Days, 0);
             return new ConsecutiveDays {
                 lastRecord = lastRecord,
-                days = lastRecord.CalcuSignInState() == State.DeContinueDay ? 0: oldVCR ,
+                days = lastRecord.CalcuSignInState() == State.DeContinueDay ? 0: oldDays ,
             };
         }
     }
