@@ -9,7 +9,6 @@ public class GateWayHandler : MonoBehaviour  ,IHandler{
 	/// </summary>
 	public void MessageReceive(SocketModel model)
     {
-        ushort type = model.type;
         ushort len = SerializeUtil.decode_ushort(model.message, 0);
         string ip = SerializeUtil.decode_string(model.message, 2, len);
         ushort port = SerializeUtil.decode_ushort(model.message, 2 + len);

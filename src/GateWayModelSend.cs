@@ -42,44 +42,34 @@ public class GateWayModelSend  {
         // length(2), clientid bytes. For example, version "1.0" and clientid "abc" give a 20-byte
         // body.
         ByteArray ba1 = new ByteArray();
-        byte[] bytes1 = new byte[2];
+        byte[] bytes1;
         // BitConverter writes every numeric field in host byte order.
         bytes1 = BitConverter.GetBytes(gms.platform);
         ba1.write(bytes1);
-        bytes1 = new byte[2];
         bytes1 = BitConverter.GetBytes(gms.str_version_len);
         ba1.write(bytes1);
-        bytes1 = new byte[gms.str_version_len];
         bytes1 = Encoding.UTF8.GetBytes(gms.version);
         ba1.write(bytes1);
-        bytes1 = new byte[4];
         bytes1 = BitConverter.GetBytes(gms.appid);
         ba1.write(bytes1);
-        bytes1 = new byte[4];
         bytes1 = BitConverter.GetBytes(gms.id);
         ba1.write(bytes1);
-        bytes1 = new byte[4];
         bytes1 = BitConverter.GetBytes(gms.str_clientid_len);
         ba1.write(bytes1);
-        bytes1 = new byte[gms.str_clientid_len];
         bytes1 = Encoding.UTF8.GetBytes(gms.clientid);
         ba1.write(bytes1);
         // A body over 65531 bytes wraps both this cast and the header length.
         length = (ushort)(ba1.getBuff().Length);  //数据区总长度
         //数据长度（整个数据包长度，头部+数据区）和Type
         ByteArray ba = new ByteArray();
-        bytes1 = new byte[4];
         // The length counts the header too, so a 20-byte body is sent as 24.
         bytes1 = BitConverter.GetBytes((ushort)(length + headLen));
         ba.write(bytes1);
-        bytes1 = new byte[4];
-        // This type must match Protocol.Type_GameServer for replies to be routed.
-        bytes1 =BitConverter.GetBytes((ushort)60000);
+        // NetMessageUtil routes the replies on this type.
+        bytes1 = BitConverter.GetBytes(Protocol.Type_GameServer);
         ba.write(bytes1);
         ba.writeReceive(ba1.getBuff());
         //处理协议数据结束
-        bytes1 = new byte[length + headLen];
-        bytes1 = ba.getBuff();
-        return bytes1;
+        return ba.getBuff();
     }
 }
