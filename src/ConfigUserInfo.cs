@@ -19,16 +19,11 @@ public class UserInfoItem
     /// </summary>
     public static UserInfoItem Parse(List<string> list)
     {
-        UserInfoItem result = null;
-        int  _id = int.Parse(list[0]);
-        string  _name = list[1];
-        string  _icon = list[2];
-        int  _cost = int.Parse(list[3]);
-        result = new UserInfoItem();
-        result.id = _id;
-        result.name = _name;
-        result.icon = _icon;
-        result.cost = _cost;
+        UserInfoItem result = new UserInfoItem();
+        result.id = int.Parse(list[0]);
+        result.name = list[1];
+        result.icon = list[2];
+        result.cost = int.Parse(list[3]);
         return result;
     }
 }

@@ -19,16 +19,11 @@ public class WeaponIntroduceItem
     /// </summary>
     public static WeaponIntroduceItem Parse(List<string> list)
     {
-        WeaponIntroduceItem result = null;
-        int  _id = int.Parse(list[0]);
-        string  _iconString = list[1];
-        string  _weaponName = list[2];
-        string  _weaponIntroduce = list[3];
-        result = new WeaponIntroduceItem();
-        result.id = _id;
-        result.iconString = _iconString;
-        result.weaponName = _weaponName;
-        result.weaponIntroduce = _weaponIntroduce;
+        WeaponIntroduceItem result = new WeaponIntroduceItem();
+        result.id = int.Parse(list[0]);
+        result.iconString = list[1];
+        result.weaponName = list[2];
+        result.weaponIntroduce = list[3];
         return result;
     }
 }

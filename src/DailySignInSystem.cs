@@ -244,19 +244,18 @@ public class DailySignInSystem : MonoBehaviour {
     /// </summary>
     public static List<BaseItem> DispatchAward (BaseItem item) {
         var retList = new List<BaseItem>();
-        var it = item;
-        switch (it.type) {
+        switch (item.type) {
             case ItemType.Gold:
-                retList.Add(it);
-                GoldMgr.Instance.AddCoins(it.num);
+                retList.Add(item);
+                GoldMgr.Instance.AddCoins(item.num);
                 break;
             case ItemType.Role:
-                retList.Add(it);
-                UserInfo.OnBuyRole(it.id);
+                retList.Add(item);
+                UserInfo.OnBuyRole(item.id);
                 break;
             case ItemType.Jewel:
-                retList.Add(it);
-                JewelMgr.Instance.AddJewel(it.num);
+                retList.Add(item);
+                JewelMgr.Instance.AddJewel(item.num);
                 break;
             default:
                 break;

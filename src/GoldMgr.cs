@@ -37,10 +37,9 @@ public class GoldMgr
         }
         protected set
         {
-            int v = value;
-            if (v != realValue)
+            if (value != realValue)
             {
-                if (v <= 999999)
+                if (value <= 999999)
                 {
                     _coin = value;
                     PlayerData.SetInt(Key_Gold, _coin);

@@ -35,9 +35,8 @@ public class GradingMgr{
 			return realValue;
 		}
 		protected set  {
-			var val = value;
 			// Writes to PlayerData only when the value changes.
-			if (val != realValue) {
+			if (value != realValue) {
 				_gradingScore = value;
 				PlayerData.SetInt (Key_GradingScore, _gradingScore);
 			}

@@ -48,12 +48,11 @@ public class SPPMgr
         }
         protected set
         {
-            int tag = value;
             // Writes happen only when the value changes, and values above maxSPP are stored as
             // maxSPP. With max 8, adding 3 at 7 stores 8.
-            if (tag != realValue)
+            if (value != realValue)
             {
-                if (tag <= maxSPP)
+                if (value <= maxSPP)
                 {
                     _manual = value;
                     // 存储体力值

@@ -22,7 +22,7 @@ public class SerializeUtil
     {
         MemoryStream ms = new MemoryStream(value);
         BinaryFormatter binFormat = new BinaryFormatter();
-        System.Object obj = (System.Object )binFormat.Deserialize(ms);
+        System.Object obj = binFormat.Deserialize(ms);
         ms.Close();        
         return obj;
     }
@@ -95,9 +95,7 @@ public class SerializeUtil
     /// </summary>
     public static byte[] encode_ushort(ushort value)
     {
-        byte[] bytelen = new byte[2];
-        bytelen = BitConverter.GetBytes(value);
-        return bytelen;
+        return BitConverter.GetBytes(value);
     }
 
 
