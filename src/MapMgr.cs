@@ -39,7 +39,7 @@ public class MapMgr {
     public OneVOneType onevonetype;
 
     public int OneAIId;
-    public int oneaimodle;
+    public int oneaimodel;
     public int oneaiicon;
     public int OneAILV;
     public string OneAIName;
@@ -51,7 +51,7 @@ public class MapMgr {
     public int OfflineKillNum;
     public int OnlineKillNum;
     public int zaixianAIId;
-    public int zaixianAIModle;
+    public int zaixianAIModel;
     public int zaixianAIIcon;
     public int zaixianAILV;
     public KPIFGun zaixianAIGun;
@@ -79,8 +79,8 @@ public class MapMgr {
 
                 // Loading modes 0, 1 and 2 bumps a daily-mission counter (Key5, Key2 and Key1).
                 // Modes 3, 4 and the default bump nothing. Each load adds one, including repeats.
-                int fom_regard_fight_opponent = PlayerData.GetInt(UIDailyMissionMgr.Key5, 0);                fom_regard_fight_opponent++;
-                PlayerData.SetInt(UIDailyMissionMgr.Key5, fom_regard_fight_opponent);
+                int onevoneNum = PlayerData.GetInt(UIDailyMissionMgr.Key5, 0);                onevoneNum++;
+                PlayerData.SetInt(UIDailyMissionMgr.Key5, onevoneNum);
                 break;
             case 1:
                 UIManager.Instance.sceneType = SceneIDType.Scrimmage;
@@ -90,9 +90,9 @@ public class MapMgr {
                 AIManager.Instance.PlayerPos = mapGO.GetComponent<PlayerAIPos>().PlayerList;
 
 
-                int challenge_paly_1V1 = PlayerData.GetInt(UIDailyMissionMgr.Key2, 0);
-                challenge_paly_1V1++;
-                PlayerData.SetInt(UIDailyMissionMgr.Key2, challenge_paly_1V1);
+                int zaixianNum = PlayerData.GetInt(UIDailyMissionMgr.Key2, 0);
+                zaixianNum++;
+                PlayerData.SetInt(UIDailyMissionMgr.Key2, zaixianNum);
                 break;
             case 2:
                 UIManager.Instance.sceneType = SceneIDType.OffLine;
@@ -102,9 +102,9 @@ public class MapMgr {
                 AIManager.Instance.PlayerPos = mapGO.GetComponent<PlayerAIPos>().PlayerList;
 
 
-                int challenge_waver = PlayerData.GetInt(UIDailyMissionMgr.Key1, 0);
-                challenge_waver++;
-                PlayerData.SetInt(UIDailyMissionMgr.Key1, challenge_waver);
+                int lixianNum = PlayerData.GetInt(UIDailyMissionMgr.Key1, 0);
+                lixianNum++;
+                PlayerData.SetInt(UIDailyMissionMgr.Key1, lixianNum);
                 break;
             case 3:
                 UIManager.Instance.sceneType = SceneIDType.FiveVFive;
@@ -135,11 +135,11 @@ public class MapMgr {
     /// Only ever raises the stored level. If 5 is saved, passing 3 leaves 5, and passing 7 stores
     /// 7.
     /// </summary>
-    public void SetOfflinLv(int vlaue)
+    public void SetOfflineLv(int value)
     {
-        if(vlaue>PlayerData.GetInt(Key_OfflineLv,0))
+        if(value>PlayerData.GetInt(Key_OfflineLv,0))
         {
-            PlayerData.SetInt(Key_OfflineLv, vlaue);
+            PlayerData.SetInt(Key_OfflineLv, value);
         }
     }
 
