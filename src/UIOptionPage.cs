@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using XFramework;
 using System.IO;
 using UnityEngine.SceneManagement;
 

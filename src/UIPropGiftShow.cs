@@ -1,5 +1,4 @@
 using UnityEngine;
-using XFramework;
 
 /// <summary>
 /// Popup for a purchased gift pack. Callers set the static amounts before enabling it.

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
-using XFramework;
 
 /// <summary>
 /// One-on-one results screen. It grants the win reward when enabled and builds the result panel

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using XFramework;
 
 /// <summary>
 /// Revive or end-of-round screen. It shows match stats, grants coins and grading score each time it

@@ -1,4 +1,0 @@
-// Five files import XFramework but use nothing from it; this empty declaration lets the import resolve.
-namespace XFramework
-{
-}
