@@ -36,13 +36,13 @@ public class PropTip : MonoBehaviour {
 		}else {
 			IntroPosx = 35;
 		}
-		Vector3 NamePos = PropIntroduce.transform.localPosition;
-		NamePos.x = IntroPosx;
-		PropIntroduce.transform.localPosition = NamePos;
-		Vector3 IntroPos = PropName.transform.localPosition;
+		Vector3 IntroPos = PropIntroduce.transform.localPosition;
+		IntroPos.x = IntroPosx;
+		PropIntroduce.transform.localPosition = IntroPos;
+		Vector3 NamePos = PropName.transform.localPosition;
 		// Puts the name directly left of the introduction: centre distance is half of each width.
-		IntroPos.x =NamePos.x - PropIntroduce.width /2 - PropName.width /2;
-		PropName.transform.localPosition = IntroPos;
+		NamePos.x =IntroPos.x - PropIntroduce.width /2 - PropName.width /2;
+		PropName.transform.localPosition = NamePos;
 		
 		ts.PlayForward();
 		// Started by name so it can be stopped by name: a tip shown again restarts the hide timer.
