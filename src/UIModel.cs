@@ -100,7 +100,7 @@ public class UIModel : MonoBehaviour
                 break;
             case KPIFGun.Bomb:
                 anim.runtimeAnimatorController = anim_2;
-                anim_bomb = (GameObject)GameObject.Instantiate(UIModelMgr.Instance.UIBomb);
+                anim_bomb = GameObject.Instantiate(UIModelMgr.Instance.UIBomb);
                 anim_bomb.gameObject.SetActive(true);
                 anim_bomb.transform.parent = bomb_weaponTrans;
                 // Layer 5 is Unity's built-in UI layer; the root and every child are moved to it,
@@ -125,7 +125,7 @@ public class UIModel : MonoBehaviour
                 anim.runtimeAnimatorController = anim_3;
 
                 //弓
-                anim_gongjian = (GameObject)GameObject.Instantiate(UIModelMgr.Instance.UIArrow);
+                anim_gongjian = GameObject.Instantiate(UIModelMgr.Instance.UIArrow);
                 anim_gongjian.gameObject.SetActive(true);
                 anim_gongjian.transform.parent = arrow_weaponTrans;
                 anim_gongjian.layer = 5;
@@ -140,7 +140,7 @@ public class UIModel : MonoBehaviour
                 anim_gongjian.transform.localEulerAngles = Vector3.zero;
                 anim_gongjian.transform.localScale = Vector3.one;
                 //箭
-                gongjian = (GameObject)GameObject.Instantiate(UIModelMgr.Instance.UIArrow_1);
+                gongjian = GameObject.Instantiate(UIModelMgr.Instance.UIArrow_1);
                 gongjian.gameObject.SetActive(true);
                 // The arrow is parented to the bow instance, not the mount, so it moves with the
                 // bow and is placed 0.2 below it.
@@ -164,7 +164,7 @@ public class UIModel : MonoBehaviour
                 break;
             case KPIFGun.Dart:
                 anim.runtimeAnimatorController = anim_4;
-                anim_feibiao = (GameObject)GameObject.Instantiate(UIModelMgr.Instance.UIDart);
+                anim_feibiao = GameObject.Instantiate(UIModelMgr.Instance.UIDart);
                 anim_feibiao.layer = 5;
                 if (anim_feibiao.GetComponentsInChildren<Transform>().Length > 0)
                 {
@@ -181,7 +181,7 @@ public class UIModel : MonoBehaviour
                 break;
             case KPIFGun.RayGun:
                 anim.runtimeAnimatorController = anim_5;
-                anim_raygun = (GameObject)GameObject.Instantiate(UIModelMgr.Instance.UIRaygun);
+                anim_raygun = GameObject.Instantiate(UIModelMgr.Instance.UIRaygun);
                 anim_raygun.layer = 5;
                 if (anim_raygun.GetComponentsInChildren<Transform>().Length > 0)
                 {
@@ -200,8 +200,7 @@ public class UIModel : MonoBehaviour
                 // The laser gun and the electric gun both reuse the ray gun's controller (anim_5),
                 // and the three throwables below reuse the dart's (anim_4).
                 anim.runtimeAnimatorController = anim_5;
-                GameObject diandanqiang = UIModelMgr.Instance.UIJiguangqiang;
-                anim_diandanqiang = (GameObject)GameObject.Instantiate(diandanqiang);
+                anim_diandanqiang = GameObject.Instantiate(UIModelMgr.Instance.UIJiguangqiang);
                 anim_diandanqiang.layer = 5;
                 if (anim_diandanqiang.GetComponentsInChildren<Transform>().Length > 0)
                 {
@@ -217,8 +216,7 @@ public class UIModel : MonoBehaviour
                 break;
             case KPIFGun.Diandanqiang:
                 anim.runtimeAnimatorController = anim_5;
-                GameObject diandan = UIModelMgr.Instance.UIDiandanqiang;
-                anim_diandanqiang = (GameObject)GameObject.Instantiate(diandan);
+                anim_diandanqiang = GameObject.Instantiate(UIModelMgr.Instance.UIDiandanqiang);
                 anim_diandanqiang.layer = 5;
                 if (anim_diandanqiang.GetComponentsInChildren<Transform>().Length > 0)
                 {
@@ -237,7 +235,7 @@ public class UIModel : MonoBehaviour
                 GameObject Duqidan = UIModelMgr.Instance.UIDuqidan;
                 // Instantiated at the prefab's world pose, then reparented; the local position,
                 // rotation and scale set below replace that pose.
-                anim_FireBottle = GameObject.Instantiate(Duqidan, Duqidan.transform.position, Duqidan.transform.rotation) as GameObject;
+                anim_FireBottle = GameObject.Instantiate(Duqidan, Duqidan.transform.position, Duqidan.transform.rotation);
                 anim_FireBottle.layer = 5;
                 if (anim_FireBottle.GetComponentsInChildren<Transform>().Length > 0)
                 {
@@ -254,7 +252,7 @@ public class UIModel : MonoBehaviour
             case KPIFGun.Huoyaoping:
                 anim.runtimeAnimatorController = anim_4;
                 GameObject fireBottle = UIModelMgr.Instance.UIFireBottle;
-                anim_FireBottle = GameObject.Instantiate(fireBottle, fireBottle.transform.position, fireBottle.transform.rotation) as GameObject;
+                anim_FireBottle = GameObject.Instantiate(fireBottle, fireBottle.transform.position, fireBottle.transform.rotation);
                 anim_FireBottle.layer = 5;
                 if (anim_FireBottle.GetComponentsInChildren<Transform>().Length > 0)
                 {
@@ -275,7 +273,7 @@ public class UIModel : MonoBehaviour
             case KPIFGun.Huoqiu:
                 anim.runtimeAnimatorController = anim_4;
                 GameObject Huoqiu = UIModelMgr.Instance.UIHuoqiu;
-                anim_FireBottle = GameObject.Instantiate(Huoqiu, Huoqiu.transform.position, Huoqiu.transform.rotation) as GameObject;
+                anim_FireBottle = GameObject.Instantiate(Huoqiu, Huoqiu.transform.position, Huoqiu.transform.rotation);
                 anim_FireBottle.layer = 5;
                 if (anim_FireBottle.GetComponentsInChildren<Transform>().Length > 0)
                 {
