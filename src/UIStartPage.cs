@@ -408,8 +408,7 @@ public class UIStartPage :MonoBehaviour
             // fractional seconds and needs the string to be at least 8 characters.
             TimeSpan c = DateTime.Now.AddHours(1) - DateTime.Now;
 
-            string rrr = (c - span).ToString().Substring(0, 8);
-            countDown.text = rrr;
+            countDown.text = (c - span).ToString().Substring(0, 8);
         }
     }
 
@@ -502,7 +501,7 @@ public class UIStartPage :MonoBehaviour
         {
             if (isShowHintTitle)
             {
-                GameObject hintTitle = Instantiate(hintTitleForFreeGold) as GameObject;
+                GameObject hintTitle = Instantiate(hintTitleForFreeGold);
                 hintTitle.transform.parent = transform;
                 hintTitle.transform.localScale = Vector3.one;
                 hintTitle.transform.localPosition = new Vector3(0, 0, 0);

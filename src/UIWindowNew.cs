@@ -11,7 +11,7 @@ public class UIWindowNew : AbstractUIWindow
     public static UIWindowNew Create(string path)
     {
         // Starts inactive, so nothing shows until the mount calls Show.
-        GameObject win = GameObject.Instantiate(Resources.Load<GameObject>(path)) as GameObject;
+        GameObject win = GameObject.Instantiate(Resources.Load<GameObject>(path));
         win.SetActive(false);
         UIWindowNew w = win.GetComponent<UIWindowNew>();
         // Registers under the prefab's serialized windowId, not under the id the caller asked for.
