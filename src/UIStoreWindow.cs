@@ -33,7 +33,7 @@ public class UIStoreWindow : MonoBehaviour
     /// The parity counter: an even value shows the unowned grid when OnSelectBtnClick runs, and
     /// each call increments it.
     /// </summary>
-    public  int i = 1; 
+    public  int selectCount = 1; 
     void Start()
     {
         InitStoreNotHave();
@@ -63,7 +63,7 @@ public class UIStoreWindow : MonoBehaviour
         if (IsSkinClick)
         {
             // Setting the counter to 1 here shows the owned grid.
-            i = 1;
+            selectCount = 1;
             OnSelectBtnClick();
             IsSkinClick = false;
         }
@@ -173,7 +173,7 @@ public class UIStoreWindow : MonoBehaviour
     {
        
 
-        i = 0;
+        selectCount = 0;
         OnSelectBtnClick();
       
     }
@@ -181,7 +181,7 @@ public class UIStoreWindow : MonoBehaviour
     public void OnSelectBtnClick()
     {
         bool isnothave = false;         
-        if (i % 2 == 0)
+        if (selectCount % 2 == 0)
         {
             isnothave = true;
         }
@@ -198,7 +198,7 @@ public class UIStoreWindow : MonoBehaviour
         // The collecting count assumes 11 skins in total, e.g. 4 owned shows 7 still to collect.
         HaveSkinLabel.text = "已拥有" + UserInfo.HasBuyList.Count + "   收集中" + (11 - UserInfo.HasBuyList.Count);
         HaveSkinLabel.transform.parent.gameObject.SetActive(!isnothave);
-        i++;         
+        selectCount++;         
     }
 
     public void OnShowUnlocktip(int id)
