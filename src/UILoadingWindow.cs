@@ -16,7 +16,7 @@ public class UILoadingWindow : MonoBehaviour {
     private AsyncOperation acOp;
 
     private string scenename;
-    private float i;
+    private float percent;
     private float device_width;
     private float device_height;
     private float standard_width = 1366f;
@@ -43,8 +43,8 @@ public class UILoadingWindow : MonoBehaviour {
 	void Update () {
         // Progress is shown as a 0 to 1 slider value and a percent label driven by the frame
         // counter, not by the real load progress.
-        uislider.value = i / 100;
-        pes.text = i+"%";
+        uislider.value = percent / 100;
+        pes.text = percent+"%";
     }
 
 
@@ -62,10 +62,10 @@ public class UILoadingWindow : MonoBehaviour {
         // Holding activation lets the bar reach 100 first; activation is released after 100
         // frames, whatever acOp.progress is at that point.
         acOp.allowSceneActivation = false;
-        while (i < 100)
+        while (percent < 100)
         {
             // Adds one per frame, so the bar fills over 100 frames.
-            i++;
+            percent++;
             yield return new WaitForEndOfFrame();
         }
         acOp.allowSceneActivation = true;
