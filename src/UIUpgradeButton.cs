@@ -18,9 +18,9 @@ public class UIUpgradeButton : MonoBehaviour
     GameObject go1, go2, go3;
 
     public List<ScrollViewAutoRun> autorun;
-    private int prop_temp;
-    private int proptemp;
-    private int index2;
+    private int filledReels;
+    private int firstFinalIndex;
+    private int secondFinalIndex;
     private bool IsShouldRecycle;
     public UIInGamePage uiInGamePage;
     // Use this for initialization
@@ -110,7 +110,7 @@ public class UIUpgradeButton : MonoBehaviour
             // already owns.
             int index = Random.Range(0, Upgrade.Count);
 
-            var go = NGUITools.AddChild(parent.gameObject, (GameObject)Resources.Load("Prefabs/UI/Upgrade/" + Upgrade[index].name));
+            NGUITools.AddChild(parent.gameObject, (GameObject)Resources.Load("Prefabs/UI/Upgrade/" + Upgrade[index].name));
             parent.repositionNow = true;
         }
         // The final item skips owned upgrades through JudgeRecycle. Every second call it is
@@ -118,23 +118,23 @@ public class UIUpgradeButton : MonoBehaviour
         // across the two reels.
         int r = 0;
         r = JudgeRecycle();
-        prop_temp += 1;
-        if (prop_temp >= 2)//如果已经有两个道具，那么重新随机
+        filledReels += 1;
+        if (filledReels >= 2)//如果已经有两个道具，那么重新随机
         {
-            prop_temp = 0;
-            while (r == proptemp)
+            filledReels = 0;
+            while (r == firstFinalIndex)
             {
                 r = JudgeRecycle();
             }
 
         }
-        proptemp = r;
+        firstFinalIndex = r;
         // Training mode always lands on Upgrade[12]. This ignores the owned-upgrade filter, and
         // Upgrade must have at least 13 entries.
         if (MapMgr.Instance.index == 4){
             r = 12;
         }
-        GameObject go1 = NGUITools.AddChild(parent.gameObject, (GameObject)Resources.Load("Prefabs/UI/Upgrade/" + Upgrade[r].name));
+        NGUITools.AddChild(parent.gameObject, (GameObject)Resources.Load("Prefabs/UI/Upgrade/" + Upgrade[r].name));
         parent.repositionNow = true;
     }
     void CreatItem2(UIGrid parent)
@@ -142,7 +142,7 @@ public class UIUpgradeButton : MonoBehaviour
         for (int i = 0; i < 9; i++)
         {
             int index = Random.Range(0, ChangeWeapon.Count);
-            var go = NGUITools.AddChild(parent.gameObject, (GameObject)Resources.Load("Prefabs/UI/ChangeWeapon/" + ChangeWeapon[index].name));
+            NGUITools.AddChild(parent.gameObject, (GameObject)Resources.Load("Prefabs/UI/ChangeWeapon/" + ChangeWeapon[index].name));
             parent.repositionNow = true;
         }
         GameObject target;
@@ -153,7 +153,7 @@ public class UIUpgradeButton : MonoBehaviour
             target = (Resources.Load("Prefabs/UI/ChangeWeapon/" + ChangeWeapon[index].name)) as GameObject;
         }while(target.GetComponent<Gun>().gunType == Player.Instance.Gun);
 
-        var go1 = NGUITools.AddChild(parent.gameObject, target);
+        NGUITools.AddChild(parent.gameObject, target);
         parent.repositionNow = true;
     }
 
@@ -162,40 +162,40 @@ public class UIUpgradeButton : MonoBehaviour
         for (int i = 0; i < 9; i++)
         {
             int index = Random.Range(0, Upgrade.Count);
-            var go = NGUITools.AddChild(parent.gameObject, (GameObject)Resources.Load("Prefabs/UI/Upgrade/" + Upgrade[index].name));
+            NGUITools.AddChild(parent.gameObject, (GameObject)Resources.Load("Prefabs/UI/Upgrade/" + Upgrade[index].name));
             parent.repositionNow = true;
         }
 
-        // In 1v1 the three reels are filled in sequence, and prop_temp counts 1, 2, 3 to keep
+        // In 1v1 the three reels are filled in sequence, and filledReels counts 1, 2, 3 to keep
         // their final items distinct.
         int index1 = 0;
         index1 = JudgeRecycle();
-        prop_temp += 1;
+        filledReels += 1;
 
-        if (prop_temp == 1)
+        if (filledReels == 1)
         {
-            proptemp = index1;
+            firstFinalIndex = index1;
         }
 
-        if (prop_temp == 2)
+        if (filledReels == 2)
         {
-            while (index1 == proptemp)
+            while (index1 == firstFinalIndex)
             {
                 index1 = JudgeRecycle();
             }
-            index2 = index1;
+            secondFinalIndex = index1;
         }
 
-        if (prop_temp == 3)
+        if (filledReels == 3)
         {
-            prop_temp = 0;
-            while (index1 == proptemp || index1 == index2)
+            filledReels = 0;
+            while (index1 == firstFinalIndex || index1 == secondFinalIndex)
             {
                 index1 = JudgeRecycle();
             }
         }
 
-        var go1 = NGUITools.AddChild(parent.gameObject, (GameObject)Resources.Load("Prefabs/UI/Upgrade/" + Upgrade[index1].name));
+        NGUITools.AddChild(parent.gameObject, (GameObject)Resources.Load("Prefabs/UI/Upgrade/" + Upgrade[index1].name));
         parent.repositionNow = true;
     }
 
