@@ -51,7 +51,7 @@ public class UIRewardPageOnevone : MonoBehaviour
 	private bool IsenterUpdate;
 
 	private int number;
-	private string str2 = string.Empty;
+	private string resultCode = string.Empty;
 	private int isGold = 1;
 	private GameObject dlagMount;
 
@@ -77,7 +77,7 @@ public class UIRewardPageOnevone : MonoBehaviour
 		// builds it only once per enable.
 		if(!IsenterUpdate&& Time.realtimeSinceStartup > TimePoint + 1)
 		{
-			InitJiemian(str2);
+			InitJiemian(resultCode);
 			IsenterUpdate = true;
 		}
 
@@ -124,7 +124,7 @@ public class UIRewardPageOnevone : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0);
 		Debug.LogError("Location_OneVOneEnd............");
-		int[] node = giftControl.Instance.ShowGiftDlgControl(GiftLocation.Location_OneVOneEnd);
+		giftControl.Instance.ShowGiftDlgControl(GiftLocation.Location_OneVOneEnd);
 	}
 
 	public void initResult()
@@ -164,7 +164,7 @@ public class UIRewardPageOnevone : MonoBehaviour
 			iconstr = string.Empty;
 		}
 		// Result code for the delayed build: "1" win, "2" loss, "3" draw.
-		str2 = str;
+		resultCode = str;
 	}
 
 	private void InitGuodu(bool re,int Inum,string Sicon)
@@ -188,8 +188,7 @@ public class UIRewardPageOnevone : MonoBehaviour
 	{
 		center.gameObject.SetActive(true);
 
-		int iconTag = isGold;
-		switch(iconTag)
+		switch(isGold)
 		{
 			case 1:
 				resultIcon.spriteName = "jinbi1";
