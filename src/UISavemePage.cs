@@ -94,7 +94,7 @@ public class UISavemePage : MonoBehaviour
 	void OnEnable()
 	{
 		StartCoroutine("ShowReviveGift");
-		int num = 0, p = 0;
+		int num = 0, points = 0;
 		Debug.Log("OnEnable");
 		tweens.ResetToBeginning();
 		tweens.PlayForward();
@@ -110,31 +110,31 @@ public class UISavemePage : MonoBehaviour
 
 			if(Player.Instance.Score < 1000)
 			{
-				p = 1;
+				points = 1;
 				label_mid2.text = "+" + 10;
 				num = 10;
 			}
 			else if(Player.Instance.Score < 3000)
 			{
-				p = 3;
+				points = 3;
 				num = 30;
 				label_mid2.text = "+" + 30;
 			}
 			else if(Player.Instance.Score < 4000)
 			{
-				p = 5;
+				points = 5;
 				num = 60;
 				label_mid2.text = "+" + 60;
 			}
 			else
 			{
-				p = 8;
+				points = 8;
 				num = 80;
 				label_mid2.text = "+" + 80;
 			}
 			label_top.text = "本局结束";
 			label_mid0.text = "最终战绩：" + "  " + Player.Instance.killNum + "   击杀";
-			label_mid1.text = "最终得分：" + " [FF33CC]" + Player.Instance.Score + "[-]" + "    第" + " " + Player.Instance.rankNum + " 名  积分： " + p;
+			label_mid1.text = "最终得分：" + " [FF33CC]" + Player.Instance.Score + "[-]" + "    第" + " " + Player.Instance.rankNum + " 名  积分： " + points;
 			label_mid3.text = "" + Player.Instance.goldNumber;
 
 			btReserve.SetActive(false);
@@ -149,31 +149,31 @@ public class UISavemePage : MonoBehaviour
 		{
 			if(Player.Instance.Score < 1000)
 			{
-				p = 1;
+				points = 1;
 				num = 10;
 				label_mid2.text = "+" + 10;
 			}
 			else if(Player.Instance.Score < 3000)
 			{
-				p = 3;
+				points = 3;
 				num = 30;
 				label_mid2.text = "+" + 30;
 			}
 			else if(Player.Instance.Score < 4000)
 			{
-				p = 5;
+				points = 5;
 				num = 60;
 				label_mid2.text = "+" + 60;
 			}
 			else
 			{
-				p = 8;
+				points = 8;
 				num = 80;
 				label_mid2.text = "+" + 80;
 			}
 			label_top.text = "复活再战，决战到天亮！";
 			label_mid0.text = "目前战绩：" + "  " + Player.Instance.killNum + "   击杀";
-			label_mid1.text = "目前得分：" + " [FF1493]" + Player.Instance.Score + "[-]" + "  第" + Player.Instance.rankNum + "名" + "  积分： " + p;
+			label_mid1.text = "目前得分：" + " [FF1493]" + Player.Instance.Score + "[-]" + "  第" + Player.Instance.rankNum + "名" + "  积分： " + points;
 			label_mid3.text = "" + Player.Instance.goldNumber;
 
 			btReserve.SetActive(true);
@@ -196,7 +196,7 @@ public class UISavemePage : MonoBehaviour
 		// The reward is granted on every enable, including each time the page reopens after a
 		// revive.
 		GoldMgr.Instance.AddCoins(num);
-		GradingMgr.Instance.AddGradingScore(p);
+		GradingMgr.Instance.AddGradingScore(points);
 	}
 
 	/// <summary>
