@@ -194,11 +194,11 @@ public class UIOneVOneMatchWindow : MonoBehaviour
     /// <returns></returns>
     private KPIFGun aiGun(KPIFGun gun)
     {
-        KPIFGun aizi;
+        KPIFGun aiGunType;
         int gailv = UnityEngine.Random.Range(0, 100);
         if (gailv < 20)
         {
-            aizi = gun;
+            aiGunType = gun;
         }
         else
         {
@@ -207,11 +207,11 @@ public class UIOneVOneMatchWindow : MonoBehaviour
                 int rad = Random.Range(0, 100);
                 if (rad < 50)
                 {
-                    aizi = KPIFGun.Bullet;
+                    aiGunType = KPIFGun.Bullet;
                 }
                 else
                 {
-                    aizi = KPIFGun.Diandanqiang;
+                    aiGunType = KPIFGun.Diandanqiang;
                 }
             }
             else if (gun == KPIFGun.Dart || gun == KPIFGun.Arrow || gun == KPIFGun.RayGun || gun == KPIFGun.Jiguangqiang)
@@ -219,19 +219,19 @@ public class UIOneVOneMatchWindow : MonoBehaviour
                 int rad = Random.Range(0, 100);
                 if (rad < 25)
                 {
-                    aizi = KPIFGun.Dart;
+                    aiGunType = KPIFGun.Dart;
                 }
                 else if (rad < 50)
                 {
-                    aizi = KPIFGun.Arrow;
+                    aiGunType = KPIFGun.Arrow;
                 }
                 else if (rad < 75)
                 {
-                    aizi = KPIFGun.RayGun;
+                    aiGunType = KPIFGun.RayGun;
                 }
                 else
                 {
-                    aizi = KPIFGun.Jiguangqiang;
+                    aiGunType = KPIFGun.Jiguangqiang;
                 }
             }
             else
@@ -239,23 +239,23 @@ public class UIOneVOneMatchWindow : MonoBehaviour
                 int rad = Random.Range(0, 100);
                 if (rad < 25)
                 {
-                    aizi = KPIFGun.Duqidan;
+                    aiGunType = KPIFGun.Duqidan;
                 }
                 else if (rad < 50)
                 {
-                    aizi = KPIFGun.Bomb;
+                    aiGunType = KPIFGun.Bomb;
                 }
                 else if (rad < 75)
                 {
-                    aizi = KPIFGun.Huoyaoping;
+                    aiGunType = KPIFGun.Huoyaoping;
                 }
                 else
                 {
-                    aizi = KPIFGun.Huoqiu;
+                    aiGunType = KPIFGun.Huoqiu;
                 }
             }
         }
-        return aizi;
+        return aiGunType;
     }
 
 
