@@ -101,7 +101,6 @@ public class UIStoreWindow : MonoBehaviour
             }
            
 
-            UserInfoItem item = list[i];
             GameObject go = GameObject.Instantiate(prefab.gameObject);
             go.transform.parent = scrollViewNotHave.transform;
             go.GetComponent<UIDragScrollView>().scrollView = scrollViewNotHave;
@@ -146,7 +145,6 @@ public class UIStoreWindow : MonoBehaviour
             if (UserInfo.HasBuyDict.ContainsKey(list[i].id))
             {
                
-                UserInfoItem item = list[i];
                 GameObject go = GameObject.Instantiate(prefab.gameObject);
                 go.transform.parent = scrollViewHave.transform;
                 go.GetComponent<UIDragScrollView>().scrollView = scrollViewHave;

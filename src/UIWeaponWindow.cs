@@ -30,7 +30,6 @@ public class UIWeaponWindow : MonoBehaviour
         for (int i = 0; i < list.Count; i++)
         {
            
-            WeaponIntroduceItem item = list[i];
             GameObject go = GameObject.Instantiate(prefab.gameObject);
             go.transform.parent = scrollview.transform;
             go.GetComponent<UIDragScrollView>().scrollView = scrollview;
