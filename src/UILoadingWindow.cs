@@ -32,10 +32,10 @@ public class UILoadingWindow : MonoBehaviour {
     {
         device_width = Screen.width;
         device_height = Screen.height;
-        float mWidth = device_width / device_height;
+        float aspect = device_width / device_height;
         // Scales the texture width to the screen's aspect ratio at its fixed height. For example,
         // on a 1920x1080 screen a height of 768 becomes a width of 1365.
-        texture.width = (int) (texture.height*mWidth);
+        texture.width = (int) (texture.height*aspect);
 
     }
 
