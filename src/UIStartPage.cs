@@ -396,9 +396,9 @@ public class UIStartPage :MonoBehaviour
 
             // This equals span.Days days plus span.Hours hours. Both are taken from DateTime.Now,
             // so they cancel out.
-            TimeSpan ab = DateTime.Now.AddDays(span.Days).AddHours(span.Hours) - DateTime.Now;
+            TimeSpan credited = DateTime.Now.AddDays(span.Days).AddHours(span.Hours) - DateTime.Now;
 
-            oldTime = Convert.ToDateTime(oldTime, CultureInfo.InvariantCulture).Add(ab).ToString(CultureInfo.InvariantCulture);
+            oldTime = Convert.ToDateTime(oldTime, CultureInfo.InvariantCulture).Add(credited).ToString(CultureInfo.InvariantCulture);
             PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, oldTime);
         }
         else
@@ -406,9 +406,9 @@ public class UIStartPage :MonoBehaviour
             // Within the current hour, the countdown shows one hour minus the elapsed time as
             // hh:mm:ss. For example, 12m30s elapsed gives 00:47:30. Substring(0, 8) drops the
             // fractional seconds and needs the string to be at least 8 characters.
-            TimeSpan c = DateTime.Now.AddHours(1) - DateTime.Now;
+            TimeSpan oneHour = DateTime.Now.AddHours(1) - DateTime.Now;
 
-            countDown.text = (c - span).ToString().Substring(0, 8);
+            countDown.text = (oneHour - span).ToString().Substring(0, 8);
         }
     }
 
