@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
-using JsonOBJ;
 using LitJson;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -397,9 +396,9 @@ public class UIStartPage :MonoBehaviour
 
             // This equals span.Days days plus span.Hours hours. Both are taken from DateTime.Now,
             // so they cancel out.
-            TimeSpan ab = DateTime.Now.AddDays(span.Days).AddHours(span.Hours) - DateTime.Now;
+            TimeSpan credited = DateTime.Now.AddDays(span.Days).AddHours(span.Hours) - DateTime.Now;
 
-            oldTime = Convert.ToDateTime(oldTime, CultureInfo.InvariantCulture).Add(ab).ToString(CultureInfo.InvariantCulture);
+            oldTime = Convert.ToDateTime(oldTime, CultureInfo.InvariantCulture).Add(credited).ToString(CultureInfo.InvariantCulture);
             PlayerPrefs.SetString(SPPMgr.Key_TimeNodes, oldTime);
         }
         else
@@ -407,10 +406,9 @@ public class UIStartPage :MonoBehaviour
             // Within the current hour, the countdown shows one hour minus the elapsed time as
             // hh:mm:ss. For example, 12m30s elapsed gives 00:47:30. Substring(0, 8) drops the
             // fractional seconds and needs the string to be at least 8 characters.
-            TimeSpan c = DateTime.Now.AddHours(1) - DateTime.Now;
+            TimeSpan oneHour = DateTime.Now.AddHours(1) - DateTime.Now;
 
-            string rrr = (c - span).ToString().Substring(0, 8);
-            countDown.text = rrr;
+            countDown.text = (oneHour - span).ToString().Substring(0, 8);
         }
     }
 
@@ -503,7 +501,7 @@ public class UIStartPage :MonoBehaviour
         {
             if (isShowHintTitle)
             {
-                GameObject hintTitle = Instantiate(hintTitleForFreeGold) as GameObject;
+                GameObject hintTitle = Instantiate(hintTitleForFreeGold);
                 hintTitle.transform.parent = transform;
                 hintTitle.transform.localScale = Vector3.one;
                 hintTitle.transform.localPosition = new Vector3(0, 0, 0);

@@ -33,7 +33,7 @@ public class UIStoreWindow : MonoBehaviour
     /// The parity counter: an even value shows the unowned grid when OnSelectBtnClick runs, and
     /// each call increments it.
     /// </summary>
-    public  int i = 1; 
+    public  int selectCount = 1; 
     void Start()
     {
         InitStoreNotHave();
@@ -63,7 +63,7 @@ public class UIStoreWindow : MonoBehaviour
         if (IsSkinClick)
         {
             // Setting the counter to 1 here shows the owned grid.
-            i = 1;
+            selectCount = 1;
             OnSelectBtnClick();
             IsSkinClick = false;
         }
@@ -101,7 +101,6 @@ public class UIStoreWindow : MonoBehaviour
             }
            
 
-            UserInfoItem item = list[i];
             GameObject go = GameObject.Instantiate(prefab.gameObject);
             go.transform.parent = scrollViewNotHave.transform;
             go.GetComponent<UIDragScrollView>().scrollView = scrollViewNotHave;
@@ -146,7 +145,6 @@ public class UIStoreWindow : MonoBehaviour
             if (UserInfo.HasBuyDict.ContainsKey(list[i].id))
             {
                
-                UserInfoItem item = list[i];
                 GameObject go = GameObject.Instantiate(prefab.gameObject);
                 go.transform.parent = scrollViewHave.transform;
                 go.GetComponent<UIDragScrollView>().scrollView = scrollViewHave;
@@ -173,7 +171,7 @@ public class UIStoreWindow : MonoBehaviour
     {
        
 
-        i = 0;
+        selectCount = 0;
         OnSelectBtnClick();
       
     }
@@ -181,7 +179,7 @@ public class UIStoreWindow : MonoBehaviour
     public void OnSelectBtnClick()
     {
         bool isnothave = false;         
-        if (i % 2 == 0)
+        if (selectCount % 2 == 0)
         {
             isnothave = true;
         }
@@ -198,7 +196,7 @@ public class UIStoreWindow : MonoBehaviour
         // The collecting count assumes 11 skins in total, e.g. 4 owned shows 7 still to collect.
         HaveSkinLabel.text = "已拥有" + UserInfo.HasBuyList.Count + "   收集中" + (11 - UserInfo.HasBuyList.Count);
         HaveSkinLabel.transform.parent.gameObject.SetActive(!isnothave);
-        i++;         
+        selectCount++;         
     }
 
     public void OnShowUnlocktip(int id)
