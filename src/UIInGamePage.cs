@@ -201,7 +201,7 @@ public class UIInGamePage : MonoBehaviour {
         // time 
         if (deltaTimer <= 0) {
             deltaTimer = 1f;
-            reFreshTImer();
+            reFreshTimer();
         } else {
             timerSec -= delTimer;
 
@@ -244,11 +244,11 @@ public class UIInGamePage : MonoBehaviour {
         if (Player.Instance.GetExpMaxByLV() <= curLevelExp) {
 
             ++addLevelVal;
-            curLevelExp -= (int)Player.Instance.GetExpMaxByLV();
+            curLevelExp -= Player.Instance.GetExpMaxByLV();
             // Each further threshold is checked against the level reached so far; e.g. 250 exp at
             // thresholds 100 then 120 gives two levels.
             while (Player.Instance.GetExpMaxByLV(Player.Instance.LV + addLevelVal) <= curLevelExp) {
-                curLevelExp -= (int)Player.Instance.GetExpMaxByLV(Player.Instance.LV + addLevelVal);
+                curLevelExp -= Player.Instance.GetExpMaxByLV(Player.Instance.LV + addLevelVal);
                 ++addLevelVal;
             }
             Debug.Log("addLevelVal = " + addLevelVal);
@@ -292,7 +292,7 @@ public class UIInGamePage : MonoBehaviour {
         }
         else {
 			//计算exp条的值
-			delVal = delVal / (float)Player.Instance.GetExpMaxByLV();
+			delVal = delVal / Player.Instance.GetExpMaxByLV();
 
 			proBar_exp.value = proBar_exp.value + delVal;
         }
@@ -341,7 +341,7 @@ public class UIInGamePage : MonoBehaviour {
     {
         
         // Ammo is never spent during the early tutorial steps on map 4.
-        if ((int)TrainMgr.Instance.GetTrainStep() < 6 && MapMgr.Instance.index == 4)
+        if (TrainMgr.Instance.GetTrainStep() < TrainType.BulletUI && MapMgr.Instance.index == 4)
         {
             
             	return;
@@ -414,8 +414,7 @@ public class UIInGamePage : MonoBehaviour {
 
     private void refreshAccelLabel()
     {
-        float tempNum = Player.Instance.AccelNum_Cur;
-        accelfill.fillAmount = tempNum / Player.Instance.AccelNum_Max;
+        accelfill.fillAmount = Player.Instance.AccelNum_Cur / Player.Instance.AccelNum_Max;
         if (accelfill.fillAmount >= 0.01f)
         {
             accelButton.SetState(UIButtonColor.State.Normal, true);
@@ -426,8 +425,8 @@ public class UIInGamePage : MonoBehaviour {
         }
     }
 
-    private void reFreshTImer() {
-        label_timer.text = timeToFloat(timerSec);
+    private void reFreshTimer() {
+        label_timer.text = timeToString(timerSec);
         // Map 2 has no visible round timer.
         if (MapMgr.Instance.index == 2)
         {
@@ -435,7 +434,7 @@ public class UIInGamePage : MonoBehaviour {
         }
     }
 
-    private string timeToFloat(float time) {
+    private string timeToString(float time) {
         // Formats as minutes:seconds with two-digit seconds, e.g. 125.7 becomes "2:05".
         string str = string.Empty + (int)time / 60 + ":";
 
