@@ -1808,7 +1808,7 @@ public class AIPlayer : PlayerInfo
                     anim_FireBottle.transform.parent = WeaponPos;
                     anim_FireBottle.transform.localScale = Vector3.one;
                     anim_FireBottle.transform.localPosition = Vector3.zero;
-                    anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                    anim_FireBottle.transform.localRotation = Quaternion.identity;
                     fire_bottle = (GameObject)Resources.Load("Prefabs/bullet/fire_bottle");
                     break;
 
@@ -1820,7 +1820,7 @@ public class AIPlayer : PlayerInfo
                     anim_FireBottle.transform.parent = DuqidanPos;
                     anim_FireBottle.transform.localScale = Vector3.one * 0.6f;
                     anim_FireBottle.transform.localPosition = Vector3.zero;
-                    anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                    anim_FireBottle.transform.localRotation = Quaternion.identity;
                     duqidan = (GameObject)Resources.Load("Prefabs/bullet/duqidan_gas");
                     break;
 
@@ -1833,7 +1833,7 @@ public class AIPlayer : PlayerInfo
                     anim_FireBottle.transform.parent = DuqidanPos;
                     anim_FireBottle.transform.localScale = Vector3.one * 0.4f;
                     anim_FireBottle.transform.localPosition = Vector3.zero;
-                    anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                    anim_FireBottle.transform.localRotation = Quaternion.identity;
                     huoqiu = (GameObject)Resources.Load("Prefabs/bullet/fire_ball");
                     break;
 
@@ -1844,7 +1844,7 @@ public class AIPlayer : PlayerInfo
                     anim_diandanqiang = Instantiate(LaserGunPre);
                     anim_diandanqiang.transform.parent = WeaponPos_Gun;
                     anim_diandanqiang.transform.localPosition = Vector3.zero;
-                    anim_diandanqiang.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                    anim_diandanqiang.transform.localRotation = Quaternion.identity;
                     jiguang = (GameObject)Resources.Load("Prefabs/bullet/jiguang1");
                     break;
 
@@ -1856,7 +1856,7 @@ public class AIPlayer : PlayerInfo
                     anim_diandanqiang = Instantiate(diandanPre);
                     anim_diandanqiang.transform.parent = diandanqiangPos;
                     anim_diandanqiang.transform.localPosition = Vector3.zero;
-                    anim_diandanqiang.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                    anim_diandanqiang.transform.localRotation = Quaternion.identity;
                     diandan = (GameObject)Resources.Load("Prefabs/bullet/diandan1");             
                     break;
 
@@ -2247,7 +2247,7 @@ public class AIPlayer : PlayerInfo
                 jiguang_bullet = (GameObject)Instantiate(jiguang, jiguang.transform.position, jiguang.transform.rotation);
                 jiguang_bullet.transform.parent = anim_diandanqiang.transform;
                 jiguang_bullet.transform.localPosition = new Vector3(0, -1.7f, 0.185f);
-                jiguang_bullet.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                jiguang_bullet.transform.localRotation = Quaternion.identity;
                 break;
             case KPIFGun.Diandanqiang:
                 diandan = Resources.Load("Prefabs/bullet/diandan" +  num) as GameObject;

@@ -231,7 +231,7 @@ public class PlayerMove : MonoBehaviour
                         anim_FireBottle.transform.parent = WeaponPos;
                         anim_FireBottle.transform.localScale = Vector3.one;
                         anim_FireBottle.transform.localPosition = Vector3.zero;
-                        anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                        anim_FireBottle.transform.localRotation = Quaternion.identity;
                         fire_bottle = Resources.Load("Prefabs/bullet/fire_bottle") as GameObject;
                         break;
                     }
@@ -243,7 +243,7 @@ public class PlayerMove : MonoBehaviour
                         anim_FireBottle.transform.parent = DuqidanPos;
                         anim_FireBottle.transform.localScale = Vector3.one * 0.6f;
                         anim_FireBottle.transform.localPosition = Vector3.zero;
-                        anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                        anim_FireBottle.transform.localRotation = Quaternion.identity;
                         duqidan = Resources.Load("Prefabs/bullet/duqidan_gas") as GameObject;
                         break;
                     }
@@ -255,7 +255,7 @@ public class PlayerMove : MonoBehaviour
                         anim_FireBottle.transform.parent = DuqidanPos;
                         anim_FireBottle.transform.localScale = Vector3.one * 0.4f;
                         anim_FireBottle.transform.localPosition = Vector3.zero;
-                        anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                        anim_FireBottle.transform.localRotation = Quaternion.identity;
                         huoqiu = Resources.Load("Prefabs/bullet/fire_ball") as GameObject;
                         break;
                     }
@@ -268,7 +268,7 @@ public class PlayerMove : MonoBehaviour
                         anim_diandanqiang = Instantiate(jiguangqiangPrefab);
                         anim_diandanqiang.transform.parent = WeaponPos_Gun;
                         anim_diandanqiang.transform.localPosition = Vector3.zero;
-                        anim_diandanqiang.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                        anim_diandanqiang.transform.localRotation = Quaternion.identity;
                         //武器激光实例化;
                         jiguang = Resources.Load("Prefabs/bullet/jiguang1") as GameObject;
                         break;
@@ -282,7 +282,7 @@ public class PlayerMove : MonoBehaviour
                         anim_diandanqiang = Instantiate(diandanqiangPrefab);
                         anim_diandanqiang.transform.parent = diandanqiangPos;
                         anim_diandanqiang.transform.localPosition = Vector3.zero;
-                        anim_diandanqiang.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                        anim_diandanqiang.transform.localRotation = Quaternion.identity;
                         diandan = Resources.Load("Prefabs/bullet/diandan1") as GameObject;
                         break;
                     }
@@ -434,7 +434,7 @@ public class PlayerMove : MonoBehaviour
                         anim_FireBottle.transform.parent = WeaponPos;
                         anim_FireBottle.transform.localScale = Vector3.one;
                         anim_FireBottle.transform.localPosition = Vector3.zero;
-                        anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                        anim_FireBottle.transform.localRotation = Quaternion.identity;
                         fire_bottle = Resources.Load("Prefabs/bullet/fire_bottle") as GameObject;
                         break;
                     }
@@ -447,7 +447,7 @@ public class PlayerMove : MonoBehaviour
                         anim_FireBottle.transform.parent = DuqidanPos;
                         anim_FireBottle.transform.localScale = Vector3.one * 0.6f;
                         anim_FireBottle.transform.localPosition = Vector3.zero;
-                        anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                        anim_FireBottle.transform.localRotation = Quaternion.identity;
                         duqidan = Resources.Load("Prefabs/bullet/duqidan_gas") as GameObject;
                         break;
                     }
@@ -459,7 +459,7 @@ public class PlayerMove : MonoBehaviour
                         anim_FireBottle.transform.parent = DuqidanPos;
                         anim_FireBottle.transform.localScale = Vector3.one * 0.4f;
                         anim_FireBottle.transform.localPosition = Vector3.zero;
-                        anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                        anim_FireBottle.transform.localRotation = Quaternion.identity;
                         huoqiu = Resources.Load("Prefabs/bullet/fire_ball") as GameObject;
                         break;
                     }
@@ -472,7 +472,7 @@ public class PlayerMove : MonoBehaviour
                         anim_diandanqiang = Instantiate(jiguangqiangPrefab);
                         anim_diandanqiang.transform.parent = WeaponPos_Gun;
                         anim_diandanqiang.transform.localPosition = Vector3.zero;
-                        anim_diandanqiang.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                        anim_diandanqiang.transform.localRotation = Quaternion.identity;
                         //武器激光实例化;
                         jiguang = Resources.Load("Prefabs/bullet/jiguang1") as GameObject;
 
@@ -481,7 +481,7 @@ public class PlayerMove : MonoBehaviour
                         jiguang_bullet = Instantiate(jiguang, jiguang.transform.position, jiguang.transform.rotation) as GameObject;
                         jiguang_bullet.transform.parent = anim_diandanqiang.transform;
                         jiguang_bullet.transform.localPosition = new Vector3(0, -1.7f, 0.185f);
-                        jiguang_bullet.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                        jiguang_bullet.transform.localRotation = Quaternion.identity;
                         break;
                     }
                 case KPIFGun.Diandanqiang:
@@ -493,7 +493,7 @@ public class PlayerMove : MonoBehaviour
                         anim_diandanqiang = Instantiate(diandanqiangPrefab);
                         anim_diandanqiang.transform.parent = diandanqiangPos;
                         anim_diandanqiang.transform.localPosition = Vector3.zero;
-                        anim_diandanqiang.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                        anim_diandanqiang.transform.localRotation = Quaternion.identity;
                         diandan = Resources.Load("Prefabs/bullet/diandan1") as GameObject;
                         break;
                     }
@@ -1176,12 +1176,12 @@ public class PlayerMove : MonoBehaviour
             anim_diandanqiang = Instantiate(jiguangqiangPrefab, jiguangqiangPrefab.transform.position, jiguangqiangPrefab.transform.rotation) as GameObject;
             anim_diandanqiang.transform.parent = WeaponPos_Gun;
             anim_diandanqiang.transform.localPosition = Vector3.zero;
-            anim_diandanqiang.transform.localRotation = Quaternion.Euler(Vector3.zero);
+            anim_diandanqiang.transform.localRotation = Quaternion.identity;
             //武器激光实例化;
             jiguang_bullet = Instantiate(jiguang, jiguang.transform.position, jiguang.transform.rotation) as GameObject;
             jiguang_bullet.transform.parent = anim_diandanqiang.transform;
             jiguang_bullet.transform.localPosition = new Vector3(0, -1.7f, 0.185f);
-            jiguang_bullet.transform.localRotation = Quaternion.Euler(Vector3.zero);
+            jiguang_bullet.transform.localRotation = Quaternion.identity;
 
             propName = "激光枪";
             propTip = "可以向目标发射激光";
@@ -1197,7 +1197,7 @@ public class PlayerMove : MonoBehaviour
             anim_diandanqiang = Instantiate(diandanqiangPrefab, diandanqiangPrefab.transform.position, diandanqiangPrefab.transform.rotation) as GameObject;
             anim_diandanqiang.transform.parent = diandanqiangPos;
             anim_diandanqiang.transform.localPosition = Vector3.zero;
-            anim_diandanqiang.transform.localRotation = Quaternion.Euler(Vector3.zero);
+            anim_diandanqiang.transform.localRotation = Quaternion.identity;
             propName = "电弹枪";
             propTip = "武器发射铁弹电球";
 
@@ -1213,7 +1213,7 @@ public class PlayerMove : MonoBehaviour
             anim_FireBottle.transform.parent = WeaponPos;
             anim_FireBottle.transform.localScale = Vector3.one;
             anim_FireBottle.transform.localPosition = Vector3.zero;
-            anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+            anim_FireBottle.transform.localRotation = Quaternion.identity;
             propName = "火药瓶";
             propTip = "可以向目标扔出火药瓶，威力十分惊人";
 
@@ -1228,7 +1228,7 @@ public class PlayerMove : MonoBehaviour
             anim_FireBottle.transform.parent = DuqidanPos;
             anim_FireBottle.transform.localScale = Vector3.one * 0.6f;
             anim_FireBottle.transform.localPosition = Vector3.zero;
-            anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+            anim_FireBottle.transform.localRotation = Quaternion.identity;
             propName = "毒气弹";
             propTip = "可以向目标扔出恐怖的毒气弹";
 
@@ -1243,7 +1243,7 @@ public class PlayerMove : MonoBehaviour
             anim_FireBottle.transform.parent = DuqidanPos;
             anim_FireBottle.transform.localScale = Vector3.one * 0.4f;
             anim_FireBottle.transform.localPosition = Vector3.zero;
-            anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+            anim_FireBottle.transform.localRotation = Quaternion.identity;
             propName = "火球";
             propTip = "可以向目标扔出火球";
 
@@ -1454,7 +1454,7 @@ public class PlayerMove : MonoBehaviour
                 gongjian = Instantiate(Resources.Load("Prefabs/bullet/arrow_" + num) as GameObject);
                 gongjian.transform.parent = ArrowPos;
                 gongjian.transform.localPosition = Vector3.zero;
-                gongjian.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                gongjian.transform.localRotation = Quaternion.identity;
                 gongjian.transform.localScale = Vector3.one;
                 gongjian.SetActive(true);
                 break;
@@ -1467,7 +1467,7 @@ public class PlayerMove : MonoBehaviour
                 anim_feibiao = Instantiate(Resources.Load("Prefabs/bullet/feibiao_" + num) as GameObject);
                 anim_feibiao.transform.parent = DartPos;
                 anim_feibiao.transform.localPosition = Vector3.zero;
-                anim_feibiao.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                anim_feibiao.transform.localRotation = Quaternion.identity;
                 anim_feibiao.transform.localScale = Vector3.one;
                 anim_feibiao.gameObject.SetActive(true);
                 break;
@@ -1494,11 +1494,11 @@ public class PlayerMove : MonoBehaviour
                 anim_diandanqiang = Instantiate(jiguangqiangPrefab, jiguangqiangPrefab.transform.position, jiguangqiangPrefab.transform.rotation) as GameObject;
                 anim_diandanqiang.transform.parent = WeaponPos_Gun;
                 anim_diandanqiang.transform.localPosition = Vector3.zero;
-                anim_diandanqiang.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                anim_diandanqiang.transform.localRotation = Quaternion.identity;
                 jiguang_bullet = Instantiate(jiguang, jiguang.transform.position, jiguang.transform.rotation) as GameObject;
                 jiguang_bullet.transform.parent = anim_diandanqiang.transform;
                 jiguang_bullet.transform.localPosition = new Vector3(0, -1.7f, 0.185f);
-                jiguang_bullet.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                jiguang_bullet.transform.localRotation = Quaternion.identity;
                 break;
             case KPIFGun.Diandanqiang:
                 diandan = Resources.Load("Prefabs/bullet/diandan" + num) as GameObject;
