@@ -57,7 +57,7 @@ public class AIManager : MonoBehaviour {
                 {
                     index = MapMgr.Instance.oneaimodel;
                 }
-                var go = Instantiate(AiPlayerList[index], Pos[i].position, Quaternion.identity) as GameObject;
+                var go = Instantiate(AiPlayerList[index], Pos[i].position, Quaternion.identity);
                 Debug.LogError(go.transform.position + "GenerateAi");
                 go.GetComponent<AIPlayer>().InitAIPlayer(1);
                 go.name = "AIPlayer";
@@ -103,7 +103,7 @@ public class AIManager : MonoBehaviour {
                 {
                     index = MapMgr.Instance.oneaimodel;
                 }
-                var go = Instantiate(AiPlayerList[index], Pos[id].position, Quaternion.identity) as GameObject;
+                var go = Instantiate(AiPlayerList[index], Pos[id].position, Quaternion.identity);
                 // Refills in OneVOne and Scrimmage take the matched bot's level; in any other scene
                 // type they are set up as the first spawn is.
                 if (UIManager.Instance.sceneType == SceneIDType.OneVOne)

@@ -1242,7 +1242,7 @@ public class AIPlayer : PlayerInfo
     public void OnDropBomb1(string s)
     {
         anim_bomb.gameObject.SetActive(false);
-        GameObject bullet1 = Instantiate(bomb, bombPos.position, bombPos.rotation) as GameObject;
+        GameObject bullet1 = Instantiate(bomb, bombPos.position, bombPos.rotation);
 
         SetInfoTypeAI(bullet1);
         SetGunInfo(bullet1);
@@ -1266,7 +1266,7 @@ public class AIPlayer : PlayerInfo
                 case KPIFGun.Dart:
 
                     anim_feibiao.gameObject.SetActive(false);
-                    GameObject w1 = Instantiate(dart, feibiaoPos.position, feibiaoPos.rotation) as GameObject;
+                    GameObject w1 = Instantiate(dart, feibiaoPos.position, feibiaoPos.rotation);
 
                     SetInfoTypeAI(w1);
                     SetGunInfo(w1);
@@ -1278,7 +1278,7 @@ public class AIPlayer : PlayerInfo
 
                 case KPIFGun.Huoyaoping:
                     anim_FireBottle.gameObject.SetActive(false);
-                    GameObject huoyaoping = Instantiate(fire_bottle, feibiaoPos.position, feibiaoPos.rotation) as GameObject;
+                    GameObject huoyaoping = Instantiate(fire_bottle, feibiaoPos.position, feibiaoPos.rotation);
 
                     SetInfoTypeAI(huoyaoping);
                     SetGunInfo(huoyaoping);
@@ -1290,7 +1290,7 @@ public class AIPlayer : PlayerInfo
 
                 case KPIFGun.Huoqiu:
                     anim_FireBottle.gameObject.SetActive(false);
-                    GameObject huoqiuGo = Instantiate(huoqiu, feibiaoPos.position, feibiaoPos.rotation) as GameObject;
+                    GameObject huoqiuGo = Instantiate(huoqiu, feibiaoPos.position, feibiaoPos.rotation);
 
                     SetInfoTypeAI(huoqiuGo);
                     SetGunInfo(huoqiuGo);
@@ -1302,7 +1302,7 @@ public class AIPlayer : PlayerInfo
 
                 case KPIFGun.Duqidan:
                     anim_FireBottle.gameObject.SetActive(false);
-                    GameObject duqidanGo = Instantiate(duqidan, feibiaoPos.position, feibiaoPos.rotation)as GameObject;
+                    GameObject duqidanGo = Instantiate(duqidan, feibiaoPos.position, feibiaoPos.rotation);
 
                     SetInfoTypeAI(duqidanGo);
                     SetGunInfo(duqidanGo);
@@ -1320,7 +1320,7 @@ public class AIPlayer : PlayerInfo
         else if (s.Equals("Arrow"))
         {
             gongjian.gameObject.SetActive(false);
-            GameObject w1 = Instantiate(arrow, gongjianPos.position, gongjianPos.rotation) as GameObject;
+            GameObject w1 = Instantiate(arrow, gongjianPos.position, gongjianPos.rotation);
 
             SetInfoTypeAI(w1);
             SetGunInfo(w1);
@@ -1804,7 +1804,7 @@ public class AIPlayer : PlayerInfo
                     IsDrop = false;
                     anim.runtimeAnimatorController = anim_4;
                     GameObject burningbottlePre = (GameObject)Resources.Load("Prefabs/bullet/FireBottle");
-                    anim_FireBottle = (GameObject)Instantiate(burningbottlePre, burningbottlePre.transform.position, burningbottlePre.transform.rotation);
+                    anim_FireBottle = Instantiate(burningbottlePre, burningbottlePre.transform.position, burningbottlePre.transform.rotation);
                     anim_FireBottle.transform.parent = WeaponPos;
                     anim_FireBottle.transform.localScale = Vector3.one;
                     anim_FireBottle.transform.localPosition = Vector3.zero;
@@ -1816,7 +1816,7 @@ public class AIPlayer : PlayerInfo
                     IsDrop = false;
                     anim.runtimeAnimatorController = anim_4;
                     GameObject dugasPre = (GameObject)Resources.Load("Prefabs/bullet/Duqidan");
-                    anim_FireBottle = (GameObject)Instantiate(dugasPre, dugasPre.transform.position, dugasPre.transform.rotation);
+                    anim_FireBottle = Instantiate(dugasPre, dugasPre.transform.position, dugasPre.transform.rotation);
                     anim_FireBottle.transform.parent = DuqidanPos;
                     anim_FireBottle.transform.localScale = Vector3.one * 0.6f;
                     anim_FireBottle.transform.localPosition = Vector3.zero;
@@ -1829,7 +1829,7 @@ public class AIPlayer : PlayerInfo
                     IsDrop = false;
                     anim.runtimeAnimatorController = anim_4;
                     GameObject fire_ballPre = (GameObject)Resources.Load("Prefabs/bullet/FireBall");
-                    anim_FireBottle = (GameObject)Instantiate(fire_ballPre, fire_ballPre.transform.position, fire_ballPre.transform.rotation);
+                    anim_FireBottle = Instantiate(fire_ballPre, fire_ballPre.transform.position, fire_ballPre.transform.rotation);
                     anim_FireBottle.transform.parent = DuqidanPos;
                     anim_FireBottle.transform.localScale = Vector3.one * 0.4f;
                     anim_FireBottle.transform.localPosition = Vector3.zero;
@@ -2244,7 +2244,7 @@ public class AIPlayer : PlayerInfo
                 {
                     Destroy(jiguang_bullet);
                 }
-                jiguang_bullet = (GameObject)Instantiate(jiguang, jiguang.transform.position, jiguang.transform.rotation);
+                jiguang_bullet = Instantiate(jiguang, jiguang.transform.position, jiguang.transform.rotation);
                 jiguang_bullet.transform.parent = anim_diandanqiang.transform;
                 jiguang_bullet.transform.localPosition = new Vector3(0, -1.7f, 0.185f);
                 jiguang_bullet.transform.localRotation = Quaternion.identity;

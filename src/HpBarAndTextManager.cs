@@ -49,7 +49,7 @@ public class HpBarAndTextManager : MonoBehaviour {
 	/// </summary>
 	GameObject AddChild (GameObject parent, GameObject prefab)
 	{
-		GameObject go = GameObject.Instantiate(prefab) as GameObject;
+		GameObject go = GameObject.Instantiate(prefab);
 		
 		// If parent is null, the instance is returned unparented with its prefab transform.
 		if (go != null && parent != null)

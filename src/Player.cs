@@ -685,7 +685,7 @@ public class Player : PlayerInfo
 			{
 				UnityEngine.Object.Destroy(xuanzhuandunpao.gameObject);
 			}
-			xuanzhuandunpao = (GameObject)UnityEngine.Object.Instantiate(xuanzhuanhuduanPrefab,transform.position,xuanzhuanhuduanPrefab.transform.rotation);
+			xuanzhuandunpao = UnityEngine.Object.Instantiate(xuanzhuanhuduanPrefab,transform.position,xuanzhuanhuduanPrefab.transform.rotation);
 			xuanzhuandunpao.GetComponentInChildren<xuanzhanhudun>().idx = Idx;
 			xuanzhuandunpao.transform.parent = Player.Instance.transform;
 			title = "旋转盾牌";

@@ -227,7 +227,7 @@ public class PlayerMove : MonoBehaviour
                         GameObject FireBottle = Resources.Load("Prefabs/bullet/FireBottle") as GameObject;
                         // The throwable's held model is spawned at the prefab's own pose, then
                         // reparented and reset to a zero local pose on its mount.
-                        anim_FireBottle = Instantiate(FireBottle, FireBottle.transform.position, FireBottle.transform.rotation) as GameObject;
+                        anim_FireBottle = Instantiate(FireBottle, FireBottle.transform.position, FireBottle.transform.rotation);
                         anim_FireBottle.transform.parent = WeaponPos;
                         anim_FireBottle.transform.localScale = Vector3.one;
                         anim_FireBottle.transform.localPosition = Vector3.zero;
@@ -239,7 +239,7 @@ public class PlayerMove : MonoBehaviour
                     {
                         anim.runtimeAnimatorController = anim_4;
                         GameObject Duqidan = Resources.Load("Prefabs/bullet/Duqidan") as GameObject;
-                        anim_FireBottle = Instantiate(Duqidan, Duqidan.transform.position, Duqidan.transform.rotation) as GameObject;
+                        anim_FireBottle = Instantiate(Duqidan, Duqidan.transform.position, Duqidan.transform.rotation);
                         anim_FireBottle.transform.parent = DuqidanPos;
                         anim_FireBottle.transform.localScale = Vector3.one * 0.6f;
                         anim_FireBottle.transform.localPosition = Vector3.zero;
@@ -251,7 +251,7 @@ public class PlayerMove : MonoBehaviour
                     {
                         anim.runtimeAnimatorController = anim_4;
                         GameObject HuoQiu = Resources.Load("Prefabs/bullet/FireBall") as GameObject;
-                        anim_FireBottle = Instantiate(HuoQiu, HuoQiu.transform.position, HuoQiu.transform.rotation) as GameObject;
+                        anim_FireBottle = Instantiate(HuoQiu, HuoQiu.transform.position, HuoQiu.transform.rotation);
                         anim_FireBottle.transform.parent = DuqidanPos;
                         anim_FireBottle.transform.localScale = Vector3.one * 0.4f;
                         anim_FireBottle.transform.localPosition = Vector3.zero;
@@ -430,7 +430,7 @@ public class PlayerMove : MonoBehaviour
                         anim.runtimeAnimatorController = anim_4;
                         //武器实例化
                         GameObject FireBottle = Resources.Load("Prefabs/bullet/FireBottle") as GameObject;
-                        anim_FireBottle = Instantiate(FireBottle, FireBottle.transform.position, FireBottle.transform.rotation) as GameObject;
+                        anim_FireBottle = Instantiate(FireBottle, FireBottle.transform.position, FireBottle.transform.rotation);
                         anim_FireBottle.transform.parent = WeaponPos;
                         anim_FireBottle.transform.localScale = Vector3.one;
                         anim_FireBottle.transform.localPosition = Vector3.zero;
@@ -443,7 +443,7 @@ public class PlayerMove : MonoBehaviour
 
                         anim.runtimeAnimatorController = anim_4;
                         GameObject Duqidan = Resources.Load("Prefabs/bullet/Duqidan") as GameObject;
-                        anim_FireBottle = Instantiate(Duqidan, Duqidan.transform.position, Duqidan.transform.rotation) as GameObject;
+                        anim_FireBottle = Instantiate(Duqidan, Duqidan.transform.position, Duqidan.transform.rotation);
                         anim_FireBottle.transform.parent = DuqidanPos;
                         anim_FireBottle.transform.localScale = Vector3.one * 0.6f;
                         anim_FireBottle.transform.localPosition = Vector3.zero;
@@ -455,7 +455,7 @@ public class PlayerMove : MonoBehaviour
                     {
                         anim.runtimeAnimatorController = anim_4;
                         GameObject HuoQiu = Resources.Load("Prefabs/bullet/FireBall") as GameObject;
-                        anim_FireBottle = Instantiate(HuoQiu, HuoQiu.transform.position, HuoQiu.transform.rotation) as GameObject;
+                        anim_FireBottle = Instantiate(HuoQiu, HuoQiu.transform.position, HuoQiu.transform.rotation);
                         anim_FireBottle.transform.parent = DuqidanPos;
                         anim_FireBottle.transform.localScale = Vector3.one * 0.4f;
                         anim_FireBottle.transform.localPosition = Vector3.zero;
@@ -478,7 +478,7 @@ public class PlayerMove : MonoBehaviour
 
                         // Unlike Start, the laser gun also gets its beam here, mounted under the
                         // gun at a fixed local offset and initially active.
-                        jiguang_bullet = Instantiate(jiguang, jiguang.transform.position, jiguang.transform.rotation) as GameObject;
+                        jiguang_bullet = Instantiate(jiguang, jiguang.transform.position, jiguang.transform.rotation);
                         jiguang_bullet.transform.parent = anim_diandanqiang.transform;
                         jiguang_bullet.transform.localPosition = new Vector3(0, -1.7f, 0.185f);
                         jiguang_bullet.transform.localRotation = Quaternion.identity;
@@ -1008,7 +1008,7 @@ public class PlayerMove : MonoBehaviour
     public void OnDropBomb1(string s)
     {
         anim_bomb.gameObject.SetActive(false);
-        GameObject bombTemp = Instantiate(bomb, bombPos.position, bombPos.rotation) as GameObject;
+        GameObject bombTemp = Instantiate(bomb, bombPos.position, bombPos.rotation);
         SetGunInfo(bombTemp);
         SetInfoTypePlayer(bombTemp);
         bombTemp.GetComponent<InfoType>().ParentGo = Player.Instance.gameObject;
@@ -1030,7 +1030,7 @@ public class PlayerMove : MonoBehaviour
                     anim_feibiao.gameObject.SetActive(false);
                     // Thrown projectiles are instantiated, not pooled, unlike gatling and electric
                     // bullets.
-                    GameObject dartTemp = Instantiate(dart, feibiaoPos.position, feibiaoPos.rotation) as GameObject;
+                    GameObject dartTemp = Instantiate(dart, feibiaoPos.position, feibiaoPos.rotation);
                     SetInfoTypePlayer(dartTemp);
                     SetGunInfo(dartTemp);
                     dartTemp.GetComponent<InfoType>().ParentGo = Player.Instance.gameObject;
@@ -1038,7 +1038,7 @@ public class PlayerMove : MonoBehaviour
                     break;
                 case KPIFGun.Duqidan:
                     anim_FireBottle.gameObject.SetActive(false);
-                    GameObject go1 = Instantiate(duqidan, feibiaoPos.position, feibiaoPos.rotation) as GameObject;
+                    GameObject go1 = Instantiate(duqidan, feibiaoPos.position, feibiaoPos.rotation);
                     SetInfoTypePlayer(go1);
                     SetGunInfo(go1);
                     go1.GetComponent<InfoType>().ParentGo = Player.Instance.gameObject;
@@ -1046,7 +1046,7 @@ public class PlayerMove : MonoBehaviour
                     break;
                 case KPIFGun.Huoyaoping:
                     anim_FireBottle.gameObject.SetActive(false);
-                    GameObject go = Instantiate(fire_bottle, feibiaoPos.position, feibiaoPos.rotation) as GameObject;
+                    GameObject go = Instantiate(fire_bottle, feibiaoPos.position, feibiaoPos.rotation);
                     SetInfoTypePlayer(go);
                     SetGunInfo(go);
                     go.GetComponent<InfoType>().ParentGo = Player.Instance.gameObject;
@@ -1054,7 +1054,7 @@ public class PlayerMove : MonoBehaviour
                     break;
                 case KPIFGun.Huoqiu:
                     anim_FireBottle.gameObject.SetActive(false);
-                    GameObject go2 = Instantiate(huoqiu, feibiaoPos.position, feibiaoPos.rotation) as GameObject;
+                    GameObject go2 = Instantiate(huoqiu, feibiaoPos.position, feibiaoPos.rotation);
                     SetInfoTypePlayer(go2);
                     SetGunInfo(go2);
                     go2.GetComponent<InfoType>().ParentGo = Player.Instance.gameObject;
@@ -1065,7 +1065,7 @@ public class PlayerMove : MonoBehaviour
         else if (s.Equals("Arrow"))
         {
             gongjian.gameObject.SetActive(false);
-            GameObject arrowTemp = Instantiate(arrow, gongjianPos.position, gongjianPos.rotation) as GameObject;
+            GameObject arrowTemp = Instantiate(arrow, gongjianPos.position, gongjianPos.rotation);
             SetInfoTypePlayer(arrowTemp);
             SetGunInfo(arrowTemp);
             arrowTemp.GetComponent<InfoType>().ParentGo = Player.Instance.gameObject;
@@ -1173,12 +1173,12 @@ public class PlayerMove : MonoBehaviour
             anim.runtimeAnimatorController = anim_5;
             //武器实例化
             GameObject jiguangqiangPrefab = Resources.Load("Prefabs/bullet/LaserGun") as GameObject;
-            anim_diandanqiang = Instantiate(jiguangqiangPrefab, jiguangqiangPrefab.transform.position, jiguangqiangPrefab.transform.rotation) as GameObject;
+            anim_diandanqiang = Instantiate(jiguangqiangPrefab, jiguangqiangPrefab.transform.position, jiguangqiangPrefab.transform.rotation);
             anim_diandanqiang.transform.parent = WeaponPos_Gun;
             anim_diandanqiang.transform.localPosition = Vector3.zero;
             anim_diandanqiang.transform.localRotation = Quaternion.identity;
             //武器激光实例化;
-            jiguang_bullet = Instantiate(jiguang, jiguang.transform.position, jiguang.transform.rotation) as GameObject;
+            jiguang_bullet = Instantiate(jiguang, jiguang.transform.position, jiguang.transform.rotation);
             jiguang_bullet.transform.parent = anim_diandanqiang.transform;
             jiguang_bullet.transform.localPosition = new Vector3(0, -1.7f, 0.185f);
             jiguang_bullet.transform.localRotation = Quaternion.identity;
@@ -1194,7 +1194,7 @@ public class PlayerMove : MonoBehaviour
             anim.runtimeAnimatorController = anim_5;
             //武器实例化
             GameObject diandanqiangPrefab = Resources.Load("Prefabs/bullet/ElectricityPlay") as GameObject;
-            anim_diandanqiang = Instantiate(diandanqiangPrefab, diandanqiangPrefab.transform.position, diandanqiangPrefab.transform.rotation) as GameObject;
+            anim_diandanqiang = Instantiate(diandanqiangPrefab, diandanqiangPrefab.transform.position, diandanqiangPrefab.transform.rotation);
             anim_diandanqiang.transform.parent = diandanqiangPos;
             anim_diandanqiang.transform.localPosition = Vector3.zero;
             anim_diandanqiang.transform.localRotation = Quaternion.identity;
@@ -1209,7 +1209,7 @@ public class PlayerMove : MonoBehaviour
             anim.runtimeAnimatorController = anim_4;
             //武器实例化
             GameObject FireBottle = Resources.Load("Prefabs/bullet/FireBottle") as GameObject;
-            anim_FireBottle = Instantiate(FireBottle, FireBottle.transform.position, FireBottle.transform.rotation) as GameObject;
+            anim_FireBottle = Instantiate(FireBottle, FireBottle.transform.position, FireBottle.transform.rotation);
             anim_FireBottle.transform.parent = WeaponPos;
             anim_FireBottle.transform.localScale = Vector3.one;
             anim_FireBottle.transform.localPosition = Vector3.zero;
@@ -1224,7 +1224,7 @@ public class PlayerMove : MonoBehaviour
             Player.Instance.Gun = KPIFGun.Duqidan;
             anim.runtimeAnimatorController = anim_4;
             GameObject Duqidan = Resources.Load("Prefabs/bullet/Duqidan") as GameObject;
-            anim_FireBottle = Instantiate(Duqidan, Duqidan.transform.position, Duqidan.transform.rotation) as GameObject;
+            anim_FireBottle = Instantiate(Duqidan, Duqidan.transform.position, Duqidan.transform.rotation);
             anim_FireBottle.transform.parent = DuqidanPos;
             anim_FireBottle.transform.localScale = Vector3.one * 0.6f;
             anim_FireBottle.transform.localPosition = Vector3.zero;
@@ -1239,7 +1239,7 @@ public class PlayerMove : MonoBehaviour
             Player.Instance.Gun = KPIFGun.Huoqiu;
             anim.runtimeAnimatorController = anim_4;
             GameObject HuoQiu = Resources.Load("Prefabs/bullet/FireBall") as GameObject;
-            anim_FireBottle = Instantiate(HuoQiu, HuoQiu.transform.position, HuoQiu.transform.rotation) as GameObject;
+            anim_FireBottle = Instantiate(HuoQiu, HuoQiu.transform.position, HuoQiu.transform.rotation);
             anim_FireBottle.transform.parent = DuqidanPos;
             anim_FireBottle.transform.localScale = Vector3.one * 0.4f;
             anim_FireBottle.transform.localPosition = Vector3.zero;
@@ -1491,11 +1491,11 @@ public class PlayerMove : MonoBehaviour
                 }
                 //武器实例化
                 GameObject jiguangqiangPrefab = Resources.Load("Prefabs/bullet/LaserGun") as GameObject;
-                anim_diandanqiang = Instantiate(jiguangqiangPrefab, jiguangqiangPrefab.transform.position, jiguangqiangPrefab.transform.rotation) as GameObject;
+                anim_diandanqiang = Instantiate(jiguangqiangPrefab, jiguangqiangPrefab.transform.position, jiguangqiangPrefab.transform.rotation);
                 anim_diandanqiang.transform.parent = WeaponPos_Gun;
                 anim_diandanqiang.transform.localPosition = Vector3.zero;
                 anim_diandanqiang.transform.localRotation = Quaternion.identity;
-                jiguang_bullet = Instantiate(jiguang, jiguang.transform.position, jiguang.transform.rotation) as GameObject;
+                jiguang_bullet = Instantiate(jiguang, jiguang.transform.position, jiguang.transform.rotation);
                 jiguang_bullet.transform.parent = anim_diandanqiang.transform;
                 jiguang_bullet.transform.localPosition = new Vector3(0, -1.7f, 0.185f);
                 jiguang_bullet.transform.localRotation = Quaternion.identity;
