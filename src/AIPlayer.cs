@@ -15,7 +15,7 @@ public class AIPlayer : PlayerInfo
     bool IsDrop = false;
 
     public Animator anim;
-    private PlayerState AIStatae = PlayerState.Idle;
+    private PlayerState AIState = PlayerState.Idle;
 
     #region 20180921
 
@@ -120,7 +120,7 @@ public class AIPlayer : PlayerInfo
 
     //AI是否攻击本方玩家
     bool isOneVOneAiShoot = false;
-    float isOnevoneTimer = 0f;
+    float onevoneCheckTimer = 0f;
     bool isOneVoneStopUpdateShoot = false;
     OneVOneAIType onevoneaiType = OneVOneAIType.None;
     bool isLoadWeapon = false;
@@ -186,7 +186,7 @@ public class AIPlayer : PlayerInfo
         {
             onevoneaiType = OneVOneAIType.Advanced;
             nma.enabled = false;
-            AIStatae = PlayerState.Idle;
+            AIState = PlayerState.Idle;
             BulletPool.Get("Transmitter", transform.position, Quaternion.identity, "Prefabs/prop/");
             // Gold duels, and an onevonetype of 0, always start at Advanced. The record across all
             // advanced matches can still raise them to Supert.
@@ -260,7 +260,7 @@ public class AIPlayer : PlayerInfo
         else
         {
             nma.enabled = true;
-            AIStatae = PlayerState.Fight;
+            AIState = PlayerState.Fight;
             GetComponent<PlayerTransmitter>().enabled = false;
         }
 
@@ -324,21 +324,21 @@ public class AIPlayer : PlayerInfo
             }
             if (isOneVOneAiShoot)
             {
-                isOnevoneTimer += Time.deltaTime;
+                onevoneCheckTimer += Time.deltaTime;
                 if (Player.Instance != null && Player.Instance.IsHurt == true)
                 {
                     isOneVOneAiShoot = false;
                     isOneVoneStopUpdateShoot = false;
-                    isOnevoneTimer = 0;
+                    onevoneCheckTimer = 0;
                 }
                 // Checked once a second while in duel shooting mode. If the player is within 10
                 // units, the bot switches to the chase-and-fire branch below. The mode ends when
                 // the player is hit.
-                if (isOnevoneTimer >= 1)      
+                if (onevoneCheckTimer >= 1)      
                 {
                     
 
-                    isOnevoneTimer = 0;
+                    onevoneCheckTimer = 0;
 
                     Vector3 dir = transform.InverseTransformPoint(Player.Instance.transform.position);
                     float dis = Vector3.Distance(Vector3.zero, dir);
@@ -350,7 +350,7 @@ public class AIPlayer : PlayerInfo
             }
         }
 
-        if (AIStatae == PlayerState.Fight)
+        if (AIState == PlayerState.Fight)
         {
             if (isOneVoneStopUpdateShoot == false)
             {
@@ -475,7 +475,7 @@ public class AIPlayer : PlayerInfo
     /// 重生
     /// </summary>
 
-    public void ReserveAIPlayer()
+    public void ReviveAIPlayer()
     {
     //智能度随机
         Intelligence = Intelligence;
@@ -1461,9 +1461,9 @@ public class AIPlayer : PlayerInfo
         IsShootingMove = true;
 
 
-        int ruandomNum = Random.Range(1, 3);
+        int randomNum = Random.Range(1, 3);
         Vector3 targetPos = Vector3.zero;
-        switch (ruandomNum)
+        switch (randomNum)
         {
             case 1:
                 //对比玩家的位置和随机位置哪个近，就往哪个方向移动
@@ -1671,7 +1671,7 @@ public class AIPlayer : PlayerInfo
 
     public void OnChangeState(PlayerState state)
     {
-        AIStatae = state;
+        AIState = state;
     }
 
 
@@ -2079,7 +2079,7 @@ public class AIPlayer : PlayerInfo
 
     /// <summary>
     /// The wait only happens if IsHurt is already true when the coroutine starts, which is how
-    /// InitAIPlayer and ReserveAIPlayer call it.
+    /// InitAIPlayer and ReviveAIPlayer call it.
     /// </summary>
     IEnumerator incinvible()
     {
