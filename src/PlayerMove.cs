@@ -83,7 +83,7 @@ public class PlayerMove : MonoBehaviour
     /// Index for the C-key weapon cycle. It is cast straight to KPIFGun, so the enum's numeric
     /// values decide the cycle order.
     /// </summary>
-    int i = 0;
+    int gunCycleIndex = 0;
 
     
     public TweenScale ts;
@@ -526,16 +526,16 @@ public class PlayerMove : MonoBehaviour
 
 
         // Keyboard shortcut that cycles through the weapons. The enum value is taken after the
-        // increment, so the first press equips value 1. Once i reaches 10, the next press starts
-        // again from value 1.
+        // increment, so the first press equips value 1. Once gunCycleIndex reaches 10, the next
+        // press starts again from value 1.
         if (Input.GetKeyDown(KeyCode.C) && !isenter)
         {
             isenter = true;
-            i++;
-            OnChangeGun((KPIFGun)i);
-            if (i >= 10)
+            gunCycleIndex++;
+            OnChangeGun((KPIFGun)gunCycleIndex);
+            if (gunCycleIndex >= 10)
             {
-                i = 0;
+                gunCycleIndex = 0;
             }
             isenter = false;
         }
