@@ -69,7 +69,7 @@ public class AIManager : MonoBehaviour {
     void Update() {
 
     }
-    void Creat(int lv) {
+    void Create(int lv) {
     }
     //获取ai数
     public int GetAICount() {

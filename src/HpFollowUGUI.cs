@@ -16,7 +16,7 @@ public class HpFollowUGUI : MonoBehaviour {
 	
 	void Update () {
         // target must be non-null here. The position comes from Camera.main, not uiCamera.
-        GetComponent<RectTransform>().anchoredPosition = WordToScenePoint(target.position);
+        GetComponent<RectTransform>().anchoredPosition = WorldToScreenPoint(target.position);
 	}
 
     /// <summary>
@@ -54,14 +54,14 @@ public class HpFollowUGUI : MonoBehaviour {
     /// <summary> 
     /// 模型头顶坐标转UGUI的ScreenPoint坐标 
     /// </summary> 
-    /// <param name="wordPosition">模型头顶坐标，一般是世界坐标</param> 
+    /// <param name="worldPosition">模型头顶坐标，一般是世界坐标</param> 
     /// <returns>UGUI的ScreenPoint坐标</returns> 
-    public  Vector2 WordToScenePoint(Vector3 wordPosition){
+    public  Vector2 WorldToScreenPoint(Vector3 worldPosition){
         // Assumes the CanvasScaler is on the grandparent.
         CanvasScaler scaler = gameObject.transform.parent.parent.gameObject.GetComponent<CanvasScaler>();
         //获取rootCanvas到screen之间的比率 
         float ratio = Screen.width / scaler.referenceResolution.x * (1 - scaler.matchWidthOrHeight) + Screen.height / scaler.referenceResolution.y * scaler.matchWidthOrHeight;
-        Vector2 screenPosition = RectTransformUtility.WorldToScreenPoint(Camera.main, wordPosition);
+        Vector2 screenPosition = RectTransformUtility.WorldToScreenPoint(Camera.main, worldPosition);
     
         // Dividing converts screen pixels to canvas units for anchoredPosition.
         return new Vector2(screenPosition.x / ratio, screenPosition.y / ratio);

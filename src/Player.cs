@@ -57,7 +57,7 @@ public class Player : PlayerInfo
 	DateTime datetime;
 	public int goldNumber;
 
-	public bool isFreeReseive;
+	public bool isFreeRevive;
 	bool isContinue = false;
 
 	bool IsEnterPlayerDie=false;
@@ -382,7 +382,7 @@ public class Player : PlayerInfo
 	}
 		
 
-	public void OnOneVOneRevieve()
+	public void OnOneVOneRevive()
 	{
 		isContinue=true;
 		Time.timeScale=1f;
@@ -402,13 +402,13 @@ public class Player : PlayerInfo
 
 	public void OnRestart()
 	{
-		isFreeReseive=false;
+		isFreeRevive=false;
 		OnPlayerRecevive();
 	}
 
 	public void OnFreeRestart()
 	{
-		isFreeReseive=true;
+		isFreeRevive=true;
 		OnPlayerRecevive();
 	}
 
@@ -435,7 +435,7 @@ public class Player : PlayerInfo
 		cc.enabled = true;
 		// A free revive resets every stat and upgrade through InitPlayer; a paid one only restores
 		// HP and the alive state through CurPlayer.
-		if(isFreeReseive)
+		if(isFreeRevive)
 		{
 			InitPlayer();
 		}
