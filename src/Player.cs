@@ -144,14 +144,12 @@ public class Player : PlayerInfo
 		{
 			Vector3 pos = transform.position;
 
-			Vector3 v;
 			RaycastHit hit;
 			// Casts down from 0.6 above the feet over 1 unit, so ground up to 0.6 higher or 0.4
 			// lower is snapped to; anything further counts as airborne.
 			if(Physics.Raycast(transform.position + Vector3.up * 0.6f, Vector3.down,out hit,1f,layermask.value))
 			{
-				v = hit.point;
-				pos.y = v.y;
+				pos.y = hit.point.y;
 			 	transform.position = pos;
 
 			 	if(hit.collider.gameObject.tag.Equals("Stairs"))
@@ -341,8 +339,7 @@ public class Player : PlayerInfo
 
 
 			// Picks clip index 1 or 2 only, so ac_vectory needs at least three entries.
-			int ra = UnityEngine.Random.Range(1,3);
-			audios.clip = ac_vectory[ra];
+			audios.clip = ac_vectory[UnityEngine.Random.Range(1,3)];
 			audios.Play();
 			BulletPool.Get(Tombstone.name,transform.position,Quaternion.identity,"Prefabs/prop/");
 			playermove.GetComponent<PlayerMove>().model.gameObject.SetActive(false);
