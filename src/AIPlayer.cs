@@ -192,18 +192,6 @@ public class AIPlayer : PlayerInfo
             // advanced matches can still raise them to Supert.
             if (MapMgr.Instance.onevonetype == OneVOneType.PrimaryGold || MapMgr.Instance.onevonetype == OneVOneType.AdvanceGold || MapMgr.Instance.onevonetype == OneVOneType.None)
             {
-                float gold_winpercent = 0;
-                if (UserInfo.GoldLoseNum > 0 || UserInfo.GoldWinNum > 0)
-                {
-                    gold_winpercent = (UserInfo.GoldWinNum / (UserInfo.GoldLoseNum + UserInfo.GoldWinNum));
-
-                }
-                else
-                {
-                    gold_winpercent = 0;
-                }
-                
-
                 onevoneaiType = OneVOneAIType.Advanced;
 
                 
@@ -411,8 +399,7 @@ public class AIPlayer : PlayerInfo
         HP_Max = 100 + (lv - 1) * 20;
         //智能度随机
         int index = Random.Range(0, 4);
-        int temp = Random.Range(0, 100);
-        if(temp>=20)
+        if(Random.Range(0, 100)>=20)
         {
             index = 3;
         }
@@ -1663,8 +1650,7 @@ public class AIPlayer : PlayerInfo
 
     IEnumerator Iscanaccelerate()
     {
-        float canAccelerate = Random.Range(30, 80);
-        yield return new WaitForSeconds(canAccelerate);
+        yield return new WaitForSeconds(Random.Range(30, 80));
 
         IsCanAccelerate = true;
     }
@@ -1755,8 +1741,7 @@ public class AIPlayer : PlayerInfo
                     anim_gongjian.transform.localEulerAngles = Vector3.zero;
                     // Arrow and dart models are picked by range tier: ShootRange 0..2 maps to
                     // suffixes 1..3.
-                    int idx = ShootRange + 1;
-                    gongjian = Instantiate(Resources.Load("Prefabs/bullet/arrow_" + idx) as GameObject);
+                    gongjian = Instantiate(Resources.Load("Prefabs/bullet/arrow_" + (ShootRange + 1)) as GameObject);
                     gongjian.gameObject.SetActive(true);
                     gongjian.transform.parent = anim_gongjian.transform;
                     gongjian.transform.localPosition = new Vector3(0f, -0.2f, 0f);
@@ -1774,8 +1759,7 @@ public class AIPlayer : PlayerInfo
                     Gun = KPIFGun.Dart;
                     anim.runtimeAnimatorController = anim_4;
 
-                    int idx1 = ShootRange + 1;
-                    anim_feibiao = Instantiate(Resources.Load("Prefabs/bullet/feibiao_" + idx1) as GameObject);
+                    anim_feibiao = Instantiate(Resources.Load("Prefabs/bullet/feibiao_" + (ShootRange + 1)) as GameObject);
                     anim_feibiao.gameObject.SetActive(true);
                     anim_feibiao.transform.parent = dart_weaponTrans;
                     anim_feibiao.transform.localPosition = Vector3.zero;
@@ -2142,8 +2126,7 @@ public class AIPlayer : PlayerInfo
             {
                 // Random.Range(1, 19) gives upgrade ids 1..18. Supert duel bots also try Xixuedafa
                 // on every level, and the flag makes it apply only once.
-                int temp = Random.Range(1, 19);
-                OnUpgrade((UpgradeGunInfoType)temp);
+                OnUpgrade((UpgradeGunInfoType)Random.Range(1, 19));
                 if (onevoneaiType == OneVOneAIType.Supert)
                 {
                     OnUpgrade(UpgradeGunInfoType.Xixuedafa);
@@ -2153,16 +2136,13 @@ public class AIPlayer : PlayerInfo
             {
                 // Outside duels, half of the levels change the gun to ids 1..5 instead of granting
                 // an upgrade.
-                int temp = Random.Range(0, 100);
-                if (temp < 50)
+                if (Random.Range(0, 100) < 50)
                 {
-                    int temp1 = Random.Range(1, 6);
-                    OnAIChangeGun((KPIFGun)temp1);
+                    OnAIChangeGun((KPIFGun)Random.Range(1, 6));
                 }
                 else
                 {
-                    int temp2 = Random.Range(1, 19);
-                    OnUpgrade((UpgradeGunInfoType)temp2);
+                    OnUpgrade((UpgradeGunInfoType)Random.Range(1, 19));
                 }
             }
         }
