@@ -20,8 +20,7 @@ public class BloodSlider : RawImage
 
         if (_BloodSlider != null)
         {
-            float value = _BloodSlider.value;
-            uvRect = new Rect(0, 0, value, 1);
+            uvRect = new Rect(0, 0, _BloodSlider.value, 1);
         }
     }
 }

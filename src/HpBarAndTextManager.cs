@@ -30,16 +30,14 @@ public class HpBarAndTextManager : MonoBehaviour {
     public GameObject GetHpBarUGUINew(GameObject target)
     {
         GameObject tmpGo = AddChild(HpBarUGUIParent, HpBarUGUINew);
-        HpFollowUGUI c = tmpGo.GetComponent<HpFollowUGUI>();
-        c.target = target.transform;
+        tmpGo.GetComponent<HpFollowUGUI>().target = target.transform;
         return tmpGo;
     }
 
 	public GameObject GetHpBarUGUINew_Blue(GameObject target)
 	{
 		GameObject tmpGo = AddChild(HpBarUGUIParent, HpBarUGUINew_Blue);
-		HpFollowUGUI c = tmpGo.GetComponent<HpFollowUGUI>();
-		c.target = target.transform;
+		tmpGo.GetComponent<HpFollowUGUI>().target = target.transform;
 		return tmpGo;
 	}
 	

@@ -41,8 +41,7 @@ public class HpBarNameAndLV : MonoBehaviour {
 		list_Provice.Add("云南");
 		list_Provice.Add("福建");
 
-		int random = Random.Range(0,15);
-		label_provice.text = list_Provice[random];
+		label_provice.text = list_Provice[Random.Range(0,15)];
 	}
 	/// <summary>
 	/// Fills the level ring as cur/all. Skipped while the image is inactive.
