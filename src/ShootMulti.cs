@@ -80,6 +80,6 @@ public class ShootMulti : InfoType
     /// </summary>
     public void BulletDisable()
     {
-		BulletPool.Return(this.transform.gameObject);
+		BulletPool.Return(this.gameObject);
     }
 }
