@@ -136,10 +136,8 @@ public class PlayerMove : MonoBehaviour
         foreach (SkinnedMeshRenderer item in listRender)
         {
             item.material.SetFloat("_Mode", 0);
-            Color color = new Color(1, 1, 1, 1);
-            item.material.SetColor("_Color", color);
-            Color color1 = new Color(0.86f, 0.86f, 0.86f);
-            item.material.SetColor("_EmissionColor", color1);
+            item.material.SetColor("_Color", new Color(1, 1, 1, 1));
+            item.material.SetColor("_EmissionColor", new Color(0.86f, 0.86f, 0.86f));
             item.material.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.One);
             item.material.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.Zero);
             item.material.SetInt("_ZWrite", 1);
@@ -1258,10 +1256,8 @@ public class PlayerMove : MonoBehaviour
             foreach (SkinnedMeshRenderer item in listRender)
             {
                 item.material.SetFloat("_Mode", 3);
-                Color color = new Color(1, 1, 1, 0);
-                item.material.SetColor("_Color", color);
-                Color color1 = new Color(0f, 0f, 0f);
-                item.material.SetColor("_EmissionColor", color1);
+                item.material.SetColor("_Color", new Color(1, 1, 1, 0));
+                item.material.SetColor("_EmissionColor", new Color(0f, 0f, 0f));
                 item.material.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.DstAlpha);
                 item.material.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.DstAlpha);
                 item.material.SetInt("_ZWrite", 0);
@@ -1299,10 +1295,8 @@ public class PlayerMove : MonoBehaviour
         foreach (SkinnedMeshRenderer item in listRender)
         {
             item.material.SetFloat("_Mode", 3);
-            Color color = new Color(1, 1, 1, 0);
-            item.material.SetColor("_Color", color);
-            Color color1 = new Color(0f, 0f, 0f);
-            item.material.SetColor("_EmissionColor", color1);
+            item.material.SetColor("_Color", new Color(1, 1, 1, 0));
+            item.material.SetColor("_EmissionColor", new Color(0f, 0f, 0f));
             item.material.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.DstAlpha);
             item.material.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.DstAlpha);
             item.material.SetInt("_ZWrite", 0);
@@ -1324,10 +1318,8 @@ public class PlayerMove : MonoBehaviour
             // Back to the visible look: full _Color alpha, depth writing on and light emission.
             // The render queue stays at 3000.
             item.material.SetFloat("_Mode", 0);
-            Color color = new Color(1, 1, 1, 1);
-            item.material.SetColor("_Color", color);
-            Color color1 = new Color(0.86f, 0.86f, 0.86f);
-            item.material.SetColor("_EmissionColor", color1);
+            item.material.SetColor("_Color", new Color(1, 1, 1, 1));
+            item.material.SetColor("_EmissionColor", new Color(0.86f, 0.86f, 0.86f));
             item.material.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.One);
             item.material.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.Zero);
             item.material.SetInt("_ZWrite", 1);
