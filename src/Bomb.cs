@@ -22,7 +22,7 @@ public class Bomb : InfoType
 	{
         AudioSource.PlayClipAtPoint(explosionSound, transform.position);	//Play explosion sound
 
-		GameObject bombEffect = Instantiate(explosionPrefab, transform.position, Quaternion.identity) as GameObject;
+		GameObject bombEffect = Instantiate(explosionPrefab, transform.position, Quaternion.identity);
         // Each explosion copies the bomb's owner type and ParentGo so the damage it deals is
         // credited to whoever placed the bomb.
         bombEffect.GetComponent<InfoType>().SetInfoType(GetInfoType());
@@ -57,7 +57,7 @@ public class Bomb : InfoType
 			
 			if (!hit.collider)
 			{
-                GameObject boomEffect = Instantiate(explosionPrefab, transform.position + (i * direction), explosionPrefab.transform.rotation) as GameObject;
+                GameObject boomEffect = Instantiate(explosionPrefab, transform.position + (i * direction), explosionPrefab.transform.rotation);
                 boomEffect.GetComponent<InfoType>().SetInfoType(GetInfoType());
                 boomEffect.GetComponent<InfoType>().ParentGo = ParentGo;
             }

@@ -16,7 +16,7 @@ public class SkeletonTrigger : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        monsterGo = Instantiate(Skeleton, StartPos.position, Quaternion.identity) as GameObject;
+        monsterGo = Instantiate(Skeleton, StartPos.position, Quaternion.identity);
         // The waypoints must be set before the skeleton's Start runs, which happens on the next
         // frame.
         if (monsterGo.GetComponent<Monster>())
@@ -52,7 +52,7 @@ public class SkeletonTrigger : MonoBehaviour {
         // Spawns only after the previous skeleton has finished sinking and been destroyed.
         if (monsterGo == null)
         {
-            monsterGo = Instantiate(Skeleton, StartPos.position, Quaternion.identity) as GameObject;
+            monsterGo = Instantiate(Skeleton, StartPos.position, Quaternion.identity);
             if (monsterGo.GetComponent<Monster>())
             {
                 monsterSkeleton = monsterGo.GetComponent<Monster>();

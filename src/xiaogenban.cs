@@ -71,7 +71,7 @@ public class xiaogenban : MonoBehaviour {
 						// axis.
 						AttackDir.y = transform.position.y;
 						transform.LookAt(AttackDir);
-						GameObject jiguangGO =  Instantiate(jiguang,jiguangPos.position,jiguangPos.rotation) as GameObject;
+						GameObject jiguangGO =  Instantiate(jiguang,jiguangPos.position,jiguangPos.rotation);
 						jiguangGO.GetComponent<xiaogenbanJiguang>().target = Player.Instance.playermove.transform.position +  Player.Instance.playermove.transform.forward * (6+2*Player.Instance.ShootDis);
 						jiguangGO.GetComponent<xiaogenbanJiguang>().idx = idx;
 						jiguangGO.GetComponent<xiaogenbanJiguang>().player = PlyaerGO;
@@ -86,7 +86,7 @@ public class xiaogenban : MonoBehaviour {
 						Vector3 AttackDir = PlyaerGO.gameObject.transform.position +  PlyaerGO.gameObject.transform.forward * (6+2*PlyaerGO.ShootDis);
 						AttackDir.y = transform.position.y;
 						transform.LookAt(AttackDir);
-						GameObject jiguangGO =  Instantiate(jiguang,jiguangPos.position,jiguangPos.rotation) as GameObject;
+						GameObject jiguangGO =  Instantiate(jiguang,jiguangPos.position,jiguangPos.rotation);
 						jiguangGO.GetComponent<xiaogenbanJiguang>().target = PlyaerGO.transform.position +  PlyaerGO.transform.forward * (6+2*PlyaerGO.ShootDis);
 						jiguangGO.GetComponent<xiaogenbanJiguang>().idx = idx;
 						jiguangGO.GetComponent<xiaogenbanJiguang>().player = PlyaerGO;

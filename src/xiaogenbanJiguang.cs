@@ -82,7 +82,7 @@ public class xiaogenbanJiguang : MonoBehaviour {
 			case KPIFGun.Huoqiu:
 			case KPIFGun.Bomb:
 				if(effect){
-					GameObject bomb = Instantiate(effect, transform.position , effect.transform.rotation) as GameObject;
+					GameObject bomb = Instantiate(effect, transform.position , effect.transform.rotation);
 					if(player){
 						bomb.GetComponent<InfoType>().ParentGo = player.gameObject;
 					}				
