@@ -15,7 +15,7 @@ public class Arrow : InfoType {
     private Vector3 target;
     private float distance;
 
-    public bool isArived = false;
+    public bool isArrived = false;
     public AudioSource audios_Arrow;
     private PlayerState playerstate;
 
@@ -73,7 +73,7 @@ public class Arrow : InfoType {
     IEnumerator Shoot() 
     {
         
-        while (!isArived) 
+        while (!isArrived) 
         {
             Vector3 targetPosition = target;
             transform.LookAt(targetPosition);
@@ -90,7 +90,7 @@ public class Arrow : InfoType {
             if (currentDis < 0.2f)
             {
 
-                isArived = true;
+                isArrived = true;
      
               
 

@@ -5,7 +5,7 @@ public class BombRay : InfoType {
 
 	private Vector3 target;
 	private float distance;
-	public bool isArived;
+	public bool isArrived;
 	public GameObject effects;
 	public AudioClip ac_bomb;
 	public LayerMask layermask;
@@ -59,7 +59,7 @@ public class BombRay : InfoType {
 
 
 	IEnumerator Shoot(){
-		while(!isArived){
+		while(!isArrived){
 			Vector3 targetPosition=target;
 			transform.LookAt(targetPosition);
 			// The nose tilts up to 45 degrees in proportion to the distance left, so the grenade
@@ -70,7 +70,7 @@ public class BombRay : InfoType {
 			// The step is capped at the remaining distance so the grenade never passes the target.
 			transform.Translate(Vector3.forward*Mathf.Min(moveSpeed*Time.deltaTime,currentDis));
 			if(currentDis<0.2f){
-				isArived=true;
+				isArrived=true;
 				OnBombExplode();
 			}
 			yield return null;
@@ -83,7 +83,7 @@ public class BombRay : InfoType {
 	}
 
 	public void OnBombExplode(){
-		isArived=true;
+		isArrived=true;
 				// After landing the grenade rolls 2 units further along its launch direction.
 				target=transform.position+drec*2.0f;
 
@@ -96,9 +96,9 @@ public class BombRay : InfoType {
 	}
 
 	public void OnBombWall(){
-		isArived=true;
+		isArrived=true;
 		// Only the first wall hit bounces the grenade back 2 units and drops it 0.5; later hits
-		// only keep isArived set.
+		// only keep isArrived set.
 		if(!isfirst)
 		{
 				target=transform.position+drec*-2.0f+drec_v*-0.5f;

@@ -9,7 +9,7 @@ public class Bullet : InfoType {
 	private Vector3 target;
 	private float distance;
 	public float moveSpeed=5;
-	 public bool isArived;
+	 public bool isArrived;
 
 	public AudioSource audios_gatling;
 	private PlayerState playerstate;
@@ -77,7 +77,7 @@ public class Bullet : InfoType {
         {
             GetComponentInChildren<DisableTriggerOnPlayerExit>().IsThroughWall = false;
         }
-		isArived = false;
+		isArrived = false;
 		drec = transform.forward;
 		playerstate = Player.Instance.playermove.GetComponent<PlayerMove>().GetPlayerState();
 		targetDis=6+2*ShootDistance;
@@ -120,7 +120,7 @@ public class Bullet : InfoType {
 	}
 	
 	IEnumerator Shoot(){
-		while(!isArived){
+		while(!isArrived){
 			float currentDis=Vector3.Distance(transform.position,target);
 						
 			// Translate moves along the bullet's local forward and there is no LookAt, so a target
@@ -128,7 +128,7 @@ public class Bullet : InfoType {
 			transform.Translate(Vector3.forward*Mathf.Min(moveSpeed*Time.deltaTime,currentDis));
 						
 			if(currentDis<0.2f){
-				isArived=true;
+				isArrived=true;
 			}
 						
 			yield return null;

@@ -14,7 +14,7 @@ public class Dart : InfoType
     public GameObject walleff;
 
     private float distance;         //箭头飞行的距离
-    public bool isArived;
+    public bool isArrived;
     private PlayerState playerstate;
     private Transform originalTrans;
     public AudioSource audios_Dart;
@@ -82,7 +82,7 @@ public class Dart : InfoType
 
     IEnumerator Shoot()
     {
-        while (!isArived)
+        while (!isArrived)
         {
             Vector3 targetPosition = target;
 
@@ -96,13 +96,13 @@ public class Dart : InfoType
 
             if (currentDis < 0.2f)
             {
-                isArived = true;
+                isArrived = true;
 
             }
             yield return null;
         }
 
-        if (isArived)
+        if (isArrived)
         {
             StartCoroutine(ShootBack());
         }

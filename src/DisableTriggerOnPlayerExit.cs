@@ -26,15 +26,15 @@ public class DisableTriggerOnPlayerExit : MonoBehaviour
             {
                 if (GetComponentInParent<BombRay>())
                 {
-                    GetComponentInParent<BombRay>().isArived = true;
+                    GetComponentInParent<BombRay>().isArrived = true;
                 } 
                 if (GetComponentInParent<Arrow>())
                 {
-                    GetComponentInParent<Arrow>().isArived = true;
+                    GetComponentInParent<Arrow>().isArrived = true;
                 }
                 if (GetComponentInParent<Bullet>())
                 {
-                    GetComponentInParent<Bullet>().isArived = true;
+                    GetComponentInParent<Bullet>().isArrived = true;
                 }
             }
         }
@@ -50,16 +50,16 @@ public class DisableTriggerOnPlayerExit : MonoBehaviour
                 if (GetComponentInParent<BombRay>())
                 {
                     GetComponentInParent<BombRay>().OnBombExplode();
-                    GetComponentInParent<BombRay>().isArived = true;
+                    GetComponentInParent<BombRay>().isArrived = true;
                 }
 
                 if (GetComponentInParent<Arrow>())
                 {
-                    GetComponentInParent<Arrow>().isArived = true;
+                    GetComponentInParent<Arrow>().isArrived = true;
                 }
                 if (GetComponentInParent<Bullet>())
                 {
-                    GetComponentInParent<Bullet>().isArived = true;
+                    GetComponentInParent<Bullet>().isArrived = true;
                 }
                 // The wall effect needs one of the five tags above. Within that, Block and Stairs
                 // alone give no effect unless the name contains "Boom" or "Ques".
@@ -82,7 +82,7 @@ public class DisableTriggerOnPlayerExit : MonoBehaviour
                 {
                     if (GetComponentInParent<BombRay>())
                     {
-                        GetComponentInParent<BombRay>().isArived = true;
+                        GetComponentInParent<BombRay>().isArrived = true;
                         GetComponentInParent<BombRay>().OnBombWall();
                     }
                 }
@@ -99,15 +99,15 @@ public class DisableTriggerOnPlayerExit : MonoBehaviour
             {
                 if (GetComponentInParent<BombRay>())
                 {
-                    GetComponentInParent<BombRay>().isArived = true;
+                    GetComponentInParent<BombRay>().isArrived = true;
                 }
                 if (GetComponentInParent<Arrow>())
                 {
-                    GetComponentInParent<Arrow>().isArived = true;
+                    GetComponentInParent<Arrow>().isArrived = true;
                 }
                 if (GetComponentInParent<Bullet>())
                 {
-                    GetComponentInParent<Bullet>().isArived = true;
+                    GetComponentInParent<Bullet>().isArrived = true;
                 }
             }
         }

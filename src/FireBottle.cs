@@ -11,7 +11,7 @@ public class FireBottle : InfoType {
     private Vector3 target;     //目标飞行点
 
     private float distance;         //箭头飞行的距离
-    public bool isArived;
+    public bool isArrived;
     public GameObject effects;
     public GameObject effects_gas;
     public GameObject effects_fire;
@@ -50,7 +50,7 @@ public class FireBottle : InfoType {
 
     IEnumerator Shoot()
     {
-        while (!isArived)
+        while (!isArrived)
         {
             Vector3 targetPosition = target;
             transform.LookAt(targetPosition);
@@ -65,7 +65,7 @@ public class FireBottle : InfoType {
 
             if (currentDis < 0.2f)
             {
-                isArived = true;
+                isArrived = true;
                 OnEffect();
             }
             yield return null;

@@ -18,7 +18,7 @@ public class Qiu : MonoBehaviour
     public float moveSpeed = 5f;
     private Vector3 target;
     private float distance;
-    public bool isArived = false;
+    public bool isArrived = false;
 
     public GameObject effects;
     public AudioClip ac_bomb;
@@ -68,7 +68,7 @@ public class Qiu : MonoBehaviour
 
     IEnumerator Shoot()
     {
-        while (!isArived)
+        while (!isArrived)
         {
             Vector3 targetPosition = target;
             transform.LookAt(targetPosition);
@@ -85,7 +85,7 @@ public class Qiu : MonoBehaviour
             if (currentDis < 0.2f)
             {
                 StartCoroutine(OnBombRoad());
-                isArived = true;
+                isArrived = true;
             }
             yield return null;
         }

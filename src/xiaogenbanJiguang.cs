@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class xiaogenbanJiguang : MonoBehaviour {
 	public Vector3 target;
-	public bool isArived;
+	public bool isArrived;
 	public PlayerInfo player;
 	public GameObject effect;
 	public int idx =- 1;
@@ -36,7 +36,7 @@ public class xiaogenbanJiguang : MonoBehaviour {
     /// 射出激光的方法
     /// </summary>
 	IEnumerator Shoot(){
-		while(!isArived){
+		while(!isArrived){
 
 			float currentDis = Vector3.Distance(transform.position, target);
 			
@@ -44,7 +44,7 @@ public class xiaogenbanJiguang : MonoBehaviour {
 			transform.Translate(Vector3.forward * Mathf.Min(moveSpeed * Time.deltaTime, currentDis));
 			
 			if(currentDis < 0.2f) {
-				isArived = true;
+				isArrived = true;
 
 				OnBombEffect();//发射爆炸特效
 				Destroy(gameObject);
@@ -100,7 +100,7 @@ public class xiaogenbanJiguang : MonoBehaviour {
 	/// a shot that already exploded on arrival spawns none.
 	/// </summary>
 	void OnDisable(){
-		if(!isArived){
+		if(!isArrived){
 			OnBombEffect();
 		}
 	}

@@ -14,7 +14,7 @@ public class xixueEff : MonoBehaviour {
 	/// <summary>
 	/// 是否到达目的地
 	/// </summary>
-	private bool IsArived;
+	private bool IsArrived;
 	
 	/// <summary>
 	/// 起点到终点的距离
@@ -38,7 +38,7 @@ public class xixueEff : MonoBehaviour {
 	/// in Start; the move starts here only, since OnEnable also runs before the first Start.
 	/// </summary>
 	void OnEnable(){
-		IsArived = false;
+		IsArrived = false;
 		if(EndPoint){
 			Distance = Vector3.Distance(transform.position , EndPoint.position);
 		}
@@ -46,7 +46,7 @@ public class xixueEff : MonoBehaviour {
 	}
 
 	IEnumerator EffMove(){
-		while(!IsArived) {
+		while(!IsArrived) {
 			if(EndPoint){
 				Vector3 targetPosition = EndPoint.position;
 				
@@ -64,12 +64,12 @@ public class xixueEff : MonoBehaviour {
 				transform.Translate(Vector3.forward * Mathf.Min(MoveSpeed * Time.deltaTime, currentDis));
 				
 				if(currentDis < 0.5f) {
-					IsArived = true;
+					IsArrived = true;
 					BulletPool.Return (gameObject);
 				}
 				yield return null;
 			}else{
-				IsArived = true;
+				IsArrived = true;
 				BulletPool.Return (gameObject);
 				yield return null;
 			}

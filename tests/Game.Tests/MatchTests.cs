@@ -442,7 +442,7 @@ namespace Game.Tests
 				return d.GetComponent<Dart>();
 			}
 			Dart dart = Throw();
-			for (int i = 0; i < 100 && !dart.isArived; i++) Frames(1);
+			for (int i = 0; i < 100 && !dart.isArrived; i++) Frames(1);
 			Frames(2);
 			Vector3 p = dart.transform.position;
 			Frames(1);
