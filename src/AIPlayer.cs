@@ -1517,7 +1517,7 @@ public class AIPlayer : PlayerInfo
             BulletPool.Get(Tombstone.name, transform.position, Quaternion.identity, "Prefabs/prop/");
 
 
-            CreateMapBall.Instance.OnRandomGiftCreatBall(transform.position, 0);
+            CreateMapBall.Instance.OnRandomGiftCreateBall(transform.position, 0);
             // In a duel, the dead bot's identity, level, gun and score are stored on MapMgr. Start
             // and InitAIPlayer read them back so the respawned bot is the same opponent.
             if (UIManager.Instance.sceneType == SceneIDType.OneVOne)

@@ -238,7 +238,7 @@ public class Boss : MonsterInfo
 	public void Dead()
 	{
         Destroy(HpBarUGUI);
-        CreateMapBall.Instance.OnRandomGiftCreatBall(transform.position, 0);
+        CreateMapBall.Instance.OnRandomGiftCreateBall(transform.position, 0);
         //金币
         int gold_count = UnityEngine.Random.Range(4, 7);
         for (int i = 0; i < gold_count*2; i++)

@@ -75,7 +75,7 @@ public class CreateMapBall : MonoBehaviour {
 			mireCount = 0;
 
         createBall(ballCount);
-		CreatProp(boomgenerateCount);
+		CreateProp(boomgenerateCount);
 		if(UIManager.Instance.sceneType == SceneIDType.OneVOne)
 		{
 			// In one-versus-one mode the extra 20 seconds is added to every refill interval; other
@@ -105,7 +105,7 @@ public class CreateMapBall : MonoBehaviour {
             // Only the shortfall is spawned, e.g. 50 total with 42 live gives 8 new orbs; a
             // negative value spawns nothing.
             createBall(ballCount - bloodBallCount - bulletBallCount - accelBallCount);
-			CreatPropUpdate();
+			CreatePropUpdate();
         }
         else
         {
@@ -155,7 +155,7 @@ public class CreateMapBall : MonoBehaviour {
 	
 	
 	
-	private void CreatProp(int num)
+	private void CreateProp(int num)
 	{
 		for (int i = 0; i < num; i++)
         {
@@ -197,7 +197,7 @@ public class CreateMapBall : MonoBehaviour {
 		}
 	}
 	
-	private void CreatPropUpdate()
+	private void CreatePropUpdate()
 	{
 		// Refill bombs and gifts up to boomgenerateCount using the counters, which other code is
 		// expected to decrement when one is used.
@@ -246,7 +246,7 @@ public class CreateMapBall : MonoBehaviour {
     /// Bursts orbs around a gift's position. Type 0 drops ten mixed orbs, 2 and 4 drop blood, 3
     /// drops bullet, and any other type drops accel.
     /// </summary>
-    public void OnRandomGiftCreatBall(Vector3 pos,int type = 0)
+    public void OnRandomGiftCreateBall(Vector3 pos,int type = 0)
     {
         if (type == 0)
         {

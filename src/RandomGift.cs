@@ -88,7 +88,7 @@ public class RandomGift : MonoBehaviour {
                     case 2:
                     case 3:
                     case 4:
-                        CreateMapBall.Instance.OnRandomGiftCreatBall(this.transform.position,num);
+                        CreateMapBall.Instance.OnRandomGiftCreateBall(this.transform.position,num);
                         break;
                     default:
                         int numX = Random.Range(4, 8);
