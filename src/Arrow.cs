@@ -108,9 +108,9 @@ public class Arrow : InfoType {
             if (GetInfoType() == KPIFType.Player)
             {
 
-                int temp = PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
-                temp += 1;
-                PlayerData.SetInt(UIDailyMissionMgr.Key4, temp);
+                int monsterHits = PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
+                monsterHits += 1;
+                PlayerData.SetInt(UIDailyMissionMgr.Key4, monsterHits);
             }
             if (col.gameObject.name.Equals("Skeleton(Clone)"))
             {
@@ -209,9 +209,9 @@ public class Arrow : InfoType {
                         col.gameObject.GetComponent<AIPlayer>().OnAIPlayerDie();
                         if (GetInfoType() == KPIFType.Player)
                         {
-                            int temp = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
-                            temp += 1;
-                            PlayerData.SetInt(UIDailyMissionMgr.Key6, temp);
+                            int kills = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
+                            kills += 1;
+                            PlayerData.SetInt(UIDailyMissionMgr.Key6, kills);
 
                             // The kill hint plays at most once per arrow.
                             if (!isPlayHint)

@@ -36,9 +36,9 @@ public class BombAttack : InfoType {
 		if (col.gameObject.tag.Equals ("Monster")) {
 			if(GetInfoType()==KPIFType.Player)
 			{
-				int i_AllShootTimes=PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
-				i_AllShootTimes++;
-				PlayerData.SetInt(UIDailyMissionMgr.Key4,i_AllShootTimes);
+				int monsterHits=PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
+				monsterHits++;
+				PlayerData.SetInt(UIDailyMissionMgr.Key4,monsterHits);
 			}
 			col.gameObject.SendMessage("TakeDamage",Damage,SendMessageOptions.DontRequireReceiver);
 			
@@ -120,9 +120,9 @@ public class BombAttack : InfoType {
 					col.gameObject.GetComponent<AIPlayer>().OnAIPlayerDie();
                     if (GetInfoType() == KPIFType.Player)
                     {
-                        int killMonsterNum = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
-                        killMonsterNum++;
-                        PlayerData.SetInt(UIDailyMissionMgr.Key6, killMonsterNum); 
+                        int kills = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
+                        kills++;
+                        PlayerData.SetInt(UIDailyMissionMgr.Key6, kills); 
                         // The hint plays at most once for each activation of this object; OnEnable
                         // resets the flag.
                         if(!isPlayHint){

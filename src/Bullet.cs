@@ -141,9 +141,9 @@ public class Bullet : InfoType {
 		if (col.gameObject.tag.Equals ("Monster")) {
 			if(GetInfoType()==KPIFType.Player)
 			{
-				int i_AllShootTimes=PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
-				i_AllShootTimes++;
-				PlayerData.SetInt(UIDailyMissionMgr.Key4,i_AllShootTimes);
+				int monsterHits=PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
+				monsterHits++;
+				PlayerData.SetInt(UIDailyMissionMgr.Key4,monsterHits);
 			}
 			col.gameObject.SendMessage("TakeDamage",Damage,SendMessageOptions.DontRequireReceiver);
 			
@@ -251,9 +251,9 @@ public class Bullet : InfoType {
 						col.gameObject.GetComponent<AIPlayer>().OnAIPlayerDie();
                         if (GetInfoType() == KPIFType.Player)
                         {
-                            int killMonsterNum = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
-                            killMonsterNum++;
-                            PlayerData.SetInt(UIDailyMissionMgr.Key6, killMonsterNum);                            
+                            int kills = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
+                            kills++;
+                            PlayerData.SetInt(UIDailyMissionMgr.Key6, kills);                            
                             if(!isPlayHint){
 															UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().PlayHint();
 															isPlayHint=true;
