@@ -181,26 +181,26 @@ public class Bullet : InfoType {
 			if(col.gameObject.GetComponent<PlayerInfo>()&&ParentGo){
 				PlayerInfo playerinfo=col.gameObject.GetComponent<PlayerInfo>();
 				PlayerInfo playerinfo_s=ParentGo.GetComponent<PlayerInfo>();
-				int i=0;
+				int isCrit=0;
 				if(playerinfo_s.Crit)
 				{
 					// A critical hit has a 20 percent chance and doubles damage when the shooter
 					// has Crit.
-					i=Random.Range(0,100);
-					if(i<20)
+					isCrit=Random.Range(0,100);
+					if(isCrit<20)
 					{
-						i=1;
+						isCrit=1;
 					}
 					else
 					{
-						i=0;
+						isCrit=0;
 					}
 				}
 				
 				// Each level past the first adds one point before the crit multiplier: Damage 5,
 				// level 3 with a crit gives (5 + 2) * 2 = 14, then defense cuts it by its
 				// percentage.
-				damage_all=(Damage+playerinfo_s.LV-1)*(i+1);
+				damage_all=(Damage+playerinfo_s.LV-1)*(isCrit+1);
 				if(playerinfo.Defense>0){
 					damage_all=Mathf.FloorToInt(damage_all*(float)(1-playerinfo.Defense*0.01));			
 				}
