@@ -130,8 +130,7 @@ public class Battery : PlayerInfo
         attacktimer -= Time.deltaTime;
         if (attacktimer <= 0)
         {
-            Vector3 euler = ShootPoint.eulerAngles;
-            GameObject go=BulletPool.Get(bullet.name, ShootPoint.position, Quaternion.Euler(euler), "Prefabs/bullet/");
+            GameObject go=BulletPool.Get(bullet.name, ShootPoint.position, Quaternion.Euler(ShootPoint.eulerAngles), "Prefabs/bullet/");
             // Tags the bullet with its shooter.
             go.GetComponent<InfoType>().ParentGo = this.gameObject;
             // Restarts the cannon's position tween on every shot.

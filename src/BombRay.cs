@@ -88,8 +88,7 @@ public class BombRay : InfoType {
 				target=transform.position+drec*2.0f;
 
 		int i=Random.Range(1,4);
-		string s="Road"+i;
-		ani.SetBool(s,true);
+		ani.SetBool("Road"+i,true);
 			// One roll at a time: a wall hit after landing restarts it toward the new target.
 			StopCoroutine ("OnBombRoad");
 			StartCoroutine ("OnBombRoad");
@@ -105,8 +104,7 @@ public class BombRay : InfoType {
 				isfirst=true;
 
 				int i=Random.Range(1,4);
-				string s="Road"+i;
-		        ani.SetBool(s,true);
+		        ani.SetBool("Road"+i,true);
 				StopCoroutine ("OnBombRoad");
 				StartCoroutine ("OnBombRoad");
 		}

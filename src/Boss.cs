@@ -135,8 +135,7 @@ public class Boss : MonsterInfo
 	/// <returns></returns>
     private Vector3 GetNearestPlayer()
     {
-        Vector3 pos = Player.Instance.HpTextPos.transform.position;
-        return pos;
+        return Player.Instance.HpTextPos.transform.position;
     }
     /// <summary>
 	/// 开始攻击

@@ -210,10 +210,9 @@ public class Bullet : InfoType {
                 if (col.gameObject.name.Equals("player")){
 					if(!Mire.Ismire)
 					{
-						Vector3 dirv3=transform.forward;
 					    // Knockback goes through CharacterController.Move so walls and collisions
 					    // still apply, unlike a direct Translate.
-					    col.gameObject.GetComponent<CharacterController>().Move(dirv3*0.3f);					
+					    col.gameObject.GetComponent<CharacterController>().Move(transform.forward*0.3f);					
 					}
 					BulletDisable();
 				}
@@ -222,8 +221,7 @@ public class Bullet : InfoType {
 
 					if(!Mire.Ismire)
 					{
-						Vector3 dirv3=transform.forward;
-                        col.gameObject.GetComponent<CharacterController>().Move(dirv3*0.3f);
+                        col.gameObject.GetComponent<CharacterController>().Move(transform.forward*0.3f);
 					}
 					BulletDisable();
 					

@@ -75,9 +75,8 @@ public class BulletPool : MonoBehaviour{
         else
         {
 
-            string path = pathLoad + key;
             // On a miss the prefab is loaded from Resources at pathLoad + key.
-            temp = Instantiate(Resources.Load(path), pos, rotation) as GameObject;
+            temp = Instantiate(Resources.Load(pathLoad + key), pos, rotation) as GameObject;
         }
         return temp;
     }

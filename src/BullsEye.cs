@@ -38,7 +38,6 @@ public class BullsEye : MonoBehaviour {
         // world. z is zeroed so the result lies on the UI plane.
         Vector3 screenPos = Camera.main.WorldToScreenPoint(bullseye.transform.position);
         screenPos.z = 0;
-        Vector3 uiTrans = UICamera.currentCamera.ScreenToWorldPoint(screenPos);
-        base.transform.position = uiTrans;
+        base.transform.position = UICamera.currentCamera.ScreenToWorldPoint(screenPos);
     }
 }

@@ -345,8 +345,7 @@ public class CreateMapBall : MonoBehaviour {
 
         // Integer ranges give x offsets of -2 to 1 and z offsets of -2 to 2, so the spread leans
         // toward negative x.
-        Vector3 newPos = new Vector3(Random.Range(-2, 2) + pos.x, 0.38f, Random.Range(-2, 3) + pos.z);
-        return newPos;
+        return new Vector3(Random.Range(-2, 2) + pos.x, 0.38f, Random.Range(-2, 3) + pos.z);
     }
 
     public GameObject GetRandomGift(int id)

@@ -237,8 +237,7 @@ public class Dart : InfoType
                 {
                     if (!Mire.Ismire)
                     {
-                        Vector3 newDir = transform.forward;
-                        col.gameObject.GetComponent<CharacterController>().Move(newDir * 0.3f);
+                        col.gameObject.GetComponent<CharacterController>().Move(transform.forward * 0.3f);
                     }
 
                     Destroy(gameObject);
@@ -248,8 +247,7 @@ public class Dart : InfoType
                 {
                     if (!Mire.Ismire)
                     {
-                        Vector3 newDir = transform.forward;
-                        col.gameObject.GetComponent<CharacterController>().Move(newDir * 0.3f);
+                        col.gameObject.GetComponent<CharacterController>().Move(transform.forward * 0.3f);
                     }
                     Destroy(gameObject);
 

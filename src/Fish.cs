@@ -98,7 +98,6 @@ public class Fish : MonoBehaviour
         Vector2 v1 = new Vector2(pos[CurIdx].x, pos[CurIdx].z);
         SetNextIdx();
         Vector2 v2 = new Vector2(pos[NextIdx].x, pos[NextIdx].z);
-        float len = Vector2.Distance(v1, v2);
 
         angle = CreateMapBall.Instance.GetAngle(v2 - v1);
         //***由于3dMax中，朝向属性值以欧拉角(-pi,pi)范围存储***//

@@ -130,8 +130,7 @@ public class Qiu : MonoBehaviour
             {
                 // The knockback is 0.3 of the ball's forward direction, in world space as Move
                 // takes it. It is skipped while Mire.Ismire is set.
-                Vector3 v = transform.forward;
-                col.gameObject.GetComponent<CharacterController>().Move(v * 0.3f);
+                col.gameObject.GetComponent<CharacterController>().Move(transform.forward * 0.3f);
             }
         }
     }
