@@ -27,7 +27,7 @@ public class Boss : MonsterInfo
 	private bool isRotation;
 	private bool isGetAttackPos;
     private TweenRotation tr;
-	private Vector3 AttackPos = new Vector3(0, 0, 0);
+	private Vector3 AttackPos = Vector3.zero;
 	private float distance;
     private Animator Ani;
     int AttackNum=0;

@@ -35,7 +35,7 @@ public class GoldPup : MonoBehaviour {
         // Initial vertical speed cancels gravity over time seconds: with g = -10 and time 3, vy =
         // 15 for a level landing.
         speed = new Vector3((PosB.x - pointA.position.x) / time, (PosB.y - pointA.position.y) / time - 0.5f * g * time, (PosB.z - pointA.position.z) / time);
-        Gravity = new Vector3(0, 0, 0);
+        Gravity = Vector3.zero;
 
 
        
@@ -78,7 +78,7 @@ public class GoldPup : MonoBehaviour {
         PosB = pointA.position + new Vector3(UnityEngine.Random.Range(10, 20) * 0.1f * x, 0, UnityEngine.Random.Range(10, 20) * 0.1f * z);
         this.transform.position = pointA.position;
         speed = new Vector3((PosB.x - pointA.position.x) / time, (PosB.y - pointA.position.y) / time - 0.5f * g * time, (PosB.z - pointA.position.z) / time);
-        Gravity = new Vector3(0, 0, 0);
+        Gravity = Vector3.zero;
     }
     
 
