@@ -33,7 +33,7 @@ public class Battery : PlayerInfo
         this.HP_Cur = 1000;
         HpBarUGUI = HpBarAndTextManager.Instance.GetHpBarUGUINew(HpPoint.gameObject);
         HpBarUGUI.transform.localScale = new Vector3(3f, 1f, 1f);
-        HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.gameObject.SetActive(false);
+        HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.SetActive(false);
         HpBarSlider = HpBarUGUI.GetComponent<Slider>();
         // The slider works in units of 20 HP, so 1000 HP gives a max of 50.
         HpBarSlider.maxValue = this.HP_Max / 20;
@@ -67,7 +67,7 @@ public class Battery : PlayerInfo
                 }
 
                 Vector3 p1 = this.transform.position;
-                Vector3 p2 = AI_list[i].gameObject.transform.position;
+                Vector3 p2 = AI_list[i].transform.position;
                 float d = Vector3.Distance(p1, p2);
 
                 if (d > AttackDis)
@@ -160,9 +160,9 @@ public class Battery : PlayerInfo
     {
         IsDie = true;
         ani.CrossFade("Take 001");
-        this.BatteryCannon.gameObject.SetActive(false);
-        this.BatteryHolder.gameObject.SetActive(false);
-        this.fence.gameObject.SetActive(false);
+        this.BatteryCannon.SetActive(false);
+        this.BatteryHolder.SetActive(false);
+        this.fence.SetActive(false);
         GameObject deadEffect=BulletPool.Get(DeadEff.name, this.transform.position, Quaternion.identity, "Prefabs/effects/");
         // Disables BombAttack on the pooled death effect if it has one, so it plays without that
         // behaviour.

@@ -37,7 +37,7 @@ public class Boss : MonsterInfo
         Ani = this.GetComponent<Animator>();
 		HpBarUGUI = HpBarAndTextManager.Instance.GetHpBarUGUINew(HpBarPoint.gameObject);
         HpBarUGUI.transform.localScale=new Vector3(5f,1f, 1f);
-        HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.gameObject.SetActive(false);
+        HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.SetActive(false);
 		HpBarSlider = HpBarUGUI.GetComponent<Slider>();
 		// The bar's max is at least 100 HP: Hp 50 gives max 5 and value 2.5.
 		HpTotal = this.Hp;
@@ -184,7 +184,7 @@ public class Boss : MonsterInfo
 	public void AttackSkill()
 	{
         // The tail object stays hidden for 1 s while the ball is out.
-        qiu_weiba.gameObject.SetActive(false);
+        qiu_weiba.SetActive(false);
         // Range gives 0..99, so qiu_Prefab is used 60% of the time and qiu3_Prefab 40%.
         int index = UnityEngine.Random.Range(0, 100);
         if (index < 60)
@@ -200,7 +200,7 @@ public class Boss : MonsterInfo
     IEnumerator qiuSettrue()
     {
         yield return new WaitForSeconds(1f);
-        qiu_weiba.gameObject.SetActive(true);
+        qiu_weiba.SetActive(true);
     }
 	/// <summary>
 	/// 收到伤害

@@ -123,10 +123,10 @@ public class MapBall : MonoBehaviour
             CreateMapBall.bloodBallCount--;
 
             // AddHp does nothing for the player or the bots, so HP_Cur carries the 20.
-            if(go.gameObject.GetComponent<PlayerInfo>())
+            if(go.GetComponent<PlayerInfo>())
             {
-                go.gameObject.GetComponent<PlayerInfo>().AddHp(20);
-                go.gameObject.GetComponent<PlayerInfo>().HP_Cur += 20;
+                go.GetComponent<PlayerInfo>().AddHp(20);
+                go.GetComponent<PlayerInfo>().HP_Cur += 20;
             }
                     
             scoreAdd = 10;
@@ -158,14 +158,14 @@ public class MapBall : MonoBehaviour
         {
             // Score bonus by level: above 15 doubles, 10 to 15 is times 1.7, 5 to 9 times 1.45,
             // otherwise times 1.2; e.g. 10 becomes 17 at level 12.
-            if(go.gameObject.GetComponent<PlayerInfo>() && go.gameObject.GetComponent<PlayerInfo>().Jifenzengjia)
+            if(go.GetComponent<PlayerInfo>() && go.GetComponent<PlayerInfo>().Jifenzengjia)
             {
             
-                if(go.gameObject.GetComponent<PlayerInfo>().LV > 15)
+                if(go.GetComponent<PlayerInfo>().LV > 15)
                     scoreAdd *= 2;
-                else if(go.gameObject.GetComponent<PlayerInfo>().LV >= 10)
+                else if(go.GetComponent<PlayerInfo>().LV >= 10)
                     scoreAdd *= 1.7f;
-                else if(go.gameObject.GetComponent<PlayerInfo>().LV >= 5)
+                else if(go.GetComponent<PlayerInfo>().LV >= 5)
                     scoreAdd *= 1.45f;
                 else
                     scoreAdd *= 1.2f;
@@ -173,7 +173,7 @@ public class MapBall : MonoBehaviour
 
             }
          
-            if(go.gameObject.GetComponent<PlayerInfo>())
+            if(go.GetComponent<PlayerInfo>())
             {
          
                 go.GetComponent<PlayerInfo>().AddExp(scoreAdd);
@@ -182,7 +182,7 @@ public class MapBall : MonoBehaviour
         else if(go.name.Equals("AIPlayer"))
         {
             // Assumes AIPlayer is a PlayerInfo and is present on objects named AIPlayer.
-            PlayerInfo info = go.gameObject.GetComponent<AIPlayer>();
+            PlayerInfo info = go.GetComponent<AIPlayer>();
             
             if(info.Jifenzengjia)
             {

@@ -55,7 +55,7 @@ public class Monster : MonsterInfo
         NextPos = ListPos[0];
         HpBarUGUI = HpBarAndTextManager.Instance.GetHpBarUGUINew(HpBarPoint.gameObject);
         HpBarSlider = HpBarUGUI.GetComponent<Slider>();
-        HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.gameObject.SetActive(false);
+        HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.SetActive(false);
 
         HpTotal = Hp;
         // A floor of 100 keeps the bar from looking full on weak monsters: with Hp 60 the slider

@@ -35,7 +35,7 @@ public class RandomGift : MonoBehaviour {
 		// keeps an old bar.
 		HpBarUGUI = HpBarAndTextManager.Instance.GetHpBarUGUINew(this.HpPoint.gameObject);
 		HpBarSlider = HpBarUGUI.GetComponent<Slider>();
-		HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.gameObject.SetActive(false);
+		HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.SetActive(false);
 		InvokeRepeating("UpdateHpSlider", 1.0f, 0.5f);
 	}
 

@@ -20,7 +20,7 @@ public class Shandian : InfoType
     bool isPlayHint;
     void Start()
     {
-        shandian.gameObject.SetActive(true);
+        shandian.SetActive(true);
 
         if (audios_shandian)
         {

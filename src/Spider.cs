@@ -42,7 +42,7 @@ public class Spider : MonsterInfo
         InvokeRepeating("CalcDistance", 0, 0.1f);
         HpBarUGUI = HpBarAndTextManager.Instance.GetHpBarUGUINew(HpBarPoint.gameObject);
         HpBarSlider = HpBarUGUI.GetComponent<Slider>();
-        HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.gameObject.SetActive(false);
+        HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.SetActive(false);
 
         HpTotal = Hp;
         if (HpTotal <= 100f)
@@ -138,7 +138,7 @@ public class Spider : MonsterInfo
             if (d < distance)
             {
                 distance = d;
-                NearestPlayer = agent.gameObject;//设置离自己最近的玩家
+                NearestPlayer = agent;//设置离自己最近的玩家
             }
         }
     }

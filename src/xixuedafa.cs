@@ -26,7 +26,7 @@ public class xixuedafa : MonoBehaviour {
 			
 			GameObject BloodP = BulletPool.Get(BloodEff.name,col.gameObject.transform.position, BloodEff.transform.rotation , "Prefabs/effects/");
 			BloodP.GetComponent<xixueEff>().EndPoint = TarPlayer.transform;
-			BloodP.gameObject.SetActive(true);
+			BloodP.SetActive(true);
 		}
 	}
 
@@ -49,7 +49,7 @@ public class xixuedafa : MonoBehaviour {
 				col.gameObject.SendMessage("TakeDamage" , 10 ,SendMessageOptions.DontRequireReceiver);
 				GameObject BloodP = BulletPool.Get(BloodEff.name,col.gameObject.transform.position, BloodEff.transform.rotation ,"Prefabs/effects/");
 				BloodP.GetComponent<xixueEff>().EndPoint = TarPlayer.transform;
-				BloodP.gameObject.SetActive(true);
+				BloodP.SetActive(true);
 				
 				
 				timer = 0;
