@@ -15,7 +15,7 @@ public class Arrow : InfoType {
     private Vector3 target;
     private float distance;
 
-    public bool isArived = false;
+    public bool isArrived = false;
     public AudioSource audios_Arrow;
     private PlayerState playerstate;
 
@@ -73,7 +73,7 @@ public class Arrow : InfoType {
     IEnumerator Shoot() 
     {
         
-        while (!isArived) 
+        while (!isArrived) 
         {
             Vector3 targetPosition = target;
             transform.LookAt(targetPosition);
@@ -90,7 +90,7 @@ public class Arrow : InfoType {
             if (currentDis < 0.2f)
             {
 
-                isArived = true;
+                isArrived = true;
      
               
 
@@ -108,9 +108,9 @@ public class Arrow : InfoType {
             if (GetInfoType() == KPIFType.Player)
             {
 
-                int temp = PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
-                temp += 1;
-                PlayerData.SetInt(UIDailyMissionMgr.Key4, temp);
+                int monsterHits = PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
+                monsterHits += 1;
+                PlayerData.SetInt(UIDailyMissionMgr.Key4, monsterHits);
             }
             if (col.gameObject.name.Equals("Skeleton(Clone)"))
             {
@@ -209,9 +209,9 @@ public class Arrow : InfoType {
                         col.gameObject.GetComponent<AIPlayer>().OnAIPlayerDie();
                         if (GetInfoType() == KPIFType.Player)
                         {
-                            int temp = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
-                            temp += 1;
-                            PlayerData.SetInt(UIDailyMissionMgr.Key6, temp);
+                            int kills = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
+                            kills += 1;
+                            PlayerData.SetInt(UIDailyMissionMgr.Key6, kills);
 
                             // The kill hint plays at most once per arrow.
                             if (!isPlayHint)

@@ -27,7 +27,7 @@ public class Boss : MonsterInfo
 	private bool isRotation;
 	private bool isGetAttackPos;
     private TweenRotation tr;
-	private Vector3 AttackPos = new Vector3(0, 0, 0);
+	private Vector3 AttackPos = Vector3.zero;
 	private float distance;
     private Animator Ani;
     int AttackNum=0;
@@ -37,7 +37,7 @@ public class Boss : MonsterInfo
         Ani = this.GetComponent<Animator>();
 		HpBarUGUI = HpBarAndTextManager.Instance.GetHpBarUGUINew(HpBarPoint.gameObject);
         HpBarUGUI.transform.localScale=new Vector3(5f,1f, 1f);
-        HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.gameObject.SetActive(false);
+        HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.SetActive(false);
 		HpBarSlider = HpBarUGUI.GetComponent<Slider>();
 		// The bar's max is at least 100 HP: Hp 50 gives max 5 and value 2.5.
 		HpTotal = this.Hp;
@@ -135,8 +135,7 @@ public class Boss : MonsterInfo
 	/// <returns></returns>
     private Vector3 GetNearestPlayer()
     {
-        Vector3 pos = Player.Instance.HpTextPos.transform.position;
-        return pos;
+        return Player.Instance.HpTextPos.transform.position;
     }
     /// <summary>
 	/// 开始攻击
@@ -185,7 +184,7 @@ public class Boss : MonsterInfo
 	public void AttackSkill()
 	{
         // The tail object stays hidden for 1 s while the ball is out.
-        qiu_weiba.gameObject.SetActive(false);
+        qiu_weiba.SetActive(false);
         // Range gives 0..99, so qiu_Prefab is used 60% of the time and qiu3_Prefab 40%.
         int index = UnityEngine.Random.Range(0, 100);
         if (index < 60)
@@ -201,7 +200,7 @@ public class Boss : MonsterInfo
     IEnumerator qiuSettrue()
     {
         yield return new WaitForSeconds(1f);
-        qiu_weiba.gameObject.SetActive(true);
+        qiu_weiba.SetActive(true);
     }
 	/// <summary>
 	/// 收到伤害
@@ -238,7 +237,7 @@ public class Boss : MonsterInfo
 	public void Dead()
 	{
         Destroy(HpBarUGUI);
-        CreateMapBall.Instance.OnRandomGiftCreatBall(transform.position, 0);
+        CreateMapBall.Instance.OnRandomGiftCreateBall(transform.position, 0);
         //金币
         int gold_count = UnityEngine.Random.Range(4, 7);
         for (int i = 0; i < gold_count*2; i++)

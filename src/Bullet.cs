@@ -9,7 +9,7 @@ public class Bullet : InfoType {
 	private Vector3 target;
 	private float distance;
 	public float moveSpeed=5;
-	 public bool isArived;
+	 public bool isArrived;
 
 	public AudioSource audios_gatling;
 	private PlayerState playerstate;
@@ -77,7 +77,7 @@ public class Bullet : InfoType {
         {
             GetComponentInChildren<DisableTriggerOnPlayerExit>().IsThroughWall = false;
         }
-		isArived = false;
+		isArrived = false;
 		drec = transform.forward;
 		playerstate = Player.Instance.playermove.GetComponent<PlayerMove>().GetPlayerState();
 		targetDis=6+2*ShootDistance;
@@ -120,7 +120,7 @@ public class Bullet : InfoType {
 	}
 	
 	IEnumerator Shoot(){
-		while(!isArived){
+		while(!isArrived){
 			float currentDis=Vector3.Distance(transform.position,target);
 						
 			// Translate moves along the bullet's local forward and there is no LookAt, so a target
@@ -128,7 +128,7 @@ public class Bullet : InfoType {
 			transform.Translate(Vector3.forward*Mathf.Min(moveSpeed*Time.deltaTime,currentDis));
 						
 			if(currentDis<0.2f){
-				isArived=true;
+				isArrived=true;
 			}
 						
 			yield return null;
@@ -141,9 +141,9 @@ public class Bullet : InfoType {
 		if (col.gameObject.tag.Equals ("Monster")) {
 			if(GetInfoType()==KPIFType.Player)
 			{
-				int i_AllShootTimes=PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
-				i_AllShootTimes++;
-				PlayerData.SetInt(UIDailyMissionMgr.Key4,i_AllShootTimes);
+				int monsterHits=PlayerData.GetInt(UIDailyMissionMgr.Key4, 0);
+				monsterHits++;
+				PlayerData.SetInt(UIDailyMissionMgr.Key4,monsterHits);
 			}
 			col.gameObject.SendMessage("TakeDamage",Damage,SendMessageOptions.DontRequireReceiver);
 			
@@ -181,26 +181,26 @@ public class Bullet : InfoType {
 			if(col.gameObject.GetComponent<PlayerInfo>()&&ParentGo){
 				PlayerInfo playerinfo=col.gameObject.GetComponent<PlayerInfo>();
 				PlayerInfo playerinfo_s=ParentGo.GetComponent<PlayerInfo>();
-				int i=0;
+				int isCrit=0;
 				if(playerinfo_s.Crit)
 				{
 					// A critical hit has a 20 percent chance and doubles damage when the shooter
 					// has Crit.
-					i=Random.Range(0,100);
-					if(i<20)
+					isCrit=Random.Range(0,100);
+					if(isCrit<20)
 					{
-						i=1;
+						isCrit=1;
 					}
 					else
 					{
-						i=0;
+						isCrit=0;
 					}
 				}
 				
 				// Each level past the first adds one point before the crit multiplier: Damage 5,
 				// level 3 with a crit gives (5 + 2) * 2 = 14, then defense cuts it by its
 				// percentage.
-				damage_all=(Damage+playerinfo_s.LV-1)*(i+1);
+				damage_all=(Damage+playerinfo_s.LV-1)*(isCrit+1);
 				if(playerinfo.Defense>0){
 					damage_all=Mathf.FloorToInt(damage_all*(float)(1-playerinfo.Defense*0.01));			
 				}
@@ -210,10 +210,9 @@ public class Bullet : InfoType {
                 if (col.gameObject.name.Equals("player")){
 					if(!Mire.Ismire)
 					{
-						Vector3 dirv3=transform.forward;
 					    // Knockback goes through CharacterController.Move so walls and collisions
 					    // still apply, unlike a direct Translate.
-					    col.gameObject.GetComponent<CharacterController>().Move(dirv3*0.3f);					
+					    col.gameObject.GetComponent<CharacterController>().Move(transform.forward*0.3f);					
 					}
 					BulletDisable();
 				}
@@ -222,8 +221,7 @@ public class Bullet : InfoType {
 
 					if(!Mire.Ismire)
 					{
-						Vector3 dirv3=transform.forward;
-                        col.gameObject.GetComponent<CharacterController>().Move(dirv3*0.3f);
+                        col.gameObject.GetComponent<CharacterController>().Move(transform.forward*0.3f);
 					}
 					BulletDisable();
 					
@@ -251,9 +249,9 @@ public class Bullet : InfoType {
 						col.gameObject.GetComponent<AIPlayer>().OnAIPlayerDie();
                         if (GetInfoType() == KPIFType.Player)
                         {
-                            int killMonsterNum = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
-                            killMonsterNum++;
-                            PlayerData.SetInt(UIDailyMissionMgr.Key6, killMonsterNum);                            
+                            int kills = PlayerData.GetInt(UIDailyMissionMgr.Key6, 0);
+                            kills++;
+                            PlayerData.SetInt(UIDailyMissionMgr.Key6, kills);                            
                             if(!isPlayHint){
 															UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().PlayHint();
 															isPlayHint=true;

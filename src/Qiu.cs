@@ -18,7 +18,7 @@ public class Qiu : MonoBehaviour
     public float moveSpeed = 5f;
     private Vector3 target;
     private float distance;
-    public bool isArived = false;
+    public bool isArrived = false;
 
     public GameObject effects;
     public AudioClip ac_bomb;
@@ -68,7 +68,7 @@ public class Qiu : MonoBehaviour
 
     IEnumerator Shoot()
     {
-        while (!isArived)
+        while (!isArrived)
         {
             Vector3 targetPosition = target;
             transform.LookAt(targetPosition);
@@ -85,7 +85,7 @@ public class Qiu : MonoBehaviour
             if (currentDis < 0.2f)
             {
                 StartCoroutine(OnBombRoad());
-                isArived = true;
+                isArrived = true;
             }
             yield return null;
         }
@@ -130,8 +130,7 @@ public class Qiu : MonoBehaviour
             {
                 // The knockback is 0.3 of the ball's forward direction, in world space as Move
                 // takes it. It is skipped while Mire.Ismire is set.
-                Vector3 v = transform.forward;
-                col.gameObject.GetComponent<CharacterController>().Move(v * 0.3f);
+                col.gameObject.GetComponent<CharacterController>().Move(transform.forward * 0.3f);
             }
         }
     }

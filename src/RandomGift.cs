@@ -35,7 +35,7 @@ public class RandomGift : MonoBehaviour {
 		// keeps an old bar.
 		HpBarUGUI = HpBarAndTextManager.Instance.GetHpBarUGUINew(this.HpPoint.gameObject);
 		HpBarSlider = HpBarUGUI.GetComponent<Slider>();
-		HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.gameObject.SetActive(false);
+		HpBarUGUI.GetComponent<HpBarNameAndLV>().LabelGo.SetActive(false);
 		InvokeRepeating("UpdateHpSlider", 1.0f, 0.5f);
 	}
 
@@ -88,7 +88,7 @@ public class RandomGift : MonoBehaviour {
                     case 2:
                     case 3:
                     case 4:
-                        CreateMapBall.Instance.OnRandomGiftCreatBall(this.transform.position,num);
+                        CreateMapBall.Instance.OnRandomGiftCreateBall(this.transform.position,num);
                         break;
                     default:
                         int numX = Random.Range(4, 8);
