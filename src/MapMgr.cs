@@ -85,7 +85,7 @@ public class MapMgr {
             case 1:
                 UIManager.Instance.sceneType = SceneIDType.Scrimmage;
                 mapGO = Object.Instantiate(Resources.Load("Prefabs/Map/Map")
-                    , new Vector3(0f, 0f, 8f), Quaternion.Euler(new Vector3(0f, 0f, 0f))) as GameObject;
+                    , new Vector3(0f, 0f, 8f), Quaternion.identity) as GameObject;
                 AIManager.Instance.Pos = mapGO.GetComponent<PlayerAIPos>().AiList;
                 AIManager.Instance.PlayerPos = mapGO.GetComponent<PlayerAIPos>().PlayerList;
 
@@ -109,7 +109,7 @@ public class MapMgr {
             case 3:
                 UIManager.Instance.sceneType = SceneIDType.FiveVFive;
                 mapGO = Object.Instantiate(Resources.Load("Prefabs/Map/5V5_Plane")
-                    , new Vector3(0f, 0f, -200f), Quaternion.Euler(new Vector3(0f, 0f, 0f))) as GameObject;
+                    , new Vector3(0f, 0f, -200f), Quaternion.identity) as GameObject;
                 AIManager.Instance.Pos = mapGO.GetComponent<PlayerAIPos>().AiList;
                 AIManager.Instance.PlayerPos = mapGO.GetComponent<PlayerAIPos>().PlayerList;
                 break;
