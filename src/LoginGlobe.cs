@@ -32,7 +32,7 @@ public class LoginGlobe : MonoBehaviour
 	/// <summary>
 	/// Counts failed logins for the lifetime of the component and is never reset.
 	/// </summary>
-	private int loginTime=0;
+	private int loginFailures=0;
 
 
 	void Awake()
@@ -83,8 +83,8 @@ public class LoginGlobe : MonoBehaviour
 
 			// There are three attempts in all. The first two failures restart the coroutine, and
 			// the third gives up.
-			loginTime++;
-			if(loginTime<3)
+			loginFailures++;
+			if(loginFailures<3)
 			{
 				StartCoroutine (LoginProcessd ());
 			}
@@ -157,7 +157,7 @@ public class LoginGlobe : MonoBehaviour
 
 			string data = www.text.Substring (1, www.text.Length - 1);
 
-			rankRecevive p2 = JsonMapper.ToObject<rankRecevive>(data);
+			JsonMapper.ToObject<rankRecevive>(data);
 		}
 	}
 	
@@ -212,8 +212,8 @@ public class LoginGlobe : MonoBehaviour
 			
 			
 			//使用LitJson解析Json数据
-			MessageJson messageJsonRecive = JsonMapper.ToObject<MessageJson>(www.text);
-			Debug.LogError(messageJsonRecive.username);
+			MessageJson messageJsonReceived = JsonMapper.ToObject<MessageJson>(www.text);
+			Debug.LogError(messageJsonReceived.username);
 			
 			
 			// The same reply is parsed a second time, untyped, to look up "flag".
