@@ -156,8 +156,7 @@ public class DailySignInSystem : MonoBehaviour {
         int days = state == State.DeContinueDay ?
             1 : consecutiveDay.days + 1;
 
-        var awardItem = awardContainer.getAward(days - 1);
-        var item = awardItem.item;
+        var item = awardContainer.getAward(days - 1).item;
 
         // do award.
         var awards = DispatchAward(item); 
@@ -187,7 +186,7 @@ public class DailySignInSystem : MonoBehaviour {
         return canSignIn.canSignIn;
     }
     #region NetCheck
-    CheckState isChecking = CheckState.NotChecking;
+    CheckState checkState = CheckState.NotChecking;
     enum CheckState
     {
         Checking,
@@ -207,10 +206,10 @@ public class DailySignInSystem : MonoBehaviour {
         connectSuccess = true;
 
         // Only the first call that gets past this point starts CheckCanSign on this instance.
-        if (isChecking== CheckState.Checking) { 
+        if (checkState== CheckState.Checking) { 
             return;
         }
-        isChecking = CheckState.Checking; 
+        checkState = CheckState.Checking; 
 
         // The coroutine runs up to its yield right away, so the time is set and listeners are
         // notified once before the call below notifies them again.
