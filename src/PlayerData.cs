@@ -26,7 +26,7 @@ public class PlayerData
 
     private static bool NeedSave = false;
 
-    private static MemoryStream EncryptMemoryStrram = null;
+    private static MemoryStream EncryptMemoryStream = null;
     private static DESCryptoServiceProvider dCSP = null;
     private static byte[] encryptBuffer = null;
 
@@ -38,14 +38,12 @@ public class PlayerData
     public static void Load(string prefKey)
     {
         PrefKey = prefKey;
-        string text = SystemInfo.deviceUniqueIdentifier.Substring(0, Keys.Length);
-        InitEncrypt(text);
+        InitEncrypt(SystemInfo.deviceUniqueIdentifier.Substring(0, Keys.Length));
 
         dictData = new Dictionary<string, string>();
         dictVersion = new Dictionary<string, int>();
 
-        string text2 = Decrypt(PlayerPrefs.GetString(PrefKey));
-        string[] array = text2.Split(new string[] { BigDelimiter }, StringSplitOptions.RemoveEmptyEntries);
+        string[] array = Decrypt(PlayerPrefs.GetString(PrefKey)).Split(new string[] { BigDelimiter }, StringSplitOptions.RemoveEmptyEntries);
         foreach (var line in array)
         {
             string[] lines = line.Split(new string[] { SmallDelimiter }, StringSplitOptions.RemoveEmptyEntries);
@@ -181,13 +179,13 @@ public class PlayerData
         NeedSave = true;
     }
 
-    public static bool GetBool(string key, bool defauleValue = false)
+    public static bool GetBool(string key, bool defaultValue = false)
     {
         int v;
-        return GetBool(key, out v, defauleValue);
+        return GetBool(key, out v, defaultValue);
     }
 
-    public static bool GetBool(string key, out int v, bool defauleValue = false)
+    public static bool GetBool(string key, out int v, bool defaultValue = false)
     {
         string value = null;
         if (!dictVersion.TryGetValue(key, out v))
@@ -198,7 +196,7 @@ public class PlayerData
         {
             return bool.Parse(value);
         }
-        return defauleValue;
+        return defaultValue;
     }
 
     public static string GetString(string key, string defaultValue = "")
@@ -233,7 +231,7 @@ public class PlayerData
         rgbKey = Encoding.UTF8.GetBytes(encryptKey);
         dCSP = new DESCryptoServiceProvider();
 
-        EncryptMemoryStrram = new MemoryStream();
+        EncryptMemoryStream = new MemoryStream();
         encryptBuffer = new byte[1024 * 10];
     }
     public static string Encrypt(string encryptString)
@@ -241,11 +239,11 @@ public class PlayerData
         try
         {
             // 加密
-            EncryptMemoryStrram.SetLength(0);
-            EncryptMemoryStrram.Position = 0;
+            EncryptMemoryStream.SetLength(0);
+            EncryptMemoryStream.Position = 0;
 
             ICryptoTransform encryptor = dCSP.CreateEncryptor(rgbKey, Keys);
-            CryptoStream cStream = new CryptoStream(EncryptMemoryStrram,
+            CryptoStream cStream = new CryptoStream(EncryptMemoryStream,
                encryptor,
                CryptoStreamMode.Write);
 
@@ -263,7 +261,7 @@ public class PlayerData
             // The stream stays open for the next save, so only the encryptor is released.
             encryptor.Dispose();
 
-            return Convert.ToBase64String(EncryptMemoryStrram.ToArray());
+            return Convert.ToBase64String(EncryptMemoryStream.ToArray());
         }
         catch (Exception ex)
         {
