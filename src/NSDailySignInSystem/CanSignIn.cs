@@ -11,9 +11,7 @@ namespace NSDailySignInSystem
         {
             // True on any new date, whether the streak continues or breaks.
             get {
-                var state = lastTime.CalcuSignInState();
-
-                return state != State.SameDay;
+                return lastTime.CalcuSignInState() != State.SameDay;
 			}
         }
 
@@ -23,9 +21,7 @@ namespace NSDailySignInSystem
         public bool unsafeCheck 
         {
             get {
-                var state = lastTime.UnsafeCalcuSignState();
-
-                return state != State.SameDay;
+                return lastTime.UnsafeCalcuSignState() != State.SameDay;
 			}
         }
 

@@ -18,8 +18,7 @@ namespace NSDailySignInSystem
             }
             set
             {
-                int oldVal = PlayerData.GetInt(Key_Days, 0);
-                if (value != oldVal) {
+                if (value != PlayerData.GetInt(Key_Days, 0)) {
                     PlayerData.SetInt(Key_Days, value); 
                 }
             }
