@@ -49,7 +49,7 @@ public class TrainMgr : MonoBehaviour
         if(MapMgr.Instance.index==4)
         {
             // Hides the in-game bullet panel until the EatBullet step turns it back on.
-            UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().BulletList[0].gameObject.transform.parent.parent.transform.gameObject.SetActive(false);
+            UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().BulletList[0].transform.parent.parent.gameObject.SetActive(false);
             UIManager.Instance.trainWindow.gameObject.SetActive(true);
             UIManager.Instance.trainWindow.OnShowHandGuide();
             // Entering Move1 first, then hiding every later prop, leaves only move1 visible.
@@ -303,7 +303,7 @@ public class TrainMgr : MonoBehaviour
                 break;
             case TrainType.EatBullet:
                 arrow.gameObject.SetActive(true);
-                UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().BulletList[0].gameObject.transform.parent.parent.transform.gameObject.SetActive(true);
+                UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().BulletList[0].transform.parent.parent.gameObject.SetActive(true);
                 foreach (GameObject bullet in bulletList)
                 {
                     bullet.gameObject.SetActive(true);
