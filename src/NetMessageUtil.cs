@@ -32,9 +32,8 @@ public class NetMessageUtil : MonoBehaviour {
 
     private void MessageReceive(SocketModel model)
     {
-        ushort type = model.type;
         // Only Type_GameServer is routed; other types are dropped.
-        switch (type)
+        switch (model.type)
         {
             case Protocol.Type_GameServer:
                 gateway.MessageReceive(model);
