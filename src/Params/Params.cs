@@ -29,7 +29,7 @@ namespace Params
             throw new NotImplementedException();
         }
 
-        public virtual object Getobject()
+        public virtual object GetObject()
         {
             throw new NotImplementedException();
         }
@@ -165,7 +165,7 @@ namespace Params
         {
         }
 
-        public override object Getobject()
+        public override object GetObject()
         {
             return mVal;
         }
