@@ -1,16 +1,16 @@
 using UnityEngine;
 
 public class HintTitleMove : MonoBehaviour {
-    UISprite hintSprit;
+    UISprite hintSprite;
     Color hintColor;
     void Start () {
-        hintSprit = this.gameObject.GetComponent<UISprite>();
-        hintColor = hintSprit.color;
+        hintSprite = this.gameObject.GetComponent<UISprite>();
+        hintColor = hintSprite.color;
 	}
 	void Update () {
         this.gameObject.transform.localPosition += Vector3.up;
         // Alpha drops by 0.005 per frame from the starting colour; only alpha changes.
-        hintSprit.color = new Color(hintColor.r,hintColor.g,hintColor.b,hintSprit.color.a - 0.005f);
+        hintSprite.color = new Color(hintColor.r,hintColor.g,hintColor.b,hintSprite.color.a - 0.005f);
 	}
 
     void OnEnable() {

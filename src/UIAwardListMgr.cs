@@ -34,9 +34,9 @@ public class UIAwardListMgr : MonoBehaviour
     /// <summary>
     /// 显示窗口
     /// </summary>
-    public void OnShow(List<BaseItem> item)
+    public void OnShow(List<BaseItem> awardList)
     {
         window.gameObject.SetActive(true);
-        window.OnShow(item);
+        window.OnShow(awardList);
     }
 }

@@ -178,7 +178,7 @@ public class UIDailyMissionItem : MonoBehaviour
                 // The id is recorded and saved right after paying, so the claim survives a restart
                 // until the day changes.
                 UIDailyMissionMgr.Instance._recordGot.Add(1);
-                UIDailyMissionMgr.Instance.SavaRecordGot();
+                UIDailyMissionMgr.Instance.SaveRecordGot();
                 break;
             case missionType.zaixian:
                 var itemList1 = new System.Collections.Generic.List<BaseItem>();
@@ -192,7 +192,7 @@ public class UIDailyMissionItem : MonoBehaviour
                 UIAwardListMgr.Instance.OnShow(itemList1);
                 GoldMgr.Instance.AddCoins(100);
                 UIDailyMissionMgr.Instance._recordGot.Add(2);
-                UIDailyMissionMgr.Instance.SavaRecordGot();
+                UIDailyMissionMgr.Instance.SaveRecordGot();
                 break;
             case missionType.zaixianKillNum:
                 var itemList2 = new System.Collections.Generic.List<BaseItem>();
@@ -206,7 +206,7 @@ public class UIDailyMissionItem : MonoBehaviour
                 UIAwardListMgr.Instance.OnShow(itemList2);
                 GoldMgr.Instance.AddCoins(100);
                 UIDailyMissionMgr.Instance._recordGot.Add(3);
-                UIDailyMissionMgr.Instance.SavaRecordGot();
+                UIDailyMissionMgr.Instance.SaveRecordGot();
                 break;
             case missionType.onevonewin:
                 var itemList3 = new System.Collections.Generic.List<BaseItem>();
@@ -220,7 +220,7 @@ public class UIDailyMissionItem : MonoBehaviour
                 UIAwardListMgr.Instance.OnShow(itemList3);
                 JewelMgr.Instance.AddJewel(5);
                 UIDailyMissionMgr.Instance._recordGot.Add(4);
-                UIDailyMissionMgr.Instance.SavaRecordGot();
+                UIDailyMissionMgr.Instance.SaveRecordGot();
                 break;
             case missionType.zaixianScore:
                 var itemList4 = new System.Collections.Generic.List<BaseItem>();
@@ -234,7 +234,7 @@ public class UIDailyMissionItem : MonoBehaviour
                 UIAwardListMgr.Instance.OnShow(itemList4);
                 JewelMgr.Instance.AddJewel(5);
                 UIDailyMissionMgr.Instance._recordGot.Add(5);
-                UIDailyMissionMgr.Instance.SavaRecordGot();
+                UIDailyMissionMgr.Instance.SaveRecordGot();
                 break;
             default:
                 break;

@@ -96,7 +96,7 @@ public class UIDailyMissionMgr : MonoBehaviour
         }
     }
 
-    public void SavaRecordGot()
+    public void SaveRecordGot()
     {
         // The date is stored and parsed back in the invariant culture, so a change of the
         // device's region reads the same date.

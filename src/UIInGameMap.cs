@@ -10,7 +10,7 @@ public class UIInGameMap : MonoBehaviour {
     [Header("大地图左下角")]
     public Vector2 bottomLeft;
     [Header("大地图右下角")]
-    public Vector2 buttomRight;
+    public Vector2 bottomRight;
     [Header("大地图左上角")]
     public Vector2 topLeft;
     [Header("大地图右上角")]
@@ -32,15 +32,15 @@ public class UIInGameMap : MonoBehaviour {
     protected List<GameObject> node_AI;
 
     protected float fWidth;
-    protected float fHight;
+    protected float fHeight;
 
     private float extra;
 
     private void Awake() {
         // World extents come from the corner fields; Start overwrites them for map 2, so they are
         // recomputed there.
-        fWidth = buttomRight.x - bottomLeft.x;
-        fHight = topLeft.y - bottomLeft.y;
+        fWidth = bottomRight.x - bottomLeft.x;
+        fHeight = topLeft.y - bottomLeft.y;
 
         //为了创建出来的点更好看，所以缩小一些在中心显示
         mapSize.x -= 2 * mapThickness;
@@ -60,9 +60,9 @@ public class UIInGameMap : MonoBehaviour {
             topLeft = new Vector2(-27f, 225f);
             bottomLeft = new Vector2(-27f, 172f);
             topRight = new Vector2(27f, 225f);
-            buttomRight = new Vector2(27f, 172f);
-            fWidth = buttomRight.x - bottomLeft.x;
-            fHight = topLeft.y - bottomLeft.y;
+            bottomRight = new Vector2(27f, 172f);
+            fWidth = bottomRight.x - bottomLeft.x;
+            fHeight = topLeft.y - bottomLeft.y;
 
             ditu2qiang.gameObject.SetActive(true);
         }
@@ -122,9 +122,9 @@ public class UIInGameMap : MonoBehaviour {
     /// </summary>
     private Vector3 createMapPosFromVec3(Vector3 pos) {
         float posX = Mathf.Clamp(pos.x - bottomLeft.x, 0, fWidth);
-        float posY = Mathf.Clamp(pos.z - bottomLeft.y, 0, fHight);
+        float posY = Mathf.Clamp(pos.z - bottomLeft.y, 0, fHeight);
 
-        return new Vector3(mapThickness + posX / fWidth * mapSize.x, mapThickness + posY / fHight * mapSize.y, 0);
+        return new Vector3(mapThickness + posX / fWidth * mapSize.x, mapThickness + posY / fHeight * mapSize.y, 0);
     }
 
     private GameObject createNode() {
