@@ -53,15 +53,12 @@ public class GlobalUIData : MonoBehaviour {
     {
         // Maps a pixel x to a centred UI x: on a 1920-wide screen, 960 gives 0 and 1920 gives
         // 682.5.
-        float setX = x * Screen_w / Screen.width - Screen_w * 0.5f;
-        return setX;
+        return x * Screen_w / Screen.width - Screen_w * 0.5f;
     }
 
     public float SetScreenHByY(float y)
     {
         // Same mapping vertically: centre of the screen gives 0, top gives 384.
-        float setY = y * Screen_h / Screen.height - Screen_h * 0.5f;
-
-        return setY;
+        return y * Screen_h / Screen.height - Screen_h * 0.5f;
     }
 }

@@ -28,11 +28,9 @@ public class MiniMap : MonoBehaviour
         maxMapWidth = plane.GetComponent<MeshFilter>().mesh.bounds.size.x;
         maxMapHeight = plane.GetComponent<MeshFilter>().mesh.bounds.size.z;
 
-        float scalX = plane.transform.localScale.x;
-        maxMapDefaultWidth = maxMapWidth * scalX;
+        maxMapDefaultWidth = maxMapWidth * plane.transform.localScale.x;
 
-        float scalZ = plane.transform.localScale.z;
-        maxMapDefaultHeight = maxMapHeight * scalZ;
+        maxMapDefaultHeight = maxMapHeight * plane.transform.localScale.z;
 
         Check();
     }

@@ -51,8 +51,7 @@ public class UIBloodStripsPage : MonoBehaviour
             if (data == null)
             {
                 // The new entry is added at the end. Any ordering is left to the list's users.
-                UIManager.ScoreRankSort srs = new UIManager.ScoreRankSort(idx, name, score);
-                sRss.Add(srs);
+                sRss.Add(new UIManager.ScoreRankSort(idx, name, score));
             }
             else
             {

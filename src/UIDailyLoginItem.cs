@@ -79,8 +79,7 @@ public class UIDailyLoginItem : MonoBehaviour {
         }
         else
         {
-            ConfigAward.Item award = __award;
-            BaseItem baseItem = award.item;
+            BaseItem baseItem = __award.item;
             //数量
             num.text = baseItem.num.ToString();
             switch (baseItem.type)

@@ -54,10 +54,9 @@ public class UIDailyLoginWindow : MonoBehaviour
 
     protected void OnShow()
     {
-        var param = GetComponent<UIWindowNew>().mParam;
         // Whether the player may sign today comes from the window's open parameter, not from the
         // sign-in system.
-        canSign = param.GetBool();
+        canSign = GetComponent<UIWindowNew>().mParam.GetBool();
         Refresh();
     }
 

@@ -139,8 +139,7 @@ public class UIDailyMissionMgr : MonoBehaviour
             string[] ids = content.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < ids.Length; i++)
             {
-                int id = int.Parse(ids[i]);
-                _recordGot.Add(id);
+                _recordGot.Add(int.Parse(ids[i]));
             }
         }
     }
