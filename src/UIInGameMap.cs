@@ -49,7 +49,7 @@ public class UIInGameMap : MonoBehaviour {
         node_AI = new List<GameObject>();
     }
 	private void Start () {
-        ditu2qiang.gameObject.SetActive(false);
+        ditu2qiang.SetActive(false);
 
         // Map 2 uses its own sprite and a much smaller world rectangle (54 by 53 units) instead of
         // the Inspector corners.
@@ -64,7 +64,7 @@ public class UIInGameMap : MonoBehaviour {
             fWidth = bottomRight.x - bottomLeft.x;
             fHeight = topLeft.y - bottomLeft.y;
 
-            ditu2qiang.gameObject.SetActive(true);
+            ditu2qiang.SetActive(true);
         }
         else if (MapMgr.Instance.index == 1) {
             extra = 0;
@@ -95,9 +95,7 @@ public class UIInGameMap : MonoBehaviour {
                     node_AI[node_AI.Count - 1].GetComponent<MinMapNode>().SetSpriteType(4);
                 }
                 
-                Vector3 targetPos = tempAI.transform.position;
-                Vector3 goPos = createMapPosFromVec3(targetPos);
-                node_AI[i].transform.localPosition = goPos;
+                node_AI[i].transform.localPosition = createMapPosFromVec3(tempAI.transform.position);
                 // Hidden AIs keep their marker but it is deactivated, so the slot can be reused
                 // when they reappear.
                 node_AI[i].SetActive(tempAI.activeSelf);
@@ -111,9 +109,7 @@ public class UIInGameMap : MonoBehaviour {
 
             node_Player.GetComponent<MinMapNode>().SetSpriteType(3);
         }
-        Vector3 playerPos = Player.Instance.gameObject.transform.position;
-        Vector3 playerGoPos = createMapPosFromVec3(playerPos);
-        node_Player.transform.localPosition = playerGoPos;
+        node_Player.transform.localPosition = createMapPosFromVec3(Player.Instance.gameObject.transform.position);
 	}
 
     /// <summary>
