@@ -96,7 +96,7 @@ public class UIDailyMissionMgr : MonoBehaviour
         }
     }
 
-    public void SavaRecordGot()
+    public void SaveRecordGot()
     {
         // The date is stored and parsed back in the invariant culture, so a change of the
         // device's region reads the same date.
@@ -139,8 +139,7 @@ public class UIDailyMissionMgr : MonoBehaviour
             string[] ids = content.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < ids.Length; i++)
             {
-                int id = int.Parse(ids[i]);
-                _recordGot.Add(id);
+                _recordGot.Add(int.Parse(ids[i]));
             }
         }
     }
