@@ -211,7 +211,7 @@ public class UIModel : MonoBehaviour
                 }
                 anim_diandanqiang.transform.parent = WeaponPos_Gun;
                 anim_diandanqiang.transform.localPosition = Vector3.zero;
-                anim_diandanqiang.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                anim_diandanqiang.transform.localRotation = Quaternion.identity;
                 anim_diandanqiang.transform.localScale = Vector3.one;
                 break;
             case KPIFGun.Diandanqiang:
@@ -247,7 +247,7 @@ public class UIModel : MonoBehaviour
                 anim_FireBottle.transform.parent = DuqidanPos;
                 anim_FireBottle.transform.localScale = Vector3.one * 0.6f;
                 anim_FireBottle.transform.localPosition = new Vector3(0.1f, 0, 0);
-                anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                anim_FireBottle.transform.localRotation = Quaternion.identity;
                 break;
             case KPIFGun.Huoyaoping:
                 anim.runtimeAnimatorController = anim_4;
@@ -267,7 +267,7 @@ public class UIModel : MonoBehaviour
                 anim_FireBottle.GetComponentInChildren<ParticleSystem>().gameObject.SetActive(false);
                 anim_FireBottle.transform.localScale = Vector3.one;
                 anim_FireBottle.transform.localPosition = Vector3.zero;
-                anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                anim_FireBottle.transform.localRotation = Quaternion.identity;
                 anim_FireBottle.transform.localScale = Vector3.one;
                 break;
             case KPIFGun.Huoqiu:
@@ -286,7 +286,7 @@ public class UIModel : MonoBehaviour
                 anim_FireBottle.GetComponentInChildren<ParticleSystem>().gameObject.SetActive(false);
                 anim_FireBottle.transform.localScale = Vector3.one * .4f;
                 anim_FireBottle.transform.localPosition = Vector3.zero;
-                anim_FireBottle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                anim_FireBottle.transform.localRotation = Quaternion.identity;
                 break;
             // Any gun value not listed falls back to the Gatling presentation.
             default:
