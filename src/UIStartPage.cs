@@ -477,7 +477,7 @@ public class UIStartPage :MonoBehaviour
     //训练场
     public void OnTrainBtnClick()
     {
-        // Index 4 marks training mode. CreatItem reads it to force Upgrade[12] as the final reel
+        // Index 4 marks training mode. CreateItem reads it to force Upgrade[12] as the final reel
         // item.
         MapMgr.Instance.index = 4;
         UIWindowMount.ChangeWindow(WindowID.LoadingWindow, Params.Factory.Create(1 + ""));

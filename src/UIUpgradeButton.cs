@@ -61,20 +61,17 @@ public class UIUpgradeButton : MonoBehaviour
         // runs.
         for (int i = 0; i < grid1.transform.childCount; i++)
         {
-            var item = grid1.transform.GetChild(i).gameObject;
-            Destroy(item);
+            Destroy(grid1.transform.GetChild(i).gameObject);
         }
 
         for (int i = 0; i < grid2.transform.childCount; i++)
         {
-            var item = grid2.transform.GetChild(i).gameObject;
-            Destroy(item);
+            Destroy(grid2.transform.GetChild(i).gameObject);
         }
 
         for (int i = 0; i < grid3.transform.childCount; i++)
         {
-            var item = grid3.transform.GetChild(i).gameObject;
-            Destroy(item);
+            Destroy(grid3.transform.GetChild(i).gameObject);
         }
         tweenPos.PlayReverse();
     }
@@ -83,15 +80,15 @@ public class UIUpgradeButton : MonoBehaviour
     {
         if (UIManager.Instance.sceneType == SceneIDType.OneVOne)
         {
-            CreatItem3(grid1);
-            CreatItem3(grid2);
-            CreatItem3(grid3);
+            CreateItem3(grid1);
+            CreateItem3(grid2);
+            CreateItem3(grid3);
         }
         else
         {
-            CreatItem(grid1);
-            CreatItem2(grid2);
-            CreatItem(grid3);
+            CreateItem(grid1);
+            CreateItem2(grid2);
+            CreateItem(grid3);
         }
     }
 
@@ -101,7 +98,7 @@ public class UIUpgradeButton : MonoBehaviour
         OnHideUpgradeButton();
     }
 
-    void CreatItem(UIGrid parent)
+    void CreateItem(UIGrid parent)
     {
         for (int i = 0; i < 9; i++)
         {
@@ -116,8 +113,7 @@ public class UIUpgradeButton : MonoBehaviour
         // The final item skips owned upgrades through JudgeRecycle. Every second call it is
         // rerolled until it differs from the previous final item, which avoids an obvious repeat
         // across the two reels.
-        int r = 0;
-        r = JudgeRecycle();
+        int r = JudgeRecycle();
         filledReels += 1;
         if (filledReels >= 2)//如果已经有两个道具，那么重新随机
         {
@@ -137,7 +133,7 @@ public class UIUpgradeButton : MonoBehaviour
         NGUITools.AddChild(parent.gameObject, (GameObject)Resources.Load("Prefabs/UI/Upgrade/" + Upgrade[r].name));
         parent.repositionNow = true;
     }
-    void CreatItem2(UIGrid parent)
+    void CreateItem2(UIGrid parent)
     {
         for (int i = 0; i < 9; i++)
         {
@@ -157,7 +153,7 @@ public class UIUpgradeButton : MonoBehaviour
         parent.repositionNow = true;
     }
 
-    void CreatItem3(UIGrid parent)
+    void CreateItem3(UIGrid parent)
     {
         for (int i = 0; i < 9; i++)
         {
@@ -168,8 +164,7 @@ public class UIUpgradeButton : MonoBehaviour
 
         // In 1v1 the three reels are filled in sequence, and filledReels counts 1, 2, 3 to keep
         // their final items distinct.
-        int index1 = 0;
-        index1 = JudgeRecycle();
+        int index1 = JudgeRecycle();
         filledReels += 1;
 
         if (filledReels == 1)
