@@ -131,7 +131,6 @@ public class UIRewardPageOnevone : MonoBehaviour
 	{
 		string str = string.Empty;
 		number = 0;
-		string iconstr = "jinbi1";
 		// A win means the AI died more times than the player. A win adds 5 to 9 coins, since
 		// Random.Range with ints excludes the upper bound.
 		if(MapMgr.Instance.OneAIDieNum > MapMgr.Instance.OnePlayerDieNum)
@@ -148,20 +147,17 @@ public class UIRewardPageOnevone : MonoBehaviour
 			// icon. A draw or loss shows 0 because number was reset.
 			isGold = 1;
 			number = UnityEngine.Random.Range(5, 10);
-			iconstr = "jinbi1";
 			GoldMgr.Instance.AddCoins(number);
 		}
 		else if(MapMgr.Instance.OneAIDieNum == MapMgr.Instance.OnePlayerDieNum)
 		{
 			resultLabal.text = "再接再厉";
 			str = "3";
-			iconstr = string.Empty;
 		}
 		else
 		{
 			resultLabal.text = "再接再厉";
 			str = "2";
-			iconstr = string.Empty;
 		}
 		// Result code for the delayed build: "1" win, "2" loss, "3" draw.
 		resultCode = str;
