@@ -223,8 +223,7 @@ public class UIStartPage :MonoBehaviour
         if (PlayerData.GetInt(MapMgr.Key_OfflineLv, 0) >= 20 && !UserInfo.HasBuyDict.ContainsKey(3))
         {
             var list = new List<BaseItem>();
-            var a1 = new BaseItem() { type = ItemType.Role, num = 1, id = 3 };
-            list.Add(a1);
+            list.Add(new BaseItem() { type = ItemType.Role, num = 1, id = 3 });
             UIAwardListMgr.Instance.OnShow(list);
             UserInfo.OnBuyRole(3);
         }
@@ -232,8 +231,7 @@ public class UIStartPage :MonoBehaviour
         if (UserInfo.GoldWinNum + UserInfo.JewelWinNum >= 10 && !UserInfo.HasBuyDict.ContainsKey(2))
         {
             var list = new List<BaseItem>();
-            var a1 = new BaseItem() { type = ItemType.Role, num = 1, id = 2 };
-            list.Add(a1);
+            list.Add(new BaseItem() { type = ItemType.Role, num = 1, id = 2 });
             UIAwardListMgr.Instance.OnShow(list);
             UserInfo.OnBuyRole(2);
         }
@@ -241,24 +239,21 @@ public class UIStartPage :MonoBehaviour
         if (PlayerData.GetInt(MapMgr.Key_OfflineKillnum, 0) >= 50 && !UserInfo.HasBuyDict.ContainsKey(4))
         {
             var list = new List<BaseItem>();
-            var a1 = new BaseItem() { type = ItemType.Role, num = 1, id = 4 };
-            list.Add(a1);
+            list.Add(new BaseItem() { type = ItemType.Role, num = 1, id = 4 });
             UIAwardListMgr.Instance.OnShow(list);
             UserInfo.OnBuyRole(4);
         }
         if (UserInfo.GoldWinNum + UserInfo.JewelWinNum >= 15 && !UserInfo.HasBuyDict.ContainsKey(5))
         {
             var list = new List<BaseItem>();
-            var a1 = new BaseItem() { type = ItemType.Role, num = 1, id = 5 };
-            list.Add(a1);
+            list.Add(new BaseItem() { type = ItemType.Role, num = 1, id = 5 });
             UIAwardListMgr.Instance.OnShow(list);
             UserInfo.OnBuyRole(5);
         }
         if (PlayerData.GetInt(MapMgr.Key_OnlineKillnum, 0) >= 30 && !UserInfo.HasBuyDict.ContainsKey(6))
         {
             var list = new List<BaseItem>();
-            var a1 = new BaseItem() { type = ItemType.Role, num = 1, id = 6 };
-            list.Add(a1);
+            list.Add(new BaseItem() { type = ItemType.Role, num = 1, id = 6 });
             UIAwardListMgr.Instance.OnShow(list);
             UserInfo.OnBuyRole(6);
         }
@@ -504,7 +499,7 @@ public class UIStartPage :MonoBehaviour
                 GameObject hintTitle = Instantiate(hintTitleForFreeGold);
                 hintTitle.transform.parent = transform;
                 hintTitle.transform.localScale = Vector3.one;
-                hintTitle.transform.localPosition = new Vector3(0, 0, 0);
+                hintTitle.transform.localPosition = Vector3.zero;
                 isShowHintTitle = false;
             }
         }
