@@ -27,7 +27,7 @@ public class UIOneVOneMatchWindow : MonoBehaviour
     float timer = 0;
     int matchTimer = 0;
 
-    public Transform plyerPos;
+    public Transform playerPos;
     public Transform aipos;
     GameObject playermodel;
     GameObject aimodel;
@@ -106,7 +106,7 @@ public class UIOneVOneMatchWindow : MonoBehaviour
         playermodel = GameObject.Instantiate(UIModelMgr.Instance.UiModelList[MatchModel(UserInfo.GetCurRoleId())]);
         playermodel.GetComponent<UIModel>().OnChangeGun(MapMgr.Instance.guntype);
 
-        playermodel.transform.parent = plyerPos;
+        playermodel.transform.parent = playerPos;
         playermodel.transform.localPosition = Vector3.zero;
         playermodel.transform.localEulerAngles = Vector3.zero;
         playermodel.transform.localScale = Vector3.one;
@@ -168,7 +168,7 @@ public class UIOneVOneMatchWindow : MonoBehaviour
         aimodel.transform.localScale = Vector3.one;
     }
 
-    private void CreateHintMacthingWindow()
+    private void CreateHintMatchingWindow()
     {
         GameObject cpe = GameObject.Instantiate(hintMatchingPrefabs);
         cpe.transform.parent = this.transform;
