@@ -19,7 +19,7 @@ public class UIOneVOneTypeWindow : MonoBehaviour
     [SerializeField]
     private UILabel goldWinNum;
     [SerializeField]
-    private UILabel golLoseNum;
+    private UILabel goldLoseNum;
     [SerializeField]
     private UILabel jewelWinNum;
     [SerializeField]
@@ -104,7 +104,7 @@ public class UIOneVOneTypeWindow : MonoBehaviour
     void OnEnable()
     {
          goldWinNum .text = UserInfo .GoldWinNum .ToString ();
-        golLoseNum .text = UserInfo .GoldLoseNum .ToString ();
+        goldLoseNum .text = UserInfo .GoldLoseNum .ToString ();
         jewelWinNum .text = UserInfo .JewelWinNum .ToString ();
         jewelLoseNum .text =UserInfo .JewelLoseNum .ToString ();
         head.spriteName = UserInfo.AvatarHead;
