@@ -28,7 +28,7 @@ public class UIStartPage :MonoBehaviour
     [SerializeField]
     private UILabel rolelvName;
     [SerializeField]
-    private UISlider roleSuffer;
+    private UISlider roleGrade;
     [SerializeField]
     private UILabel roleShow;
     [SerializeField]
@@ -52,14 +52,14 @@ public class UIStartPage :MonoBehaviour
     [SerializeField]
     private GameObject hintTitleForFreeGold;
 
-    private int sufferCur ;
-    private int sufferMax = 50;
+    private int gradeCur ;
+    private int gradeMax = 50;
     /// <summary>
     /// Cumulative score thresholds for the rank tiers. Start walks them in ascending order, so the
     /// last threshold reached wins. The array must stay sorted and keep its 14 entries to match the
     /// tier checks.
     /// </summary>
-    private int[] sufferLevel = { 50,100,200,300,400,600,800,1000,1500,2000,2500,3500,4500,5500 };
+    private int[] gradeLevel = { 50,100,200,300,400,600,800,1000,1500,2000,2500,3500,4500,5500 };
 
     [SerializeField] private UIShopItem[] uiShopItem;
 
@@ -102,111 +102,111 @@ public class UIStartPage :MonoBehaviour
         rolehead.spriteName = UserInfo.AvatarHead;
 
         //角色段位
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) < sufferLevel[0])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) < gradeLevel[0])
         {
             UserInfo.SetAvatarLV(11);
-            sufferMax = 50;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0);
+            gradeMax = 50;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0);
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[0])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[0])
         {
             UserInfo.SetAvatarLV(12);
-            sufferMax = 50;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[0];
+            gradeMax = 50;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[0];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[1])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[1])
         {
             UserInfo.SetAvatarLV(13);
-            sufferMax = 100;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[1];
+            gradeMax = 100;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[1];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[2])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[2])
         {
             UserInfo.SetAvatarLV(21);
-            sufferMax = 100;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[2];
+            gradeMax = 100;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[2];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[3])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[3])
         {
             UserInfo.SetAvatarLV(22);
-            sufferMax = 100;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[3];
+            gradeMax = 100;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[3];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[4])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[4])
         {
             UserInfo.SetAvatarLV(23);
-            sufferMax = 200;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[4];
+            gradeMax = 200;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[4];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[5])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[5])
         {
             UserInfo.SetAvatarLV(31);
-            sufferMax = 200;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[5];
+            gradeMax = 200;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[5];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[6])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[6])
         {
             UserInfo.SetAvatarLV(32);
-            sufferMax = 200;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[6];
+            gradeMax = 200;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[6];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[7])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[7])
         {
             UserInfo.SetAvatarLV(33);
-            sufferMax = 500;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[7];
+            gradeMax = 500;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[7];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[8])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[8])
         {
             UserInfo.SetAvatarLV(41);
-            sufferMax = 500;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[8];
+            gradeMax = 500;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[8];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[9])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[9])
         {
             UserInfo.SetAvatarLV(42);
-            sufferMax = 500;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[9];
+            gradeMax = 500;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[9];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[10])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[10])
         {
             UserInfo.SetAvatarLV(43);
-            sufferMax = 1000;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[10];
+            gradeMax = 1000;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[10];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[11])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[11])
         {
             UserInfo.SetAvatarLV(51);
-            sufferMax = 1000;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[11];
+            gradeMax = 1000;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[11];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[12])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[12])
         {
             UserInfo.SetAvatarLV(52);
-            sufferMax = 1000;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[12];
+            gradeMax = 1000;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[12];
         }
 
         // At the top tier the bar is pinned full instead of showing the score above 5500.
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[13])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[13])
         {
             UserInfo.SetAvatarLV(53);
-            sufferMax = 1000;
-            // sufferCur equals sufferMax here, so the bar reads 1000/1000.
-            sufferCur = sufferMax;
+            gradeMax = 1000;
+            // gradeCur equals gradeMax here, so the bar reads 1000/1000.
+            gradeCur = gradeMax;
         }
         rolelvIcon.spriteName = SetLvIcon(UserInfo.AvatarLV.ToString());
         roleZaixianIcon.spriteName = rolelvIcon.spriteName;
@@ -313,9 +313,9 @@ public class UIStartPage :MonoBehaviour
         gold.text = GoldMgr.Instance.coin.ToString();
         jewel.text = JewelMgr.Instance.jewel.ToString();
         roleSPP.text = SPPMgr.Instance.manual.ToString() + "/" + SPPMgr.Instance.maxSPP.ToString();
-        roleShow.text = sufferCur + "/" + sufferMax;
-        // The cast to float keeps this from being integer division. sufferMax is never 0 here.
-        roleSuffer.value = (float)sufferCur / sufferMax;
+        roleShow.text = gradeCur + "/" + gradeMax;
+        // The cast to float keeps this from being integer division. gradeMax is never 0 here.
+        roleGrade.value = (float)gradeCur / gradeMax;
 
         //刷新体力计时器
         GetDateTime();
