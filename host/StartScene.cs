@@ -29,7 +29,7 @@ public static partial class Scenes
 		for (int i = 0; i < 4; i++) page.ranklistLeft.Add(Obj("RankHead" + (i + 1), start.transform, typeof(UISprite)).GetComponent<UISprite>());
 		InspectorField(page, "hintTitleForFreeGold", Resources.Load("Prefabs/UI/HintTitleForFreeGold"));
 		page.UnlockTip = Obj("UnlockTip", start.transform);	// its text sits on it, so hiding the tip hides the text
-		page.unlockTipLable = Obj("label", page.UnlockTip.transform, typeof(UILabel)).GetComponent<UILabel>();
+		page.unlockTipLabel = Obj("label", page.UnlockTip.transform, typeof(UILabel)).GetComponent<UILabel>();
 		page.freeChallengeCoin = Obj("freeChallengeCoin", start.transform, typeof(UIButton));	// shown only while stamina is 0
 		page.freeChallengeCoin.GetComponent<UIButton>().onClick.Add(new EventDelegate { target = start, method = "OnFreeChallengeCoins" });
 		UIShopItem[] shop = Resources.Load<UIShopStoreWindow>("Prefabs/Windows/Shop_StoreWindow").shopItem;

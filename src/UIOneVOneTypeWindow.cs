@@ -58,7 +58,7 @@ public class UIOneVOneTypeWindow : MonoBehaviour
                 if (GoldMgr.Instance.coin < 50)
                 {
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().UnlockTip.gameObject.SetActive(true);
-                    UIManager.Instance.startPage.GetComponent<UIStartPage>().unlockTipLable.text = "金币不足！";
+                    UIManager.Instance.startPage.GetComponent<UIStartPage>().unlockTipLabel.text = "金币不足！";
                     // Stopped and started by name, so an earlier hide timer is cancelled and
                     // cannot hide the new tip early.
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().StopCoroutine("unlocktipSetfalse");
@@ -70,7 +70,7 @@ public class UIOneVOneTypeWindow : MonoBehaviour
                 if (GoldMgr.Instance.coin < 200)
                 {
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().UnlockTip.gameObject.SetActive(true);
-                    UIManager.Instance.startPage.GetComponent<UIStartPage>().unlockTipLable.text = "金币不足！";
+                    UIManager.Instance.startPage.GetComponent<UIStartPage>().unlockTipLabel.text = "金币不足！";
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().StopCoroutine("unlocktipSetfalse");
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().StartCoroutine("unlocktipSetfalse");
                     return;
@@ -80,7 +80,7 @@ public class UIOneVOneTypeWindow : MonoBehaviour
                 if (JewelMgr.Instance.jewel < 10)
                 {
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().UnlockTip.gameObject.SetActive(true);
-                    UIManager.Instance.startPage.GetComponent<UIStartPage>().unlockTipLable.text = "钻石不足！";
+                    UIManager.Instance.startPage.GetComponent<UIStartPage>().unlockTipLabel.text = "钻石不足！";
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().StopCoroutine("unlocktipSetfalse");
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().StartCoroutine("unlocktipSetfalse");
                     return;
@@ -90,7 +90,7 @@ public class UIOneVOneTypeWindow : MonoBehaviour
                 if (JewelMgr.Instance.jewel < 50)
                 {
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().UnlockTip.gameObject.SetActive(true);
-                    UIManager.Instance.startPage.GetComponent<UIStartPage>().unlockTipLable.text = "钻石不足！";
+                    UIManager.Instance.startPage.GetComponent<UIStartPage>().unlockTipLabel.text = "钻石不足！";
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().StopCoroutine("unlocktipSetfalse");
                     UIManager.Instance.startPage.GetComponent<UIStartPage>().StartCoroutine("unlocktipSetfalse");
                     return;

@@ -46,7 +46,7 @@ public class UIStartPage :MonoBehaviour
     [SerializeField]
     public GameObject UnlockTip;
     [SerializeField]
-    public UILabel unlockTipLable;
+    public UILabel unlockTipLabel;
     [SerializeField]
     public GameObject freeChallengeCoin;
     [SerializeField]
@@ -522,7 +522,7 @@ public class UIStartPage :MonoBehaviour
     public void OnClick5V5()
     {
         UnlockTip.gameObject.SetActive(true);
-        this.unlockTipLable.text = "暂未开启，敬请期待！";
+        this.unlockTipLabel.text = "暂未开启，敬请期待！";
         StopCoroutine("unlocktipSetfalse");
         StartCoroutine("unlocktipSetfalse");
     }
@@ -562,7 +562,7 @@ public class UIStartPage :MonoBehaviour
         else
         {
             UnlockTip.gameObject.SetActive(true);
-            this.unlockTipLable.text = "体力不足！";
+            this.unlockTipLabel.text = "体力不足！";
             StopCoroutine("unlocktipSetfalse");
             StartCoroutine("unlocktipSetfalse");
         }
