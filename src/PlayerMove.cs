@@ -350,7 +350,7 @@ public class PlayerMove : MonoBehaviour
         if (UIManager.Instance)
         {
             UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().curLevelExp = 0;
-            UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().InitLvLable();
+            UIManager.Instance.ingamePage.GetComponent<UIInGamePage>().InitLvLabel();
         }
         ts.enabled = true;
         ts.PlayForward();

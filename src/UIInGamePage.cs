@@ -298,7 +298,7 @@ public class UIInGamePage : MonoBehaviour {
         }
     }
 
-    public void InitLvLable()
+    public void InitLvLabel()
     {
         proBar_exp.value = 0f;
         proBar_label.text = Player.Instance.LV.ToString();
