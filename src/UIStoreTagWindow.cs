@@ -24,7 +24,7 @@ public class UIStoreTagWindow : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        DisActiveAllTags();
+        DeactivateAllTags();
     }
 
     void Start()
@@ -45,7 +45,7 @@ public class UIStoreTagWindow : MonoBehaviour
         }
     }
 
-    void DisActiveAllTags()
+    void DeactivateAllTags()
     {
         foreach (TagStore t in tags)
         {
@@ -56,8 +56,7 @@ public class UIStoreTagWindow : MonoBehaviour
 
     public void OnShow()
     {
-        Params.Param p = base.GetComponent<UIWindowNew>().mParam;
-        int storetag = p.GetInt();
+        int storetag = base.GetComponent<UIWindowNew>().mParam.GetInt();
         if (storetag == 1 || storetag==2 || storetag==3)
         {
             ChangeOnTag((StoreTag)storetag);
