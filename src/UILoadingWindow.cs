@@ -50,8 +50,7 @@ public class UILoadingWindow : MonoBehaviour {
 
     private void OnShow()
     {
-        var param = GetComponent<UIWindowNew>().mParam;
-        scenename = param.GetString();
+        scenename = GetComponent<UIWindowNew>().mParam.GetString();
         StartCoroutine("Loading", scenename);
 
     }
