@@ -83,8 +83,7 @@ public class UIRankWindow : MonoBehaviour
 
         // Drops the first character before JSON parsing. With a one-character payload this leaves
         // an empty string for JsonMapper.
-        string strdata = data.Substring(1, data.Length-1); 
-        rankRecevive recevive = JsonMapper.ToObject<rankRecevive>(strdata);
+        rankRecevive recevive = JsonMapper.ToObject<rankRecevive>(data.Substring(1, data.Length-1));
         
         // Only indices 0 to 3 fill rows. rankList and the start page's ranklistLeft must each hold
         // at least as many entries as are filled here, or indexing throws.
