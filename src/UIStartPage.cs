@@ -28,7 +28,7 @@ public class UIStartPage :MonoBehaviour
     [SerializeField]
     private UILabel rolelvName;
     [SerializeField]
-    private UISlider roleSuffer;
+    private UISlider roleGrade;
     [SerializeField]
     private UILabel roleShow;
     [SerializeField]
@@ -46,20 +46,20 @@ public class UIStartPage :MonoBehaviour
     [SerializeField]
     public GameObject UnlockTip;
     [SerializeField]
-    public UILabel unlockTipLable;
+    public UILabel unlockTipLabel;
     [SerializeField]
     public GameObject freeChallengeCoin;
     [SerializeField]
     private GameObject hintTitleForFreeGold;
 
-    private int sufferCur ;
-    private int sufferMax = 50;
+    private int gradeCur ;
+    private int gradeMax = 50;
     /// <summary>
     /// Cumulative score thresholds for the rank tiers. Start walks them in ascending order, so the
     /// last threshold reached wins. The array must stay sorted and keep its 14 entries to match the
     /// tier checks.
     /// </summary>
-    private int[] sufferLevel = { 50,100,200,300,400,600,800,1000,1500,2000,2500,3500,4500,5500 };
+    private int[] gradeLevel = { 50,100,200,300,400,600,800,1000,1500,2000,2500,3500,4500,5500 };
 
     [SerializeField] private UIShopItem[] uiShopItem;
 
@@ -102,111 +102,111 @@ public class UIStartPage :MonoBehaviour
         rolehead.spriteName = UserInfo.AvatarHead;
 
         //角色段位
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) < sufferLevel[0])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) < gradeLevel[0])
         {
             UserInfo.SetAvatarLV(11);
-            sufferMax = 50;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0);
+            gradeMax = 50;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0);
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[0])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[0])
         {
             UserInfo.SetAvatarLV(12);
-            sufferMax = 50;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[0];
+            gradeMax = 50;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[0];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[1])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[1])
         {
             UserInfo.SetAvatarLV(13);
-            sufferMax = 100;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[1];
+            gradeMax = 100;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[1];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[2])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[2])
         {
             UserInfo.SetAvatarLV(21);
-            sufferMax = 100;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[2];
+            gradeMax = 100;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[2];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[3])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[3])
         {
             UserInfo.SetAvatarLV(22);
-            sufferMax = 100;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[3];
+            gradeMax = 100;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[3];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[4])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[4])
         {
             UserInfo.SetAvatarLV(23);
-            sufferMax = 200;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[4];
+            gradeMax = 200;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[4];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[5])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[5])
         {
             UserInfo.SetAvatarLV(31);
-            sufferMax = 200;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[5];
+            gradeMax = 200;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[5];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[6])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[6])
         {
             UserInfo.SetAvatarLV(32);
-            sufferMax = 200;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[6];
+            gradeMax = 200;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[6];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[7])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[7])
         {
             UserInfo.SetAvatarLV(33);
-            sufferMax = 500;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[7];
+            gradeMax = 500;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[7];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[8])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[8])
         {
             UserInfo.SetAvatarLV(41);
-            sufferMax = 500;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[8];
+            gradeMax = 500;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[8];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[9])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[9])
         {
             UserInfo.SetAvatarLV(42);
-            sufferMax = 500;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[9];
+            gradeMax = 500;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[9];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[10])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[10])
         {
             UserInfo.SetAvatarLV(43);
-            sufferMax = 1000;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[10];
+            gradeMax = 1000;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[10];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[11])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[11])
         {
             UserInfo.SetAvatarLV(51);
-            sufferMax = 1000;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[11];
+            gradeMax = 1000;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[11];
         }
 
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[12])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[12])
         {
             UserInfo.SetAvatarLV(52);
-            sufferMax = 1000;
-            sufferCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - sufferLevel[12];
+            gradeMax = 1000;
+            gradeCur = PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) - gradeLevel[12];
         }
 
         // At the top tier the bar is pinned full instead of showing the score above 5500.
-        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= sufferLevel[13])
+        if (PlayerData.GetInt(GradingMgr.Key_GradingScore, 0) >= gradeLevel[13])
         {
             UserInfo.SetAvatarLV(53);
-            sufferMax = 1000;
-            // sufferCur equals sufferMax here, so the bar reads 1000/1000.
-            sufferCur = sufferMax;
+            gradeMax = 1000;
+            // gradeCur equals gradeMax here, so the bar reads 1000/1000.
+            gradeCur = gradeMax;
         }
         rolelvIcon.spriteName = SetLvIcon(UserInfo.AvatarLV.ToString());
         roleZaixianIcon.spriteName = rolelvIcon.spriteName;
@@ -223,8 +223,7 @@ public class UIStartPage :MonoBehaviour
         if (PlayerData.GetInt(MapMgr.Key_OfflineLv, 0) >= 20 && !UserInfo.HasBuyDict.ContainsKey(3))
         {
             var list = new List<BaseItem>();
-            var a1 = new BaseItem() { type = ItemType.Role, num = 1, id = 3 };
-            list.Add(a1);
+            list.Add(new BaseItem() { type = ItemType.Role, num = 1, id = 3 });
             UIAwardListMgr.Instance.OnShow(list);
             UserInfo.OnBuyRole(3);
         }
@@ -232,8 +231,7 @@ public class UIStartPage :MonoBehaviour
         if (UserInfo.GoldWinNum + UserInfo.JewelWinNum >= 10 && !UserInfo.HasBuyDict.ContainsKey(2))
         {
             var list = new List<BaseItem>();
-            var a1 = new BaseItem() { type = ItemType.Role, num = 1, id = 2 };
-            list.Add(a1);
+            list.Add(new BaseItem() { type = ItemType.Role, num = 1, id = 2 });
             UIAwardListMgr.Instance.OnShow(list);
             UserInfo.OnBuyRole(2);
         }
@@ -241,24 +239,21 @@ public class UIStartPage :MonoBehaviour
         if (PlayerData.GetInt(MapMgr.Key_OfflineKillnum, 0) >= 50 && !UserInfo.HasBuyDict.ContainsKey(4))
         {
             var list = new List<BaseItem>();
-            var a1 = new BaseItem() { type = ItemType.Role, num = 1, id = 4 };
-            list.Add(a1);
+            list.Add(new BaseItem() { type = ItemType.Role, num = 1, id = 4 });
             UIAwardListMgr.Instance.OnShow(list);
             UserInfo.OnBuyRole(4);
         }
         if (UserInfo.GoldWinNum + UserInfo.JewelWinNum >= 15 && !UserInfo.HasBuyDict.ContainsKey(5))
         {
             var list = new List<BaseItem>();
-            var a1 = new BaseItem() { type = ItemType.Role, num = 1, id = 5 };
-            list.Add(a1);
+            list.Add(new BaseItem() { type = ItemType.Role, num = 1, id = 5 });
             UIAwardListMgr.Instance.OnShow(list);
             UserInfo.OnBuyRole(5);
         }
         if (PlayerData.GetInt(MapMgr.Key_OnlineKillnum, 0) >= 30 && !UserInfo.HasBuyDict.ContainsKey(6))
         {
             var list = new List<BaseItem>();
-            var a1 = new BaseItem() { type = ItemType.Role, num = 1, id = 6 };
-            list.Add(a1);
+            list.Add(new BaseItem() { type = ItemType.Role, num = 1, id = 6 });
             UIAwardListMgr.Instance.OnShow(list);
             UserInfo.OnBuyRole(6);
         }
@@ -318,9 +313,9 @@ public class UIStartPage :MonoBehaviour
         gold.text = GoldMgr.Instance.coin.ToString();
         jewel.text = JewelMgr.Instance.jewel.ToString();
         roleSPP.text = SPPMgr.Instance.manual.ToString() + "/" + SPPMgr.Instance.maxSPP.ToString();
-        roleShow.text = sufferCur + "/" + sufferMax;
-        // The cast to float keeps this from being integer division. sufferMax is never 0 here.
-        roleSuffer.value = (float)sufferCur / sufferMax;
+        roleShow.text = gradeCur + "/" + gradeMax;
+        // The cast to float keeps this from being integer division. gradeMax is never 0 here.
+        roleGrade.value = (float)gradeCur / gradeMax;
 
         //刷新体力计时器
         GetDateTime();
@@ -477,7 +472,7 @@ public class UIStartPage :MonoBehaviour
     //训练场
     public void OnTrainBtnClick()
     {
-        // Index 4 marks training mode. CreatItem reads it to force Upgrade[12] as the final reel
+        // Index 4 marks training mode. CreateItem reads it to force Upgrade[12] as the final reel
         // item.
         MapMgr.Instance.index = 4;
         UIWindowMount.ChangeWindow(WindowID.LoadingWindow, Params.Factory.Create(1 + ""));
@@ -504,7 +499,7 @@ public class UIStartPage :MonoBehaviour
                 GameObject hintTitle = Instantiate(hintTitleForFreeGold);
                 hintTitle.transform.parent = transform;
                 hintTitle.transform.localScale = Vector3.one;
-                hintTitle.transform.localPosition = new Vector3(0, 0, 0);
+                hintTitle.transform.localPosition = Vector3.zero;
                 isShowHintTitle = false;
             }
         }
@@ -527,7 +522,7 @@ public class UIStartPage :MonoBehaviour
     public void OnClick5V5()
     {
         UnlockTip.gameObject.SetActive(true);
-        this.unlockTipLable.text = "暂未开启，敬请期待！";
+        this.unlockTipLabel.text = "暂未开启，敬请期待！";
         StopCoroutine("unlocktipSetfalse");
         StartCoroutine("unlocktipSetfalse");
     }
@@ -567,7 +562,7 @@ public class UIStartPage :MonoBehaviour
         else
         {
             UnlockTip.gameObject.SetActive(true);
-            this.unlockTipLable.text = "体力不足！";
+            this.unlockTipLabel.text = "体力不足！";
             StopCoroutine("unlocktipSetfalse");
             StartCoroutine("unlocktipSetfalse");
         }
